@@ -1,0 +1,18 @@
+using System.Threading;
+
+namespace Counters
+{
+	internal class IdGenerator
+
+	{
+		int Id;
+		public string NextId(){
+			// The counter is advanced atomically, but it is read again afterwards when formatting.
+			Interlocked.Increment(ref Id);
+			// At least two hex digits, left-padded to four, then a space: 10 gives "000a ". Values
+			// above 0xffff produce more than four digits.
+			string MessageId = Id.ToString("x2").PadLeft(4,'0') + " "; 
+			return MessageId;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace DRADETEC.Net
+{
+	internal class NetworkException : Exception
+	{
+		internal NetworkException()
+		{
+		}
+	}
+}
