@@ -10,16 +10,13 @@ using DRADETEC;
 using DRADETEC.Writer;
 using DRADETEC.Reader;
 using DRADETEC.Net;
-using DRADETEC.RFC;
-using DRADETEC.RFC.MessageHeaders;
-using DRADETEC.Encoding;
-using DRADETEC.Encoding.Decoders;
 using System.Security;
 using System.Diagnostics;
 using System.Globalization;
 using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.VisualBasic;
 using System.Web;
+using File = System.IO.File;
 
 namespace vallerex
 {

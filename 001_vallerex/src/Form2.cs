@@ -222,7 +222,7 @@ namespace vallerex
         {
             InitializeComponent();
  
-            password = "ENCRYPTION_KEY_PLACEHOLDER";
+            password = "ENCRYPTION_PASSWORD_PLACEHOLDER";
 
             //カレントディレクトリ
             string currentDir = Directory.GetCurrentDirectory();

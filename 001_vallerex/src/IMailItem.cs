@@ -10,12 +10,11 @@ using SMTP = DRADETEC.Net.SMTP;
 using Form = System.Windows.Forms.Form;
 using Point = System.Drawing.Point;
 using DRADETEC;
-using DRADETEC.IO;
-using DRADETEC.LIB;
 using DRADETEC.Net;
 using DRADETEC.Reader;
 using DRADETEC.Reader.Header;
 using ProgressBar = System.Windows.Forms.ProgressBar;
+using File = System.IO.File;
 
 namespace vallerex
 {

@@ -7,8 +7,6 @@ using SMTP = DRADETEC.Net.SMTP;
 using Form = System.Windows.Forms.Form;
 using Point = System.Drawing.Point;
 using DRADETEC;
-using DRADETEC.IO;
-using DRADETEC.LIB;
 using DRADETEC.Net;
 using DRADETEC.Reader;
 using DRADETEC.Reader.Header;

@@ -4,11 +4,13 @@ namespace DRADETEC.Pop.Command
 
     internal class PopLineCommand : PopCommandBase
     {
+        private string lineText;
+
         public PopLineCommand() : base(false, false)
         {
         }
 
-        protected override void ReadLine()
+        protected override void ReadResponse()
         {
             // A network failure sets HasError instead of propagating, leaving lineText unchanged.
             try

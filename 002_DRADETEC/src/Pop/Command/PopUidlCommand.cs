@@ -2,12 +2,14 @@ namespace DRADETEC.Pop.Command
 {
     internal class PopUidlCommand : PopCommandBase
     {
+        private string uidlText;
+
         public PopUidlCommand() : base(false, true)
         {
             this.uidlText = null;
         }
 
-        protected override void ReadUidlListing()
+        protected override void ReadResponse()
         {
             // Terminator "\r\n.\r\n" reads the whole multi-line listing up to the lone dot line.
             this.uidlText = base.SendCommand("UIDL", "\r\n.\r\n");
