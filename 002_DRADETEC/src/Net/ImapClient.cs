@@ -8,7 +8,7 @@ namespace DRADETEC.Net
 	/// IMAP4rev1 client: connects (plain, SSL or STARTTLS), logs in and lists the mailboxes.
 	/// Messages are read and deleted through <see cref="Mailbox"/> and <see cref="IMailData"/>.
 	/// </summary>
-	public class ImapClient
+	public class ImapClient : MailClient
 	{
 		const int Timeout = 30000;
 		static readonly Regex LiteralEnd = new Regex(@"\{(\d+)\}$");
@@ -16,41 +16,17 @@ namespace DRADETEC.Net
 
 		readonly BasicImapLogon Logon;
 		readonly Counters.IdGenerator Ids = new Counters.IdGenerator();
-		internal readonly Connection Connection;
 		/// <summary>Name of the mailbox selected in this session.</summary>
 		internal string Selected;
 		/// <summary>The last literal {n} read by <see cref="Execute"/>.</summary>
 		internal byte[] Literal;
 
-		public AuthenticationProtocols AuthenticationProtocol = AuthenticationProtocols.None;
 		/// <summary>True while connected and logged in.</summary>
 		public bool KeepAlive;
 
-		public event MessageSendHandler MessageSend
-		{
-			add { Connection.MessageSend += value; }
-			remove { Connection.MessageSend -= value; }
-		}
-		public event MessageReceiveHandler MessageReceive
-		{
-			add { Connection.MessageReceive += value; }
-			remove { Connection.MessageReceive -= value; }
-		}
-		public event CertificateValidationHandler CertificateValidation
-		{
-			add { Connection.CertificateValidation += value; }
-			remove { Connection.CertificateValidation -= value; }
-		}
-
-		public ImapClient(BasicImapLogon Logon, string Server, int Port)
+		public ImapClient(BasicImapLogon Logon, string Server, int Port) : base(Server, Port)
 		{
 			this.Logon = Logon;
-			Connection = new Connection(this, Server, Port);
-		}
-
-		public bool IsEncrypted
-		{
-			get { return Connection.IsEncrypted; }
 		}
 
 		/// <summary>Connects, reads the greeting, runs STARTTLS when asked and logs in. False on any failure.</summary>

@@ -8,14 +8,11 @@ namespace DRADETEC.Net
 	/// POP3 client: connects (plain, SSL or STLS), logs on and lists the messages as <see cref="MailData"/>.
 	/// Deletions take effect when <see cref="Close"/> ends the session.
 	/// </summary>
-	public class PopClient
+	public class PopClient : MailClient
 	{
 		const int Timeout = 30000;
 
 		readonly BasicPopLogon Logon;
-		readonly Connection Connection;
-
-		public AuthenticationProtocols AuthenticationProtocol { get; set; }
 
 		/// <summary>True while connected; the program sets it false before Close.</summary>
 		public bool KeepAlive { get; set; }
@@ -23,34 +20,10 @@ namespace DRADETEC.Net
 		/// <summary>The messages in the server's order.</summary>
 		public MailData[] MailDatas { get; private set; }
 
-		public event MessageSendHandler MessageSend
-		{
-			add { Connection.MessageSend += value; }
-			remove { Connection.MessageSend -= value; }
-		}
-
-		public event MessageReceiveHandler MessageReceive
-		{
-			add { Connection.MessageReceive += value; }
-			remove { Connection.MessageReceive -= value; }
-		}
-
-		public event CertificateValidationHandler CertificateValidation
-		{
-			add { Connection.CertificateValidation += value; }
-			remove { Connection.CertificateValidation -= value; }
-		}
-
-		public PopClient(BasicPopLogon Logon, string Server, int Port)
+		public PopClient(BasicPopLogon Logon, string Server, int Port) : base(Server, Port)
 		{
 			this.Logon = Logon;
-			Connection = new Connection(this, Server, Port);
 			MailDatas = new MailData[0];
-		}
-
-		public bool IsEncrypted
-		{
-			get { return Connection.IsEncrypted; }
 		}
 
 		/// <summary>Connects, logs on and reads UIDL and LIST; false on any failure.</summary>

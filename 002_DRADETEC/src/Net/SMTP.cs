@@ -9,13 +9,9 @@ namespace DRADETEC.Net
 	/// SMTP client: sends one <see cref="MailWriter"/> message per <see cref="Send"/> (plain, SSL or
 	/// STARTTLS; AUTH PLAIN or LOGIN when a user id is set). Failures are reported, not thrown.
 	/// </summary>
-	public class SMTP
+	public class SMTP : MailClient
 	{
 		const int Timeout = 30000;
-
-		readonly Connection Connection;
-
-		public AuthenticationProtocols AuthenticationProtocol { get; set; }
 
 		/// <summary>The account to authenticate with; no AUTH while it is null or empty.</summary>
 		public string UserId { get; set; }
@@ -24,27 +20,8 @@ namespace DRADETEC.Net
 		/// <summary>Why the last Send failed: the server's reply, or the message of what went wrong.</summary>
 		public string ErrorMessage { get; private set; }
 
-		public event MessageSendHandler MessageSend
+		public SMTP(string Server, int Port) : base(Server, Port)
 		{
-			add { Connection.MessageSend += value; }
-			remove { Connection.MessageSend -= value; }
-		}
-
-		public event MessageReceiveHandler MessageReceive
-		{
-			add { Connection.MessageReceive += value; }
-			remove { Connection.MessageReceive -= value; }
-		}
-
-		public event CertificateValidationHandler CertificateValidation
-		{
-			add { Connection.CertificateValidation += value; }
-			remove { Connection.CertificateValidation -= value; }
-		}
-
-		public SMTP(string Server, int Port)
-		{
-			Connection = new Connection(this, Server, Port);
 		}
 
 		/// <summary>
