@@ -13,7 +13,7 @@ namespace Vallerex.Tests
 	public class StartTests : IDisposable
 	{
 		const string Key = "ENCRYPTION_PASSWORD_PLACEHOLDER";
-		readonly string dir = MyApplication.LocalUserAppDataPath;
+		readonly string dir = Application.LocalUserAppDataPath;
 		readonly Timer answer = new Timer { Interval = 200 };
 
 		public StartTests()

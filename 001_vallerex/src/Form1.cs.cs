@@ -900,7 +900,7 @@ namespace vallerex{	public class Form1 : Form{
 		//フォルダ部分を含まない単独のファイル名かどうか
 		private static bool IsPlainFileName(string name){	if(name==null)	return true;
 			if(name=="." || name=="..")	return false;
-			return name.IndexOfAny(Path.GetInvalidFileNameChars())<0;
+			return name.IndexOfAny(Path.GetInvalidFileNameChars())<0 && name.IndexOf(Path.AltDirectorySeparatorChar)<0;
 		}
 		//終了時に履歴を保存して作業フォルダを消す
 		private void Form1_FormClosed(object sender, FormClosedEventArgs e){	SplashForm splash=new SplashForm();
@@ -1010,7 +1010,7 @@ namespace vallerex{	public class Form1 : Form{
 									bool inserted=false;
 									for(int k=0;k<listView1.Items.Count;k++){	if(!inserted){	DateTime date1=DateTime.Parse(listView1.Items[k].SubItems[0].Text);
 											if(date1<newDate){	DateTime date2=DateTime.Parse(listView1.Items[k+1].SubItems[0].Text);
-												if(date2<date1){	listView1.Items.Remove(listView1.Items[listView1.Items.Count-1]);
+												if(date2<=date1 || listView1.Items[k+1]==item){	listView1.Items.Remove(listView1.Items[listView1.Items.Count-1]);
 													listView1.Items.Insert(k,item);
 													inserted=true;
 													listView1.Refresh();
@@ -1087,7 +1087,7 @@ namespace vallerex{	public class Form1 : Form{
 									bool inserted=false;
 									for(int k=0;k<listView1.Items.Count;k++){	if(!inserted){	DateTime date1=DateTime.Parse(listView1.Items[k].SubItems[0].Text);
 											if(date1<newDate){	DateTime date2=DateTime.Parse(listView1.Items[k+1].SubItems[0].Text);
-												if(date2<date1){	listView1.Items.Remove(listView1.Items[listView1.Items.Count-1]);
+												if(date2<=date1 || listView1.Items[k+1]==item){	listView1.Items.Remove(listView1.Items[listView1.Items.Count-1]);
 													listView1.Items.Insert(k,item);
 													inserted=true;
 													listView1.Refresh();
@@ -1254,7 +1254,7 @@ namespace vallerex{	public class Form1 : Form{
 						}
 						splash.ProgressMsg="履歴のメンテナンス中…時間は履歴の数に比例します。";
 						MailData[] Dates = PopClient.MailDatas;
-						for(int i=0;i<Dates.Length;i++){	splash.ProgressMsg1=i+"/"+listView1.Items.Count;
+						for(int i=0;i<listView1.Items.Count;i++){	splash.ProgressMsg1=i+"/"+listView1.Items.Count;
 							string uid=listView1.Items[i].SubItems[4].Text;
 							if(lastUid==uid){	last=true;
 							}
@@ -1266,7 +1266,7 @@ namespace vallerex{	public class Form1 : Form{
 									}
 								}
 							}
-							if(!FOUND){	listView1.Items.Remove(listView1.Items[i]);
+							if(!FOUND){	listView1.Items.Remove(listView1.Items[i]);i--;
 							}
 							if(last){	break;
 							}
@@ -1312,7 +1312,7 @@ namespace vallerex{	public class Form1 : Form{
 							}
 						}
 						IMailData[] Dates = mailboxes[s].MailDatas;
-						for(int i=0;i<Dates.Length;i++){	splash.ProgressMsg1=i+"/"+listView1.Items.Count;
+						for(int i=0;i<listView1.Items.Count;i++){	splash.ProgressMsg1=i+"/"+listView1.Items.Count;
 							string uid=listView1.Items[i].SubItems[4].Text;
 							if(lastUid==uid){	last=true;
 							}
@@ -1324,7 +1324,7 @@ namespace vallerex{	public class Form1 : Form{
 									}
 								}
 							}
-							if(!FOUND){	listView1.Items.Remove(listView1.Items[i]);
+							if(!FOUND){	listView1.Items.Remove(listView1.Items[i]);i--;
 							}
 							if(last){	break;
 							}
@@ -1387,7 +1387,7 @@ namespace vallerex{	public class Form1 : Form{
 						string initialDir=MyApplication.LocalUserAppDataPath;
 						int cnt=0;
 						foreach( DRADETEC.Reader.File file in reader.FileCollection){	if(!IsPlainFileName(file.FileName) || !IsPlainFileName(reader.FileCollection[cnt].FileName)){	MessageBox.Show("添付ファイル名に使用できない文字が含まれているため保存できません: "+file.FileName);
-								continue;
+								cnt++;continue;
 							}
 							saveFileDialog1.Filter="HTMLファイル(*.html;*.htm)|*.html;*.htm|すべてのファイル(*.*)|*.* ";
 							saveFileDialog1.FilterIndex=2;
@@ -1402,7 +1402,7 @@ namespace vallerex{	public class Form1 : Form{
 								initialDir=saveDir;
 								string original=dir+"\\"+reader.FileCollection[cnt].FileName;
 								if(System.IO.File.Exists(original) && reader.FileCollection[cnt].FileName!=saveName){	//同名ファイルがある場合は一時フォルダに保存して名前を変える
-									Directory.CreateDirectory("temp");
+									Directory.CreateDirectory(dir+"\\temp");
 									dir+="\\temp";
 									file.FileSave(dir);
 									System.IO.File.Move(dir+"\\"+reader.FileCollection[cnt].FileName,saveDir+"\\"+saveName);
@@ -1492,7 +1492,7 @@ namespace vallerex{	public class Form1 : Form{
 						string initialDir=MyApplication.LocalUserAppDataPath;
 						int cnt=0;
 						foreach( DRADETEC.Reader.File file in reader.FileCollection){	if(!IsPlainFileName(file.FileName) || !IsPlainFileName(reader.FileCollection[cnt].FileName)){	MessageBox.Show("添付ファイル名に使用できない文字が含まれているため保存できません: "+file.FileName);
-								continue;
+								cnt++;continue;
 							}
 							saveFileDialog1.Filter="HTMLファイル(*.html;*.htm)|*.html;*.htm|すべてのファイル(*.*)|*.*";
 							saveFileDialog1.FilterIndex=2;
@@ -1507,7 +1507,7 @@ namespace vallerex{	public class Form1 : Form{
 								initialDir=saveDir;
 								string original=dir+"\\"+reader.FileCollection[cnt].FileName;
 								if(System.IO.File.Exists(original) && reader.FileCollection[cnt].FileName!=saveName){	//同名ファイルがある場合は一時フォルダに保存して名前を変える
-									Directory.CreateDirectory("temp");
+									Directory.CreateDirectory(dir+"\\temp");
 									dir+="\\temp";
 									file.FileSave(dir);
 									System.IO.File.Move(dir+"\\"+reader.FileCollection[cnt].FileName,saveDir+"\\"+saveName);

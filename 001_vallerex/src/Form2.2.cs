@@ -108,6 +108,67 @@ namespace vallerex
         }
 
         /// <summary>
+        /// 送信処理
+        /// </summary>
+        private void btnSend_Click(object sender, EventArgs e)
+        {
+            SMTP smtp = new SMTP(smtpServer, smtpPort);
+            smtp.MessageReceive += new MessageReceiveHandler(smtp_MessageReceive);
+            smtp.MessageSend += new MessageSendHandler(smtp_MessageSend);
+            smtp.CertificateValidation += new CertificateValidationHandler(smtp_CertificateValidation);
+            if (use_ssl)
+                smtp.AuthenticationProtocol = AuthenticationProtocols.SSL;
+            if (use_tls)
+                smtp.AuthenticationProtocol = AuthenticationProtocols.TLS;
+            if (use_certification)
+            {
+                smtp.UserId = ID;
+                smtp.Password = pass;
+            }
+            MailWriter mail = new MailWriter();
+            mail.From = txSender.Text;
+            mail.To = textBox3.Text;
+            mail.Cc = textBox4.Text;
+            mail.Bcc = textBox5.Text;
+            mail.Subject = textSubject.Text;
+            mail.Text = textBody.Text;
+            unko_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
+            mail.Parts.Add(new HtmlPart(unko_mailBody));
+            foreach (object o in listBox1.Items)
+                mail.Files.Add(o.ToString());
+            if (!smtp.Send(mail))
+            {
+                MessageBox.Show("送信に失敗しました。\r\n" + smtp.ErrorMessage);
+                return;
+            }
+            send_flg = true;
+
+            // 添付ファイルの控え（送信済みの行を削除すると消えるフォルダ）
+            string surl = System.DateTime.Now.ToString();
+            string folder = MyApplication.LocalUserAppDataPath + "\\" + selected_setting + "_mail_data\\" + surl.Replace("/", "_").Replace(":", "_");
+            string file_head = "";
+            for (int i = 0; i < listBox1.Items.Count; i++)
+            {
+                Directory.CreateDirectory(folder);
+                File.Copy(listBox1.Items[i].ToString(), folder + "\\" + listBox2.Items[i], true);
+                file_head += listBox2.Items[i] + ";";
+            }
+            string[] recv_data = new string[10];
+            recv_data[0] = (textBody.Lines.Count() + 1).ToString();
+            recv_data[1] = surl;
+            recv_data[2] = textBox3.Text;
+            recv_data[3] = textSubject.Text;
+            recv_data[4] = textBody.Text;
+            recv_data[5] = unko_mailBody;
+            recv_data[6] = file_head;
+            recv_data[7] = "";
+            recv_data[8] = textBox4.Text;
+            recv_data[9] = textBox5.Text;
+            ((Form1)Owner).ReceiveData2 = recv_data;
+            Close();
+        }
+
+        /// <summary>
         /// 添付ファイル追加処理
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
@@ -155,9 +216,8 @@ namespace vallerex
                 {
                     string nnnn = listBox1.Items[listBox1.Items.Count - 1].ToString();
                     FileStream fsw = new FileStream(nnnn, FileMode.Open, FileAccess.Read);
-                    ZipInputStream zis = new ZipInputStream(fsw);
-                    ZipEntry ze;
-                    while ((ze = zis.GetNextEntry()) != null)
+                    ZipFile zis = new ZipFile(fsw);
+                    foreach (ZipEntry ze in zis)
                     {
                         if (ze.IsFile)
                         {
@@ -198,7 +258,7 @@ namespace vallerex
                 FastZip fz;
                 if (ext_p == ".zip")
                 {
-                    fz = new FastZip();
+                    fz = new FastZip { LegacyCodePage = 932 };
                     string message = Path.GetFileName((string)listBox1.Items[last]) + "は圧縮ファイルです。パスワードが設定されている場合は入力して下さい。";
                     password = Microsoft.VisualBasic.Interaction.InputBox(message, "確認", "");
                     if (password == "")
@@ -248,7 +308,7 @@ namespace vallerex
                             string ext_p2 = Path.GetExtension(listBox3.Items[i].ToString());
                             if (ext_p2 == ".zip")
                             {
-                                fz = new FastZip();
+                                fz = new FastZip { LegacyCodePage = 932 };
                                 string message = Path.GetFileName((string)listBox3.Items[i]) + "は圧縮ファイルです。パスワードが設定されている場合は入力して下さい。";
                                 password = Microsoft.VisualBasic.Interaction.InputBox(message, "確認", "");
                                 if (password == "")

@@ -266,6 +266,7 @@ namespace vallerex
             this.btnSend.Location = new Point(785, 567);
             this.btnSend.Size = new Size(100, 30);
             this.btnSend.Text = "送信";
+            this.btnSend.Click += new System.EventHandler(this.btnSend_Click);
             // 
             // textBox1 (xdoc2txt の出力), textBox9 (HTML の一時置き場)
             // 

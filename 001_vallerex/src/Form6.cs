@@ -350,7 +350,7 @@ namespace vallerex
 							string temp_path = filePath + "\\" + m.FileCollection[n0].FileName;
 							if(File.Exists(temp_path) && m.FileCollection[n0].FileName != save_name)
 							{
-								Directory.CreateDirectory("temp");
+								Directory.CreateDirectory(filePath + "\\temp");
 								filePath = filePath + "\\temp";
 								f.FileSave(filePath);
 								File.Move(filePath + "\\" + m.FileCollection[n0].FileName,save_path + "\\" + save_name);
@@ -516,7 +516,7 @@ namespace vallerex
 							string temp_path = filePath + "\\" + m.FileCollection[n0].FileName;
 							if(File.Exists(temp_path) && m.FileCollection[n0].FileName != save_name)
 							{
-								Directory.CreateDirectory("temp");
+								Directory.CreateDirectory(filePath + "\\temp");
 								filePath = filePath + "\\temp";
 								f.FileSave(filePath);
 								File.Move(filePath + "\\" + m.FileCollection[n0].FileName,save_path + "\\" + save_name);

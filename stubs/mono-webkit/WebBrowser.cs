@@ -50,7 +50,9 @@ namespace Mono.WebKit
 		public void ExecuteScript(string script) { } public void FocusIn(FocusOption focus) { } public void FocusOut() { }
 		public IWindow Window => null; public bool Offline { get => false; set { } }
 		public void Go(int index) { } public void Go(int index, bool relative) { } public bool Back() => false; public bool Forward() => false;
-		public void Home() { } public void Reload() { } public void Reload(ReloadOption option) { } public void Stop() { }
+		public void Home() { } public void Stop() { }
+		// WebBrowser.Refresh (called whenever a modal dialog disables the form) forgets the document until a reload finishes
+		public void Reload() { OuterHTML = html; } public void Reload(ReloadOption option) { OuterHTML = html; }
 		public bool CanGoBack => false; public bool CanGoForward => false; public int HistoryCount => 0;
 		public string Title { get => ""; set { } } public string Charset { get => "utf-8"; set { } } public string Cookie { get => ""; set { } }
 		public string ActiveLinkColor { get => ""; set { } } public string BackColor { get => ""; set { } } public string Background { get => ""; set { } }
