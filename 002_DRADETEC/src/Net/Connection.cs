@@ -124,7 +124,6 @@ namespace DRADETEC.Net
 		/// </summary>
 		internal string ReadUntil(string Terminator, bool Log)
 		{
-			byte[] Chunk = new byte[8192];
 			int Start = 0;
 			while (true)
 			{
@@ -141,47 +140,40 @@ namespace DRADETEC.Net
 					return Text;
 				}
 				Start = Math.Max(0, Buffer.Length - Terminator.Length);
-				int Read;
-				try
-				{
-					Read = Stream.Read(Chunk, 0, Chunk.Length);
-				}
-				catch (Exception)
-				{
-					throw new NetworkException();
-				}
-				if (Read <= 0)
-				{
-					throw new NetworkException();
-				}
-				Buffer.Append(Wire.GetString(Chunk, 0, Read));
+				Fill();
 			}
 		}
 
 		/// <summary>Reads exactly Count bytes (an IMAP literal {n}), without logging them.</summary>
 		internal byte[] ReadBytes(int Count)
 		{
-			byte[] Chunk = new byte[8192];
 			while (Buffer.Length < Count)
 			{
-				int Read;
-				try
-				{
-					Read = Stream.Read(Chunk, 0, Chunk.Length);
-				}
-				catch (Exception)
-				{
-					throw new NetworkException();
-				}
-				if (Read <= 0)
-				{
-					throw new NetworkException();
-				}
-				Buffer.Append(Wire.GetString(Chunk, 0, Read));
+				Fill();
 			}
 			byte[] Data = Wire.GetBytes(Buffer.ToString(0, Count));
 			Buffer.Remove(0, Count);
 			return Data;
+		}
+
+		/// <summary>Reads what the server has sent next into the buffer.</summary>
+		void Fill()
+		{
+			byte[] Chunk = new byte[8192];
+			int Read;
+			try
+			{
+				Read = Stream.Read(Chunk, 0, Chunk.Length);
+			}
+			catch (Exception)
+			{
+				throw new NetworkException();
+			}
+			if (Read <= 0)
+			{
+				throw new NetworkException();
+			}
+			Buffer.Append(Wire.GetString(Chunk, 0, Read));
 		}
 
 		internal string ReadLine()

@@ -1,39 +1,15 @@
-using System.IO;
-
 namespace DRADETEC.Net
 {
 	/// <summary>
 	/// One message of an IMAP mailbox. Reading uses BODY.PEEK, so the message is not marked as seen.
 	/// </summary>
-	public class IMailData
+	public class IMailData : MessageData
 	{
 		readonly Mailbox Box;
-		public readonly string UID;
-		/// <summary>Size in bytes (RFC822.SIZE).</summary>
-		public readonly int Length;
-		byte[] Header;
-		byte[] Data;
 
-		/// <summary>Raised while the body arrives; ReadLength is the bytes read so far.</summary>
-		public event DataReceiveHandler BodyDataReceive;
-
-		internal IMailData(Mailbox Box, string UID, int Length)
+		internal IMailData(Mailbox Box, string UID, int Length) : base(UID, Length)
 		{
 			this.Box = Box;
-			this.UID = UID;
-			this.Length = Length;
-		}
-
-		/// <summary>The header read by ReadHeader, from byte 0 on every read; null before.</summary>
-		public Stream HeaderStream
-		{
-			get { return Header == null ? null : new MemoryStream(Header, false); }
-		}
-
-		/// <summary>The whole message read by ReadBody, from byte 0 on every read; null before.</summary>
-		public Stream DataStream
-		{
-			get { return Data == null ? null : new MemoryStream(Data, false); }
 		}
 
 		public bool ReadHeader()
@@ -81,14 +57,6 @@ namespace DRADETEC.Net
 			catch (NetworkException)
 			{
 				return null;
-			}
-		}
-
-		internal void OnBodyDataReceive(int ReadLength)
-		{
-			if (BodyDataReceive != null)
-			{
-				BodyDataReceive(this, new DataReceiveArgs(ReadLength));
 			}
 		}
 	}

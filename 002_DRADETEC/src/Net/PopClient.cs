@@ -104,7 +104,7 @@ namespace DRADETEC.Net
 		/// Sends RETR or TOP and reads the message lines up to the lone dot, undoing the dot-stuffing;
 		/// null on failure. Progress is raised as the data arrives, and once at the end.
 		/// </summary>
-		internal byte[] ReadData(string Command, DataReceiveHandler Progress, object Sender)
+		internal byte[] ReadData(string Command, MessageData Progress)
 		{
 			try
 			{
@@ -126,7 +126,7 @@ namespace DRADETEC.Net
 					if (Progress != null && (End || Data.Length - Shown >= 8192))
 					{
 						Shown = Data.Length;
-						Progress(Sender, new DataReceiveArgs((int)Data.Length));
+						Progress.OnBodyDataReceive((int)Data.Length);
 					}
 					if (End)
 					{
