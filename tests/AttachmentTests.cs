@@ -8,15 +8,14 @@ using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using vallerex;
 using Xunit;
+using static Vallerex.Tests.Shared;
 
 namespace Vallerex.Tests
 {
 	// Form2's attach button (button1_Click): search extensions, zips (password through InputBox), search words through %ComSpec% /c xdoc2txt.
 	public class AttachmentTests : IDisposable
 	{
-		const string Key = "ENCRYPTION_PASSWORD_PLACEHOLDER";
 		const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
-		readonly string dir = MyApplication.LocalUserAppDataPath;
 		readonly string work = Path.Combine(Path.GetTempPath(), "vallerex-attach-" + Path.GetRandomFileName());
 		readonly Timer answer = new Timer { Interval = 200 };
 		readonly List<string> shown = new List<string>();
@@ -26,8 +25,8 @@ namespace Vallerex.Tests
 		{
 			Clean();
 			Directory.CreateDirectory(work);
-			Write("account_list.txt", "会社&");
-			Write("config_会社.txt", "localhost", "pop", "none", "10110", "localhost", "none", "10025", "use",
+			WriteSettings("account_list.txt", "会社&");
+			WriteSettings("config_会社.txt", "localhost", "pop", "none", "10110", "localhost", "none", "10025", "use",
 				"vallerex", "vallerex-pass", "花子<vallerex@localhost>", "極秘,社外秘", "csv", "", "署名");
 			// answers the open dialog with the file to pick, the password prompt with the password, and reads each message box
 			answer.Tick += (s, e) =>
@@ -63,14 +62,7 @@ namespace Vallerex.Tests
 
 		public void Dispose() { answer.Dispose(); Clean(); Directory.Delete(work, true); }
 
-		void Clean()
-		{
-			foreach (string p in new[] { "account_list.txt", "config_*.txt" })
-				foreach (string f in Directory.GetFiles(dir, p)) File.Delete(f);
-		}
-
-		void Write(string name, params string[] lines) =>
-			File.WriteAllLines(Path.Combine(dir, name), lines.Select(l => Form1.EncryptString(l, Key)), Encoding.GetEncoding("Shift_JIS"));
+		static void Clean() => DeleteData("account_list.txt", "config_*.txt");
 
 		string Attach(Form2 f2, string file)
 		{

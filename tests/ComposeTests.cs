@@ -9,6 +9,7 @@ using DRADETEC.Net;
 using MailReader = DRADETEC.Reader.MailReader;
 using vallerex;
 using Xunit;
+using static Vallerex.Tests.Shared;
 
 namespace Vallerex.Tests
 {
@@ -16,10 +17,7 @@ namespace Vallerex.Tests
 	[Collection("mailserver")]
 	public class ComposeTests : IDisposable
 	{
-		const string Key = "ENCRYPTION_PASSWORD_PLACEHOLDER";
-		const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-		static readonly string Maildir = Path.Combine(Environment.GetEnvironmentVariable("VALLEREX_MAIL_DIR") ?? "/tmp/vallerex-mail", "Maildir");
-		readonly string dir = MyApplication.LocalUserAppDataPath, work = Path.Combine(Path.GetTempPath(), "vallerex-compose");
+		readonly string work = Path.Combine(Path.GetTempPath(), "vallerex-compose");
 		readonly Timer answer = new Timer { Interval = 100 };
 		readonly List<string> said = new List<string>();
 
@@ -56,25 +54,19 @@ namespace Vallerex.Tests
 
 		void Clean()
 		{
-			foreach (string f in Directory.GetFiles(Maildir + "/new").Concat(Directory.GetFiles(Maildir + "/cur"))) File.Delete(f);
-			foreach (string p in new[] { "account_list.txt", "config_*.txt", "*Send.txt", "*Receive.txt", "添付.txt" })
-				foreach (string f in Directory.GetFiles(dir, p)) File.Delete(f);
-			if (Directory.Exists(Path.Combine(dir, "会社_mail_data"))) Directory.Delete(Path.Combine(dir, "会社_mail_data"), true);
+			EmptyMaildir();
+			DeleteData("account_list.txt", "config_*.txt", "*Send.txt", "*Receive.txt", "添付.txt");
+			if (Directory.Exists(Path.Combine(DataDir, "会社_mail_data"))) Directory.Delete(Path.Combine(DataDir, "会社_mail_data"), true);
 		}
 
 		void Settings(string password)
 		{
-			Write("account_list.txt", "会社&");
-			Write("config_会社.txt", "localhost", "pop", "none", "10110", "localhost", "TLS", "10025", "use",
+			WriteSettings("account_list.txt", "会社&");
+			WriteSettings("config_会社.txt", "localhost", "pop", "none", "10110", "localhost", "TLS", "10025", "use",
 				"vallerex", password, "花子<vallerex@localhost>", "----------", "----------", "", "署名");
 		}
 
-		void Write(string name, params string[] lines) =>
-			File.WriteAllLines(Path.Combine(dir, name), lines.Select(l => Form1.EncryptString(l, Key)), Encoding.GetEncoding("Shift_JIS"));
-
-		static object Get(object o, string name) => o.GetType().GetField(name, All)?.GetValue(o);
 		static Control C(object o, string name) => (Control)Get(o, name);
-		static void Call(object o, string name) => o.GetType().GetMethod(name, All).Invoke(o, new object[] { o, EventArgs.Empty });
 		static ListViewItem[] Sent(Form1 f1) => ((ListView)Get(f1, "listView2")).Items.Cast<ListViewItem>().ToArray();
 		static string[] Fields(ListViewItem row) => row.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text).ToArray();
 
@@ -106,7 +98,7 @@ namespace Vallerex.Tests
 			Assert.Equal(new[] { "vallerex@localhost;\r\n", "見積りの件", "本文です。" }, Fields(row).Take(3));
 			Assert.Equal(new[] { "添付.txt;", "", "", "" }, Fields(row).Skip(4));
 			Assert.Contains("bgcolor=\"White\"", Fields(row)[3]);
-			string kept = Path.Combine(dir, "会社_mail_data", row.Text.Replace("/", "_").Replace(":", "_"), "添付.txt");
+			string kept = Path.Combine(DataDir, "会社_mail_data", row.Text.Replace("/", "_").Replace(":", "_"), "添付.txt");
 			Assert.Equal("中身", File.ReadAllText(kept));
 
 			PopClient pop = new PopClient(new BasicPopLogon("vallerex", "vallerex-pass"), "localhost", 10110);
@@ -155,7 +147,7 @@ namespace Vallerex.Tests
 			Assert.False(f2.IsDisposed);
 			Assert.Empty(Sent(f1));
 			Assert.Empty(Directory.GetFiles(Maildir + "/new"));
-			Assert.False(Directory.Exists(Path.Combine(dir, "会社_mail_data")));
+			Assert.False(Directory.Exists(Path.Combine(DataDir, "会社_mail_data")));
 			f1.Dispose();
 		}
 

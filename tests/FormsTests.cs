@@ -5,13 +5,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using vallerex;
 using Xunit;
+using static Vallerex.Tests.Shared;
 
 namespace Vallerex.Tests
 {
 	// Form3 (settings), Form5 (sent mail), Form7 (address book), driven through their own handlers.
 	public class FormsTests : IDisposable
 	{
-		readonly string dir = MyApplication.LocalUserAppDataPath;
 		readonly Timer answer = new Timer { Interval = 200 };
 
 		public FormsTests()
@@ -24,18 +24,10 @@ namespace Vallerex.Tests
 
 		public void Dispose() { answer.Dispose(); Clean(); }
 
-		void Clean()
-		{
-			foreach (string p in new[] { "account_list.txt", "address.txt", "config_*.txt", "*Send.txt", "*Receive.txt" })
-				foreach (string f in Directory.GetFiles(dir, p)) File.Delete(f);
-		}
+		static void Clean() => DeleteData("account_list.txt", "address.txt", "config_*.txt", "*Send.txt", "*Receive.txt");
 
-		static object Get(object o, string name) =>
-			o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
 		static string Text(object o, string name) => ((Control)Get(o, name)).Text;
 		static void Set(object o, string name, string text) => ((Control)Get(o, name)).Text = text;
-		static void Call(object o, string name) =>
-			o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty });
 
 		// fills Form3 for one account of the test servers and presses its save button
 		static void Save(Form1 f1, string account, bool imap)
@@ -114,7 +106,7 @@ namespace Vallerex.Tests
 			Assert.Equal("10110", Text(f1, "txPort"));
 			Assert.Equal("pop-in", List(f1, "listView1").Items.Cast<ListViewItem>().Single().SubItems[2].Text);
 			Assert.Equal("pop-mail", List(f1, "listView2").Items.Cast<ListViewItem>().Single().SubItems[2].Text);
-			Assert.True(File.Exists(Path.Combine(dir, "imapSend.txt")));
+			Assert.True(File.Exists(Path.Combine(DataDir, "imapSend.txt")));
 
 			Form1 restart = new Form1();
 			Assert.EndsWith("pop", restart.Text);
@@ -162,7 +154,7 @@ namespace Vallerex.Tests
 			Assert.Equal(2, list.Items.Count);
 			list.Items.Clear();
 			Call(f7, "Button3Click");
-			Assert.False(File.Exists(Path.Combine(dir, "address.txt")));
+			Assert.False(File.Exists(Path.Combine(DataDir, "address.txt")));
 		}
 	}
 }

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using vallerex;
 using Xunit;
+using static Vallerex.Tests.Shared;
 
 namespace Vallerex.Tests
 {
@@ -29,7 +30,7 @@ namespace Vallerex.Tests
 				answer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) if (f.GetType().Namespace != "vallerex") f.Close(); };
 				answer.Start();
 				Form1 f1 = new Form1();
-				typeof(Form1).GetMethod("ヘルプhToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f1, new object[] { f1, EventArgs.Empty });
+				Call(f1, "ヘルプhToolStripMenuItem_Click");
 				f1.Dispose();
 			}
 			Process viewer = null;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using DRADETEC.Net;
 using Xunit;
+using static Vallerex.Tests.Shared;
 
 namespace Vallerex.Tests
 {
@@ -11,14 +12,12 @@ namespace Vallerex.Tests
 	[Collection("mailserver")]
 	public class ImapTests
 	{
-		static readonly string Maildir = Path.Combine(Environment.GetEnvironmentVariable("VALLEREX_MAIL_DIR") ?? "/tmp/vallerex-mail", "Maildir");
 		const string Head = "From: a@localhost\r\nTo: vallerex@localhost\r\nSubject: imap test\r\n\r\n";
 		static readonly byte[] Message = Encoding.ASCII.GetBytes(Head + "line one\r\nline two\r\n");
 
 		public ImapTests()
 		{
-			foreach (string f in Directory.GetFiles(Maildir + "/new").Concat(Directory.GetFiles(Maildir + "/cur")))
-				File.Delete(f);
+			EmptyMaildir();
 		}
 
 		static void Put() { File.WriteAllBytes(Maildir + "/new/" + Guid.NewGuid().ToString("N") + ".test", Message); }

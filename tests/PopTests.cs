@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using DRADETEC.Net;
 using Xunit;
+using static Vallerex.Tests.Shared;
 
 namespace Vallerex.Tests
 {
@@ -11,12 +12,10 @@ namespace Vallerex.Tests
 	public class PopTests
 	{
 		const string Message = "From: a@localhost\r\nTo: vallerex@localhost\r\nSubject: pop\r\n\r\nline1\r\n.dotted\r\nend\r\n";
-		static readonly string Maildir = Path.Combine(Environment.GetEnvironmentVariable("VALLEREX_MAIL_DIR") ?? "/tmp/vallerex-mail", "Maildir");
 
 		public PopTests()
 		{
-			foreach (string f in Directory.GetFiles(Maildir + "/new")) File.Delete(f);
-			foreach (string f in Directory.GetFiles(Maildir + "/cur")) File.Delete(f);
+			EmptyMaildir();
 		}
 
 		static void Put()

@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using vallerex;
 using Xunit;
+using static Vallerex.Tests.Shared;
 
 namespace Vallerex.Tests
 {
@@ -14,10 +15,8 @@ namespace Vallerex.Tests
 	[Collection("mailserver")]
 	public class ReceiveTests : IDisposable
 	{
-		const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-		static readonly string Maildir = Path.Combine(Environment.GetEnvironmentVariable("VALLEREX_MAIL_DIR") ?? "/tmp/vallerex-mail", "Maildir");
 		static readonly Encoding Jis = Encoding.GetEncoding("iso-2022-jp"), Latin1 = Encoding.GetEncoding("iso-8859-1");
-		readonly string dir = MyApplication.LocalUserAppDataPath, saveDir = Path.Combine(Path.GetTempPath(), "vallerex-save-" + Guid.NewGuid().ToString("N"));
+		readonly string saveDir = Path.Combine(Path.GetTempPath(), "vallerex-save-" + Guid.NewGuid().ToString("N"));
 		readonly Timer answer = new Timer { Interval = 100 };
 		readonly List<string> said = new List<string>();
 		Func<string, string> rename = n => n;
@@ -25,7 +24,7 @@ namespace Vallerex.Tests
 
 		public ReceiveTests()
 		{
-			foreach (string f in Directory.GetFiles(Maildir + "/new").Concat(Directory.GetFiles(Maildir + "/cur"))) File.Delete(f);
+			EmptyMaildir();
 			Directory.CreateDirectory(saveDir);
 			// a save dialog is answered with its offered name in saveDir and its own OK button (cancel after 20 message boxes); a message box is noted and closed
 			answer.Tick += (s, e) =>
@@ -53,13 +52,10 @@ namespace Vallerex.Tests
 		{
 			answer.Dispose();
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
-			foreach (string p in new[] { "account_list.txt", "config_*.txt", "*Send.txt", "*Receive.txt" })
-				foreach (string f in Directory.GetFiles(dir, p)) File.Delete(f);
+			DeleteData("account_list.txt", "config_*.txt", "*Send.txt", "*Receive.txt");
 			Directory.Delete(saveDir, true);
 		}
 
-		static object Get(object o, string name) => o.GetType().GetField(name, All).GetValue(o);
-		static void Call(object o, string name, EventArgs e = null) => o.GetType().GetMethod(name, All).Invoke(o, new object[] { o, e ?? EventArgs.Empty });
 		static string Word(string s) => "=?ISO-2022-JP?B?" + Convert.ToBase64String(Jis.GetBytes(s)) + "?=";
 		static string Day(int d) => new DateTimeOffset(2026, 12, d, 9, 30, 0, TimeSpan.Zero).LocalDateTime.ToString("yyyy/MM/dd HH:mm");
 
@@ -91,8 +87,8 @@ namespace Vallerex.Tests
 		{
 			string[] config = { "localhost", kind, "none", kind == "pop" ? "10110" : "10143", "localhost", "none", "10025", "use",
 				"vallerex", "vallerex-pass", "花子<vallerex@localhost>", "----------", "----------", "", "署名" };
-			File.WriteAllLines(Path.Combine(dir, "account_list.txt"), new[] { Form1.EncryptString("受信" + kind + "&", "ENCRYPTION_PASSWORD_PLACEHOLDER") }, Encoding.GetEncoding("Shift_JIS"));
-			File.WriteAllLines(Path.Combine(dir, "config_受信" + kind + ".txt"), config.Select(l => Form1.EncryptString(l, "ENCRYPTION_PASSWORD_PLACEHOLDER")), Encoding.GetEncoding("Shift_JIS"));
+			WriteSettings("account_list.txt", "受信" + kind + "&");
+			WriteSettings("config_受信" + kind + ".txt", config);
 			Form1 f1 = new Form1();
 			f1.Show();
 			return f1;

@@ -5,6 +5,7 @@ using System.Text;
 using DRADETEC.Net;
 using DRADETEC.Writer;
 using Xunit;
+using static Vallerex.Tests.Shared;
 
 namespace Vallerex.Tests
 {
@@ -13,7 +14,6 @@ namespace Vallerex.Tests
 	public class SmtpTests
 	{
 		static readonly Encoding Latin1 = Encoding.GetEncoding("iso-8859-1");
-		static readonly string Maildir = Path.Combine(Environment.GetEnvironmentVariable("VALLEREX_MAIL_DIR") ?? "/tmp/vallerex-mail", "Maildir");
 
 		static SMTP Client(AuthenticationProtocols Protocol, int Port, string Password, StringBuilder Log)
 		{

@@ -6,14 +6,13 @@ using System.Text;
 using System.Windows.Forms;
 using vallerex;
 using Xunit;
+using static Vallerex.Tests.Shared;
 
 namespace Vallerex.Tests
 {
 	// The start (Form1's constructor reads the selected account and its histories) and the close (saves them).
 	public class StartTests : IDisposable
 	{
-		const string Key = "ENCRYPTION_PASSWORD_PLACEHOLDER";
-		readonly string dir = Application.LocalUserAppDataPath;
 		readonly Timer answer = new Timer { Interval = 200 };
 
 		public StartTests()
@@ -26,38 +25,31 @@ namespace Vallerex.Tests
 
 		public void Dispose() { answer.Dispose(); Clean(); }
 
-		void Clean()
-		{
-			foreach (string p in new[] { "account_list.txt", "config_*.txt", "*Send.txt", "*Receive.txt" })
-				foreach (string f in Directory.GetFiles(dir, p)) File.Delete(f);
-		}
-
-		void Write(string name, params string[] lines) =>
-			File.WriteAllLines(Path.Combine(dir, name), lines.Select(l => Form1.EncryptString(l, Key)), Encoding.GetEncoding("Shift_JIS"));
+		static void Clean() => DeleteData("account_list.txt", "config_*.txt", "*Send.txt", "*Receive.txt");
 
 		[Fact]
 		public void StartLoadsSelectedAccountAndCloseSavesHistories()
 		{
-			Write("account_list.txt", "別口", "会社&");
-			Write("config_会社.txt", "localhost", "pop", "none", "10110", "localhost", "none", "10025", "use",
+			WriteSettings("account_list.txt", "別口", "会社&");
+			WriteSettings("config_会社.txt", "localhost", "pop", "none", "10110", "localhost", "none", "10025", "use",
 				"vallerex", "vallerex-pass", "花子<vallerex@localhost>", "----------", "----------", "", "署名");
 			string rows = "2026/12/01 10:00,a@localhost,件名一,0,UID-1,2026/12/02 11:30,b@localhost,件名二,2,UID-2";
-			File.WriteAllText(Path.Combine(dir, "会社Receive.txt"), Form1.EncryptString(rows, Key), Encoding.GetEncoding("Shift_JIS"));
+			File.WriteAllText(Path.Combine(DataDir, "会社Receive.txt"), Form1.EncryptString(rows, Key), Encoding.GetEncoding("Shift_JIS"));
 
 			Form1 f1 = new Form1();
 			Assert.EndsWith(" 会社", f1.Text);
-			ListView received = (ListView)typeof(Form1).GetField("listView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f1);
+			ListView received = (ListView)Get(f1, "listView1");
 			Assert.Equal(new[] { "2026/12/01 10:00|a@localhost|件名一|0|UID-1", "2026/12/02 11:30|b@localhost|件名二|2|UID-2" },
 				received.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
-			Assert.Equal("localhost", ((TextBox)typeof(Form1).GetField("txtAddress", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f1)).Text);
+			Assert.Equal("localhost", ((TextBox)Get(f1, "txtAddress")).Text);
 
 			// closing writes the rows back, encrypted, in the layout the start reads
-			File.Delete(Path.Combine(dir, "会社Receive.txt"));
+			File.Delete(Path.Combine(DataDir, "会社Receive.txt"));
 			f1.Show();
 			f1.Close();
-			string saved = File.ReadAllText(Path.Combine(dir, "会社Receive.txt"), Encoding.GetEncoding("Shift_JIS"));
+			string saved = File.ReadAllText(Path.Combine(DataDir, "会社Receive.txt"), Encoding.GetEncoding("Shift_JIS"));
 			Assert.Equal(rows + ",", Form1.DecryptString(saved, Key));
-			Assert.True(File.Exists(Path.Combine(dir, "会社Send.txt")));
+			Assert.True(File.Exists(Path.Combine(DataDir, "会社Send.txt")));
 		}
 	}
 }
