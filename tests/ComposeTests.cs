@@ -90,6 +90,7 @@ namespace Vallerex.Tests
 		{
 			Form1 f1 = new Form1();
 			Form2 f2 = Compose(f1, "vallerex@localhost;\r\n", "", "");
+			((WebBrowser)Get(f2, "webBrowser1")).DocumentText = "<html><body bgcolor=\"White\"><p>お知らせ</p></body></html>";
 			((Button)Get(f2, "btnSend")).PerformClick();
 			Assert.True(f2.IsDisposed);
 			Assert.Empty(said);
@@ -111,7 +112,7 @@ namespace Vallerex.Tests
 			Assert.Equal("見積りの件", m.HeaderCollection["subject"]);
 			Assert.Equal("花子 <vallerex@localhost>", m.HeaderCollection["from"]);
 			Assert.Equal("本文です。", m.MainText);
-			Assert.Contains("bgcolor=\"White\"", m.PartCollection[1].MainText);
+			Assert.Contains("bgcolor=\"White\"><p>お知らせ</p>", m.PartCollection[1].MainText);
 			Assert.Equal("添付.txt", m.FileCollection.Single().FileName);
 			f1.Dispose();
 		}

@@ -14,6 +14,10 @@ touch "$BIN/C:\\Windows/win.ini"
 export ComSpec=$BIN/cmd MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit LANG=C.UTF-8
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 cd "$BIN"
+# the test processes get a HOME of their own, made fresh on each run: nothing an earlier run left in the
+# user's settings (Mono's remembered dialog folder in ~/.mono/mwf_config, the program's data) is read
+rm -rf "$BIN/home" && mkdir "$BIN/home"
+export HOME=$BIN/home
 set +e
 rm -f /tmp/vallerex-tests*.xml
 if [ $# -gt 0 ]; then

@@ -15,7 +15,7 @@ namespace DRADETEC.Writer
 
 		public TextPart(string Text, Charsets Charset, ContentTransferEncodings TransferEncoding)
 		{
-			Encoding Encoding = Charset == Charsets.US_ASCII ? Encoding.ASCII : MailConstants.CharsetEncoding;
+			Encoding Encoding = Charset == Charsets.US_ASCII ? Encoding.GetEncoding("Shift_JIS") : MailConstants.CharsetEncoding;
 			Body = Encoding.GetBytes(Text.Replace("\r\n", "\n").Replace("\n", "\r\n"));
 			headers.Add("Content-Type", "text/plain; charset=" + (Charset == Charsets.US_ASCII ? "us-ascii" : MailConstants.Charset));
 			headers.Add("Content-Transfer-Encoding", TransferEncoding == ContentTransferEncodings.Base64 ? "base64" : "7bit");
