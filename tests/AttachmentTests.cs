@@ -94,5 +94,26 @@ namespace Vallerex.Tests
 			Assert.Equal(new[] { "data.csv", "docs.zip" }, ((ListBox)typeof(Form2).GetField("listBox2", Any).GetValue(f2)).Items.Cast<string>());
 			f2.Dispose();
 		}
+
+		[Fact]
+		public void TheSearchFieldsAsEditedAreTheOnesChecked()
+		{
+			string src = Directory.CreateDirectory(Path.Combine(work, "src")).FullName;
+			File.WriteAllText(Path.Combine(src, "議事録.txt"), "この資料は社外秘です。", Encoding.GetEncoding("Shift_JIS"));
+			File.WriteAllText(Path.Combine(src, "data.csv"), "a,b\r\n");
+			string zip = Path.Combine(work, "docs.zip");
+			new FastZip().CreateZip(zip, src, false, "");
+			password = "";
+			Form2 f2 = new Form2();
+			Control words = (Control)typeof(Form2).GetField("textBox2", Any).GetValue(f2), extensions = (Control)typeof(Form2).GetField("textBox7", Any).GetValue(f2);
+
+			// a leading comma leaves no empty word; a cleared field searches nothing
+			words.Text = ",社外秘";
+			extensions.Text = "";
+			Assert.Equal("議事録.txt中には、検索ワード「社外秘」が含まれます。\r\n", Attach(f2, zip));
+			words.Text = "";
+			Assert.Equal("", Attach(f2, zip));
+			f2.Dispose();
+		}
 	}
 }

@@ -55,7 +55,7 @@ namespace Vallerex.Tests
 		void Clean()
 		{
 			EmptyMaildir();
-			DeleteData("account_list.txt", "config_*.txt", "*Send.txt", "*Receive.txt", "添付.txt");
+			DeleteData("account_list.txt", "config_*.txt", "*Send.txt", "*Receive.txt", "*添付.txt");
 			if (Directory.Exists(Path.Combine(DataDir, "会社_mail_data"))) Directory.Delete(Path.Combine(DataDir, "会社_mail_data"), true);
 		}
 
@@ -155,6 +155,8 @@ namespace Vallerex.Tests
 		[Fact]
 		public void ClosingUnsentKeepsADraftThatReopens()
 		{
+			// a file of an earlier draft under the same name stays; this draft keeps its copy under another name
+			File.WriteAllText(Path.Combine(DataDir, "添付.txt"), "前の下書き");
 			Form1 f1 = new Form1();
 			f1.Show();
 			((TabControl)Get(f1, "tabControl1")).SelectedTab = (TabPage)Get(f1, "tabPage3");
@@ -170,6 +172,10 @@ namespace Vallerex.Tests
 			Assert.Equal(new[] { "a@localhost;\r\n", "b@localhost;\r\n", "c@localhost;\r\n", "見積りの件", "本文です。\r\n" },
 				new[] { "textBox3", "textBox4", "textBox5", "textSubject", "textBody" }.Select(n => C(f2, n).Text));
 			Assert.Equal("中身", File.ReadAllText((string)((ListBox)Get(f2, "listBox1")).Items.Cast<object>().Single()));
+			// a double-click on the file lists with nothing selected removes nothing
+			Call(f2, "listBox1_MouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+			Call(f2, "listBox2_DoubleClick");
+			Assert.Single(((ListBox)Get(f2, "listBox2")).Items);
 			f1.Dispose();
 		}
 
@@ -192,8 +198,13 @@ namespace Vallerex.Tests
 		public void ReplyFromForm6OpensForm2Quoted()
 		{
 			File.WriteAllText(Maildir + "/new/1.re.localhost", "From: yamada@localhost\r\nSubject: re\r\n\r\nline1\r\nline2\r\n");
+			PopClient pop = new PopClient(new BasicPopLogon("vallerex", "vallerex-pass"), "localhost", 10110);
+			Assert.True(pop.Connect());
+			string uid = pop.MailDatas.Single().UID;
+			pop.KeepAlive = false;
+			pop.Close();
 			Form1 f1 = new Form1();
-			Form6 f6 = new Form6 { Owner = f1, receiveData2 = "yamada@localhost", receiveData3 = "打合せ", receiveData4 = "line1\r\nline2\r\n", receiveData5 = "", receiveData7 = "" };
+			Form6 f6 = new Form6 { Owner = f1, receiveData2 = "yamada@localhost", receiveData3 = "打合せ", receiveData4 = "line1\r\nline2\r\n", receiveData5 = "", receiveData7 = uid };
 			f6.Show();
 			Call(f6, "Button3Click");
 			Form2 f2 = (Form2)Get(f1, "frm2");

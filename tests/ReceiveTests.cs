@@ -26,7 +26,8 @@ namespace Vallerex.Tests
 		{
 			EmptyMaildir();
 			Directory.CreateDirectory(saveDir);
-			// a save dialog is answered with its offered name in saveDir and its own OK button (cancel after 20 message boxes); a message box is noted and closed
+			// a save dialog is answered with its offered name (as rename gives it) in saveDir and its own OK button (cancel when rename gives null, or after
+			// 20 message boxes); a message box is noted and closed
 			answer.Tick += (s, e) =>
 			{
 				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
@@ -39,8 +40,9 @@ namespace Vallerex.Tests
 					// clicked outside the tick, so that a message box the click opens is answered by the next ticks
 					f.BeginInvoke(new Action(() =>
 					{
-						((Control)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(d)).Text = Path.Combine(saveDir, rename(Path.GetFileName(d.FileName)));
-						typeof(FileDialog).GetMethod(said.Count > 20 ? "OnClickCancelButton" : "OnClickOpenSaveButton", All).Invoke(d, new object[] { d, EventArgs.Empty });
+						string name = rename(Path.GetFileName(d.FileName));
+						if (name != null) ((Control)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(d)).Text = Path.Combine(saveDir, name);
+						typeof(FileDialog).GetMethod(said.Count > 20 || name == null ? "OnClickCancelButton" : "OnClickOpenSaveButton", All).Invoke(d, new object[] { d, EventArgs.Empty });
 						busy = false;
 					}));
 				}
@@ -184,6 +186,56 @@ namespace Vallerex.Tests
 			Call(Application.OpenForms.OfType<Form6>().Single(), "Button1Click");
 			Assert.Equal("中身 a.txt", Saved("new-a.txt"));
 			Assert.Equal("old", Saved("a.txt"));
+		}
+
+		[Theory, InlineData("pop"), InlineData("imap")]
+		public void EachSaveDialogOffersItsOwnFileAfterOneIsCancelled(string kind)
+		{
+			Put(12, "添付あり", "a.txt", "b.txt", "c.txt");
+			List<string> offered = new List<string>();
+			rename = n => { offered.Add(n); return offered.Count == 1 ? null : n; };
+			Form1 f1 = Start(kind);
+			Receive(f1);
+			Select(f1, "添付あり");
+			Call(f1, "listView1_MouseClick_1", new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0));
+			Assert.Equal(new[] { "a.txt", "b.txt", "c.txt" }, offered);
+			Assert.Equal(new[] { "b.txt", "c.txt" }, Directory.GetFiles(saveDir).Select(Path.GetFileName).OrderBy(n => n));
+		}
+
+		[Theory, InlineData("pop"), InlineData("imap")]
+		public void AMailGoneFromTheServerIsNeitherReadNorSavedInsteadOfAnother(string kind)
+		{
+			Put(10, "残る", "b.txt");
+			Put(12, "消える", "a.txt");
+			Form1 f1 = Start(kind);
+			Receive(f1);
+			Select(f1, "消える");
+			Call(f1, "listView1_DoubleClick_1");
+			Form6 f6 = Application.OpenForms.OfType<Form6>().Single();
+			Gone("消える");
+			Call(f6, "Button1Click");
+			Assert.Null(Get(f6, kind == "pop" ? "PopClient" : "ImapClient"));
+			Call(f1, "listView1_DoubleClick_1");
+			Call(f1, "listView1_MouseClick_1", new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0));
+			Assert.Single(Application.OpenForms.OfType<Form6>());
+			Assert.Empty(Directory.GetFiles(saveDir));
+			Assert.Equal(Enumerable.Repeat("メールが見つかりませんでした。既に削除された可能性があります。", 3), said);
+			Assert.Null(Get(f1, kind == "pop" ? "PopClient" : "ImapClient"));
+		}
+
+		[Theory, InlineData("pop"), InlineData("imap")]
+		public void AMailGoneWhileItsBodyIsFetchedLeavesNoConnectionBehind(string kind)
+		{
+			Put(12, "消える");
+			Form1 f1 = Start(kind);
+			Receive(f1);
+			Select(f1, "消える");
+			RichTextBox log = (RichTextBox)Get(f1, "richTextBox1");
+			log.Clear();
+			log.TextChanged += (s, e) => { if (log.Text.Contains(kind == "pop" ? "RETR" : "BODY.PEEK[]")) Gone("消える"); };
+			Call(f1, "listView1_DoubleClick_1");
+			Assert.Empty(Application.OpenForms.OfType<Form6>());
+			Assert.Null(Get(f1, kind == "pop" ? "PopClient" : "ImapClient"));
 		}
 
 		[Theory, InlineData("pop"), InlineData("imap")]

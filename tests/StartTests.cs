@@ -51,5 +51,25 @@ namespace Vallerex.Tests
 			Assert.Equal(rows + ",", Form1.DecryptString(saved, Key));
 			Assert.True(File.Exists(Path.Combine(DataDir, "会社Send.txt")));
 		}
+
+		[Fact]
+		public void StartGoesOnPastAnEmptyAccountLineAndMissingSettings()
+		{
+			// an empty line in the account list is passed over by Form1 and Form2
+			File.WriteAllLines(Path.Combine(DataDir, "account_list.txt"), new[] { "", Form1.EncryptString("会社&", Key) });
+			WriteSettings("config_会社.txt", "localhost", "pop", "none", "10110", "localhost", "none", "10025", "use",
+				"vallerex", "vallerex-pass", "花子<vallerex@localhost>", "----------", "----------", "", "署名");
+			Form1 f1 = new Form1();
+			Assert.EndsWith(" 会社", f1.Text);
+			Form2 f2 = new Form2();
+			Assert.Equal("localhost", ((TextBox)Get(f2, "txtAddress")).Text);
+			f2.Dispose(); f1.Dispose();
+
+			// the selected account's settings are gone: it says so and the splash closes
+			File.Delete(Path.Combine(DataDir, "config_会社.txt"));
+			f1 = new Form1();
+			Assert.Empty(Application.OpenForms.OfType<SplashForm>());
+			f1.Dispose();
+		}
 	}
 }

@@ -161,7 +161,8 @@ namespace vallerex{	public class Form1 : Form{
 			result=result.Replace("=\n","");
 			int i=0;
 			int id=0;
-			//=XX を %XX に置き換えてからURLデコードする
+			//=XX を %XX に置き換えてからURLデコードする（元の % と + はそのまま残す）
+			result=result.Replace("%","%25").Replace("+","%2B");
 			while(true){
 				if(i>result.Length-1)break;
 				id=result.IndexOf("=",i);
@@ -226,12 +227,14 @@ namespace vallerex{	public class Form1 : Form{
 				}
 				//現在の選択されているアカウントは何?
 				for(int i=0;i<computeString.Length;i++){	String enc=cnv[i];
-					if(0<=computeString[i].IndexOf("&")){
+					if(computeString[i]!=null && 0<=computeString[i].IndexOf("&")){
 						selected_setting=computeString[i].Substring(0,computeString[i].Length-1);
 					}
 				}
 			}
 			if(!System.IO.File.Exists(dataPath+"\\config_"+selected_setting+".txt") && selected_setting!=""){	MessageBox.Show("選択されている"+selected_setting+"の設定情報が見つかりません。");
+				splash.Close();
+				splash.Dispose();
 			}else{	if(System.IO.File.Exists(dataPath+"\\config_"+selected_setting+".txt")){	this.Text="たしかめーる♪おたすけ花子（・ω＜） "+selected_setting;
 					listView1.Items.Clear();
 					String[] cnv=System.IO.File.ReadAllLines(dataPath+"\\config_"+selected_setting+".txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
@@ -488,6 +491,8 @@ namespace vallerex{	public class Form1 : Form{
 				}
 				Port=int.Parse(receiveData[3]);
 				smtpServer=receiveData[4];
+				use_sssl=false;
+				use_stls=false;
 				if(receiveData[5]=="SSL"){	use_sssl=true;
 				}
 				if(receiveData[5]=="TLS"){	use_stls=true;
@@ -495,7 +500,7 @@ namespace vallerex{	public class Form1 : Form{
 				smtpPort=int.Parse(receiveData[6]);
 				if(receiveData[7]=="use"){	use_certification=true;
 				}
-				if(receiveData[5]=="not_use"){	use_certification=true;
+				if(receiveData[7]!="use"){	use_certification=false;
 				}
 				ID=receiveData[8];
 				pass=receiveData[9];
@@ -537,6 +542,7 @@ namespace vallerex{	public class Form1 : Form{
 					strWrite.Close();
 					listView2.Items.Clear();
 					UID_REC=new String[10000];//受信履歴
+					uid_cnt=0;
 					if(System.IO.File.Exists(dataPath+"\\"+selected_setting+"Receive.txt")){	StreamReader stream = new StreamReader(dataPath+"\\"+selected_setting+"Receive.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
 						String str22 = stream.ReadToEnd();
 						String str2222="";
@@ -672,13 +678,20 @@ namespace vallerex{	public class Form1 : Form{
 							string id=data.UID;
 							if(uid==id){	r=j;FOUND=true;break;}}
 					}r=n-r-1;
+					if(!FOUND){	MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
+						PopClient.KeepAlive=false;
+						PopClient.Close();
+						PopClient=null;
+						this.statusBarPanel3.Text="切断";
+						return;
+					}
 					MailData mailData = Dates[ r ];
 					listView3.Items.Add( new MailItem( mailData ) );
 					if( mailData.DataStream == null ){	//ヘッダーだけしか読んでいない場合にはここでメールデータを取得する
 						mailData.BodyDataReceive += new DataReceiveHandler( MailData_DataReceive );
 						bool result = mailData.ReadBody();
 						mailData.BodyDataReceive -= new DataReceiveHandler( MailData_DataReceive );
-						if( !result ){	return;
+						if( !result ){	PopClient.KeepAlive=false;PopClient.Close();PopClient=null;this.statusBarPanel3.Text="切断";return;
 						}
 					}
 					MailReader reader=new MailReader( mailData.DataStream, false );
@@ -760,13 +773,20 @@ namespace vallerex{	public class Form1 : Form{
 							string id=data.UID;
 							if(uid==id){	r=j;FOUND=true;break;}}
 					}r=n-r-1;
+					if(!FOUND){	MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
+						ImapClient.KeepAlive=false;
+						ImapClient.Close();
+						ImapClient=null;
+						this.statusBarPanel3.Text="切断";
+						return;
+					}
 					IMailData mailData = Dates[ r ];
 					listView3.Items.Add( new IMailItem( mailData ) );
 					if( mailData.DataStream == null ){	//ヘッダーだけしか読んでいない場合にはここでメールデータを取得する
 						mailData.BodyDataReceive += new DataReceiveHandler( MailData_DataReceive );
 						bool result = mailData.ReadBody();
 						mailData.BodyDataReceive -= new DataReceiveHandler( MailData_DataReceive );
-						if( !result ){	return;
+						if( !result ){	ImapClient.KeepAlive=false;ImapClient.Close();ImapClient=null;this.statusBarPanel3.Text="切断";return;
 						}
 					}int soratobu = 0;
 					String dataPath22 = MyApplication.LocalUserAppDataPath;
@@ -1367,12 +1387,19 @@ namespace vallerex{	public class Form1 : Form{
 								string id=data.UID;
 								if(uid==id){	r=j;FOUND=true;break;}}
 						}r=n-r-1;
+						if(!FOUND){	MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
+							PopClient.KeepAlive=false;
+							PopClient.Close();
+							PopClient=null;
+							this.statusBarPanel3.Text="切断";
+							return;
+						}
 						MailData mailData = Dates[ r ];
 						listView3.Items.Add( new MailItem( mailData ) );
 						if( mailData.DataStream == null ){	mailData.BodyDataReceive += new DataReceiveHandler( MailData_DataReceive );
 							bool result = mailData.ReadBody();
 							mailData.BodyDataReceive -= new DataReceiveHandler( MailData_DataReceive );
-							if( !result ){	return;
+							if( !result ){	PopClient.KeepAlive=false;PopClient.Close();PopClient=null;this.statusBarPanel3.Text="切断";return;
 							}
 						}
 						MailReader reader=new MailReader( mailData.DataStream, false );
@@ -1401,16 +1428,16 @@ namespace vallerex{	public class Form1 : Form{
 								string saveName=Path.GetFileName(saveFileDialog1.FileName);
 								initialDir=saveDir;
 								string original=dir+"\\"+reader.FileCollection[cnt].FileName;
-								if(System.IO.File.Exists(original) && reader.FileCollection[cnt].FileName!=saveName){	//同名ファイルがある場合は一時フォルダに保存して名前を変える
-									Directory.CreateDirectory(dir+"\\temp");
-									dir+="\\temp";
+								if(reader.FileCollection[cnt].FileName!=saveName){	//別名で保存する場合は専用の一時フォルダに保存して名前を変える（同名ファイルは上書きしない）
+									dir=Path.Combine(Path.GetTempPath(),Path.GetRandomFileName());
+									Directory.CreateDirectory(dir);
 									file.FileSave(dir);
-									System.IO.File.Move(dir+"\\"+reader.FileCollection[cnt].FileName,saveDir+"\\"+saveName);
+									System.IO.File.Copy(dir+"\\"+reader.FileCollection[cnt].FileName,saveDir+"\\"+saveName,true);
 									Directory.Delete(dir,true);
 								}else{	file.FileSave(dir);
 								}
-								cnt++;
 							}
+							cnt++;
 						}
 					}
 				}else{	listView3.Items.Clear();
@@ -1443,12 +1470,19 @@ namespace vallerex{	public class Form1 : Form{
 								string id=data.UID;
 								if(uid==id){	r=j;FOUND=true;}}
 						}r=n-r-1;
+						if(!FOUND){	MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
+							ImapClient.KeepAlive=false;
+							ImapClient.Close();
+							ImapClient=null;
+							this.statusBarPanel3.Text="切断";
+							return;
+						}
 						IMailData mailData = Dates[ r ];
 						listView3.Items.Add( new IMailItem( mailData ) );
 						if( mailData.DataStream == null ){	mailData.BodyDataReceive += new DataReceiveHandler( MailData_DataReceive );
 							bool result = mailData.ReadBody();
 							mailData.BodyDataReceive -= new DataReceiveHandler( MailData_DataReceive );
-							if( !result ){	return;
+							if( !result ){	ImapClient.KeepAlive=false;ImapClient.Close();ImapClient=null;this.statusBarPanel3.Text="切断";return;
 							}
 						}
 						String dataPath22 = MyApplication.LocalUserAppDataPath;
@@ -1506,16 +1540,16 @@ namespace vallerex{	public class Form1 : Form{
 								string saveName=Path.GetFileName(saveFileDialog1.FileName);
 								initialDir=saveDir;
 								string original=dir+"\\"+reader.FileCollection[cnt].FileName;
-								if(System.IO.File.Exists(original) && reader.FileCollection[cnt].FileName!=saveName){	//同名ファイルがある場合は一時フォルダに保存して名前を変える
-									Directory.CreateDirectory(dir+"\\temp");
-									dir+="\\temp";
+								if(reader.FileCollection[cnt].FileName!=saveName){	//別名で保存する場合は専用の一時フォルダに保存して名前を変える（同名ファイルは上書きしない）
+									dir=Path.Combine(Path.GetTempPath(),Path.GetRandomFileName());
+									Directory.CreateDirectory(dir);
 									file.FileSave(dir);
-									System.IO.File.Move(dir+"\\"+reader.FileCollection[cnt].FileName,saveDir+"\\"+saveName);
+									System.IO.File.Copy(dir+"\\"+reader.FileCollection[cnt].FileName,saveDir+"\\"+saveName,true);
 									Directory.Delete(dir,true);
 								}else{	file.FileSave(dir);
 								}
-								cnt++;
 							}
+							cnt++;
 						}
 					}
 				}

@@ -435,7 +435,7 @@ namespace vallerex
         /// </summary>
         private void listBox1_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            if (listBox1.Items.Count > 0)
+            if (listBox1.Items.Count > 0 && listBox1.SelectedIndex >= 0)
             {
                 int selected = listBox1.SelectedIndex;
                 listBox1.Items.RemoveAt(selected);
@@ -445,7 +445,7 @@ namespace vallerex
 
         private void listBox2_DoubleClick(object sender, EventArgs e)
         {
-            if (listBox2.Items.Count > 0)
+            if (listBox2.Items.Count > 0 && listBox2.SelectedIndex >= 0)
             {
                 listBox1.Items.RemoveAt(listBox2.SelectedIndex);
                 listBox2.Items.RemoveAt(listBox2.SelectedIndex);
@@ -585,7 +585,7 @@ namespace vallerex
                             {
                                 File.Copy(sourcefile, destfile);
                                 play_flg = true;
-                                file_head += listBox2.Items[i] + ";";
+                                file_head += Path.GetFileName(destfile) + ";";
                             }
                         }
                     }
@@ -627,11 +627,11 @@ namespace vallerex
         /// </summary>
         private void textBox2_TextChanged(object sender, EventArgs e)
         {
+            cnt = 0;
             if (textBox2.Text != "")
             {
                 string provArea = "";
                 string addrChar = "";
-                cnt = 0;
                 for (int i = 0; i < textBox2.Text.Length; i++)
                 {
                     addrChar = "";
@@ -687,16 +687,17 @@ namespace vallerex
                         provArea = provArea + addrChar;
                     }
                 }
+                cnt = searchword.Count(w => w != null);
             }
         }
 
         private void textBox7_TextChanged(object sender, EventArgs e)
         {
+            wcnt = 0;
             if (textBox7.Text != "")
             {
                 string provArea = "";
                 string addrChar = "";
-                wcnt = 0;
                 for (int i = 0; i < textBox7.Text.Length; i++)
                 {
                     addrChar = "";
@@ -792,7 +793,7 @@ namespace vallerex
                 string bgstr = "";
                 string bgstr2 = "";
                 bool flg = false;
-                if (htmldoc.Substring(index + 9, 1) == "\"")
+                if (htmldoc.Substring(index + 8, 1) == "\"")
                 {
                     bgstr = htmldoc.Substring(0, index + 9);
                     bgstr2 = htmldoc.Substring(index + 9);
@@ -856,7 +857,7 @@ namespace vallerex
                 string bgstr = "";
                 string bgstr2 = "";
                 bool flg = false;
-                if (htmldoc.Substring(index + 6, 1) == "\"")
+                if (htmldoc.Substring(index + 5, 1) == "\"")
                 {
                     bgstr = htmldoc.Substring(0, index + 6);
                     bgstr2 = htmldoc.Substring(index + 6);

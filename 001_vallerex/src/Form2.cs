@@ -32,6 +32,7 @@ namespace vallerex
                     {
                         if (to.Substring(i, 1) == ";" || i == to.Length-1)
                         {
+                            if (to.Substring(i, 1) != ";") temphyoji += to.Substring(i, 1);
                             listBox2.Items.Add(temphyoji);
                             listBox1.Items.Add(path + "\\fw\\" + temphyoji);
                             temphyoji = "";
@@ -103,6 +104,7 @@ namespace vallerex
                     {
                         if (toAddress.Substring(i, 1) == ";" || i == toAddress.Length - 1)
                         {
+                            if (toAddress.Substring(i, 1) != ";") sbrInjp += toAddress.Substring(i, 1);
                             listBox2.Items.Add(sbrInjp);//To欄
                             listBox1.Items.Add(path + "\\re\\" + sbrInjp);//添付欄
                             sbrInjp = "";
@@ -178,6 +180,7 @@ namespace vallerex
                     {
                         if (toAddress.Substring(i, 1) == ";" || i == toAddress.Length - 1)
                         {
+                            if (toAddress.Substring(i, 1) != ";") sbrInjp += toAddress.Substring(i, 1);
                             listBox2.Items.Add(sbrInjp);            // To欄
                             listBox1.Items.Add(path + "\\" + sbrInjp); // 添付欄
                             sbrInjp = "";
@@ -256,7 +259,7 @@ namespace vallerex
                 for (int c = 0; c < yloop; c++)
                 {
                     // 暗号化版
-                    mystr[c] = DecryptString(tempbox[c], password);
+                    mystr[c] = tempbox[c] == "" ? "" : DecryptString(tempbox[c], password);
                 }
                 for (int i = 0; i < mystr.Length; i++)
                 {
@@ -392,6 +395,7 @@ namespace vallerex
                             hyoji = hyoji + hyoji2;
                         }
                     }
+                    cnt = loopcount;
 
                 }
 

@@ -201,7 +201,7 @@ namespace vallerex
 				for(int i = 0; i < n; i++)
 				{
 					//復号化を行う
-					lines2[i] = DecryptString(s[i], password);
+					lines2[i] = s[i] == "" ? "" : DecryptString(s[i], password);
 				}
 				
 				for(int i = 0;i < lines2.Length;i++)
@@ -316,6 +316,14 @@ namespace vallerex
 						}
 					}
 					i = n - i - 1;
+					if(!a)
+					{
+						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
+						this.PopClient.KeepAlive = false;
+						this.PopClient.Close();
+						this.PopClient = null;
+						return;
+					}
 					MailData data = DataList[i];
 					listView3.Items.Add(new MailItem(data));
 					MailReader m = new MailReader(data.DataStream, false);
@@ -348,12 +356,12 @@ namespace vallerex
 							string save_name = System.IO.Path.GetFileName(this.saveFileDialog1.FileName);
 							spath2 = save_path;
 							string temp_path = filePath + "\\" + m.FileCollection[n0].FileName;
-							if(File.Exists(temp_path) && m.FileCollection[n0].FileName != save_name)
+							if(m.FileCollection[n0].FileName != save_name)
 							{
-								Directory.CreateDirectory(filePath + "\\temp");
-								filePath = filePath + "\\temp";
+								filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+								Directory.CreateDirectory(filePath);
 								f.FileSave(filePath);
-								File.Move(filePath + "\\" + m.FileCollection[n0].FileName,save_path + "\\" + save_name);
+								File.Copy(filePath + "\\" + m.FileCollection[n0].FileName,save_path + "\\" + save_name, true);
 								Directory.Delete(filePath,true);
 							}
 							else
@@ -425,6 +433,14 @@ namespace vallerex
 						}
 					}
 					i = n - i - 1;
+					if(!a)
+					{
+						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
+						this.ImapClient.KeepAlive = false;
+						this.ImapClient.Close();
+						this.ImapClient = null;
+						return;
+					}
 					IMailData data = DataList[i];
 					listView3.Items.Add(new IMailItem(data));
 					
@@ -514,12 +530,12 @@ namespace vallerex
 							string save_name = System.IO.Path.GetFileName(this.saveFileDialog1.FileName);
 							spath2 = save_path;
 							string temp_path = filePath + "\\" + m.FileCollection[n0].FileName;
-							if(File.Exists(temp_path) && m.FileCollection[n0].FileName != save_name)
+							if(m.FileCollection[n0].FileName != save_name)
 							{
-								Directory.CreateDirectory(filePath + "\\temp");
-								filePath = filePath + "\\temp";
+								filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+								Directory.CreateDirectory(filePath);
 								f.FileSave(filePath);
-								File.Move(filePath + "\\" + m.FileCollection[n0].FileName,save_path + "\\" + save_name);
+								File.Copy(filePath + "\\" + m.FileCollection[n0].FileName,save_path + "\\" + save_name, true);
 								Directory.Delete(filePath,true);
 							}
 							else
@@ -636,6 +652,14 @@ namespace vallerex
 						}
 					}
 					i = n - i - 1;
+					if(!a)
+					{
+						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
+						this.PopClient.KeepAlive = false;
+						this.PopClient.Close();
+						this.PopClient = null;
+						return;
+					}
 					MailData data = DataList[i];
 					listView3.Items.Add(new MailItem(data));
 					MailReader m = new MailReader(data.DataStream, false);
@@ -707,6 +731,14 @@ namespace vallerex
 						}
 					}
 					i = n - i - 1;
+					if(!a)
+					{
+						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
+						this.ImapClient.KeepAlive = false;
+						this.ImapClient.Close();
+						this.ImapClient = null;
+						return;
+					}
 					IMailData data = DataList[i];
 					listView3.Items.Add(new IMailItem(data));
 					int attach_num = 0;
@@ -768,7 +800,7 @@ namespace vallerex
 						m = new MailReader(data_path, false);
 						attach_num = m.PartCollection.Count;
 						string[] mail_body = new string[attach_num];
-						string[] temp_boundary_body = new String[10];
+						string[] temp_boundary_body = new String[File.ReadAllLines(data_path).Length + 1];
 						string boundary_data = "";
 						StreamReader sr = new StreamReader(data_path, System.Text.Encoding.Default);
 	
@@ -913,6 +945,14 @@ namespace vallerex
 						}
 					}
 					i = n - i - 1;
+					if(!a)
+					{
+						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
+						this.PopClient.KeepAlive = false;
+						this.PopClient.Close();
+						this.PopClient = null;
+						return;
+					}
 					MailData data = DataList[i];
 					listView3.Items.Add(new MailItem(data));
 					MailReader m = new MailReader(data.DataStream, false);
@@ -987,6 +1027,14 @@ namespace vallerex
 						}
 					}
 					i = n - i - 1;
+					if(!a)
+					{
+						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
+						this.ImapClient.KeepAlive = false;
+						this.ImapClient.Close();
+						this.ImapClient = null;
+						return;
+					}
 					IMailData data = DataList[i];
 					listView3.Items.Add(new IMailItem(data));
 					int attach_num = 0;
@@ -1047,7 +1095,7 @@ namespace vallerex
 						
 						attach_num = m.PartCollection.Count;
 						string[] mail_body = new string[attach_num];
-						string[] temp_boundary_body = new String[10];
+						string[] temp_boundary_body = new String[File.ReadAllLines(data_path).Length + 1];
 						string boundary_data = "";
 						StreamReader sr = new StreamReader(data_path, System.Text.Encoding.Default);
 	
@@ -1147,7 +1195,8 @@ namespace vallerex
             
             int s = 0;
             int fff = 0;
-
+            // 元の % と + はそのまま残す
+            encodedtext = encodedtext.Replace("%", "%25").Replace("+", "%2B");
 
             // 検索して、UrlDecodeするか決める。
             while (!(s > encodedtext.Length - 1))

@@ -47,8 +47,10 @@ namespace vallerex
             {
                 // When the body fails to parse, the raw bytes are saved, read back as Shift_JIS,
                 // repaired and parsed again from a file.
-                byte[] buff = new byte[IMailData.Length];
-                IMailData.DataStream.Read(buff, 0, buff.Length);
+                // DataStream is a new stream from byte 0 on each read; all of it is copied.
+                System.IO.MemoryStream raw = new System.IO.MemoryStream();
+                IMailData.DataStream.CopyTo(raw);
+                byte[] buff = raw.ToArray();
                 path += "\\Imap_stream.dat";
                 System.IO.File.WriteAllBytes(path, buff);
                 System.IO.StreamReader sr = new System.IO.StreamReader(path, Encoding.GetEncoding("Shift_JIS")); String s = sr.ReadToEnd();
@@ -76,6 +78,7 @@ namespace vallerex
 
             if (!this.IMailData.ReadHeader())
             {
+                if (File.Exists(path2)) { File.Delete(path2); File.Delete(path); }
                 return;
             }
 

@@ -57,9 +57,10 @@ namespace DRADETEC.Smtp.Command
 		private void SetAnswerParam( string title )
 		{
 			Match match = REX_SIZE.Match( title );
-			// No SIZE keyword means no limit: int.MaxValue; "250-SIZE 35882577" gives 35882577.
-			m_size = ( ( match.Success == false ) ?
-						int.MaxValue : int.Parse( match.Groups[ "SIZE" ].Value ) );
+			// No SIZE keyword, SIZE 0 or a SIZE beyond int means no limit: int.MaxValue; "250-SIZE 35882577" gives 35882577.
+			int size;
+			m_size = ( ( match.Success == false || !int.TryParse( match.Groups[ "SIZE" ].Value, out size ) || size == 0 ) ?
+						int.MaxValue : size );
 
 			match = REX_STLS.Match( title );
 			m_canTLS = match.Success;
