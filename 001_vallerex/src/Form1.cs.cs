@@ -1427,8 +1427,7 @@ namespace vallerex{	public class Form1 : Form{
 								string saveDir=Path.GetDirectoryName(saveFileDialog1.FileName);
 								string saveName=Path.GetFileName(saveFileDialog1.FileName);
 								initialDir=saveDir;
-								string original=dir+"\\"+reader.FileCollection[cnt].FileName;
-								if(reader.FileCollection[cnt].FileName!=saveName){	//別名で保存する場合は専用の一時フォルダに保存して名前を変える（同名ファイルは上書きしない）
+								if(reader.FileCollection[cnt].FileName!=saveName){	//別名で保存する場合は一時フォルダに保存して名前を変える
 									dir=Path.Combine(Path.GetTempPath(),Path.GetRandomFileName());
 									Directory.CreateDirectory(dir);
 									file.FileSave(dir);
@@ -1539,8 +1538,7 @@ namespace vallerex{	public class Form1 : Form{
 								string saveDir=Path.GetDirectoryName(saveFileDialog1.FileName);
 								string saveName=Path.GetFileName(saveFileDialog1.FileName);
 								initialDir=saveDir;
-								string original=dir+"\\"+reader.FileCollection[cnt].FileName;
-								if(reader.FileCollection[cnt].FileName!=saveName){	//別名で保存する場合は専用の一時フォルダに保存して名前を変える（同名ファイルは上書きしない）
+								if(reader.FileCollection[cnt].FileName!=saveName){	//別名で保存する場合は一時フォルダに保存して名前を変える
 									dir=Path.Combine(Path.GetTempPath(),Path.GetRandomFileName());
 									Directory.CreateDirectory(dir);
 									file.FileSave(dir);

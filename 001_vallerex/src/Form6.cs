@@ -355,7 +355,6 @@ namespace vallerex
 							string save_path = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_name = System.IO.Path.GetFileName(this.saveFileDialog1.FileName);
 							spath2 = save_path;
-							string temp_path = filePath + "\\" + m.FileCollection[n0].FileName;
 							if(m.FileCollection[n0].FileName != save_name)
 							{
 								filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -529,7 +528,6 @@ namespace vallerex
 							string save_path = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_name = System.IO.Path.GetFileName(this.saveFileDialog1.FileName);
 							spath2 = save_path;
-							string temp_path = filePath + "\\" + m.FileCollection[n0].FileName;
 							if(m.FileCollection[n0].FileName != save_name)
 							{
 								filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
