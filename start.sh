@@ -4,8 +4,8 @@
 # under mono, with what the Windows host would give it.
 cd "$(dirname "$0")" || exit 1
 ROOT=$PWD
-BIN=$ROOT/001_vallerex/bin/Debug/net48
-dotnet build 001_vallerex/vallerex.csproj -nologo -v q || exit 1
+BIN=$ROOT/vallerex/bin/Debug/net48
+dotnet build vallerex/vallerex.csproj -nologo -v q || exit 1
 # Mail servers (POP3/IMAP/SMTP on localhost): stubs/mailservers.sh
 [ -f stubs/mailservers.sh ] && { bash stubs/mailservers.sh start || echo "start.sh: mail servers did not start" >&2; }
 # Stand-ins beside the program: browser engine mono-webkit.dll, command shell, xdoc2txt.exe, help viewer
