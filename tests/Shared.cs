@@ -13,7 +13,7 @@ namespace Vallerex.Tests
 	{
 		internal const string Key = "ENCRYPTION_PASSWORD_PLACEHOLDER";
 		internal const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-		// the folder that the program reads as MyApplication.LocalUserAppDataPath
+		// the folder that the program reads as Application.LocalUserAppDataPath
 		internal static readonly string DataDir = Application.LocalUserAppDataPath;
 		internal static readonly string Maildir = Path.Combine(Environment.GetEnvironmentVariable("VALLEREX_MAIL_DIR") ?? "/tmp/vallerex-mail", "Maildir");
 

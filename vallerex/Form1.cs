@@ -213,7 +213,7 @@ namespace vallerex{	public class Form1 : Form{
 				label8.Text="メールの内容確認はできません。";
 			}
 			//アプリケーションデータパスの取得
-			string dataPath= MyApplication.LocalUserAppDataPath;
+			string dataPath= Application.LocalUserAppDataPath;
 			selected_setting="";
 			receiveDatafwre=new string[10];
 			old_setting="";
@@ -458,7 +458,7 @@ namespace vallerex{	public class Form1 : Form{
 			}
 			set{	statusBarPanel1.Text="";
 				//設定の再読み込みはこのクラスに保管されているデータを更新して行う
-				string dataPath= MyApplication.LocalUserAppDataPath;
+				string dataPath= Application.LocalUserAppDataPath;
 				old_setting = selected_setting;
 				if(System.IO.File.Exists(dataPath+"\\account_list.txt")){	//アカウント一覧の読み込み
 					String[] cnv=System.IO.File.ReadAllLines(dataPath+"\\account_list.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
@@ -650,7 +650,7 @@ namespace vallerex{	public class Form1 : Form{
 		#region リストビュー対応
 		private void listView1_DoubleClick_1( object sender, EventArgs e ){	//選択リストアイテムの取得
 			string uid = listView1.Items[listView1.SelectedItems[0].Index].SubItems[4].Text;
-			string dataPath= MyApplication.LocalUserAppDataPath;
+			string dataPath= Application.LocalUserAppDataPath;
 			//POP or IMAP
 			if (server_type == 0){	//受信サーバログオン用ID/パスワードをセット
 				if( PopClient != null ){	return;
@@ -789,8 +789,8 @@ namespace vallerex{	public class Form1 : Form{
 						if( !result ){	ImapClient.KeepAlive=false;ImapClient.Close();ImapClient=null;this.statusBarPanel3.Text="切断";return;
 						}
 					}int soratobu = 0;
-					String dataPath22 = MyApplication.LocalUserAppDataPath;
-					String dataPath222= MyApplication.LocalUserAppDataPath;
+					String dataPath22 = Application.LocalUserAppDataPath;
+					String dataPath222= Application.LocalUserAppDataPath;
 					bool decodeed=false;
 					MailReader reader;
 					string[] mailBody;
@@ -937,7 +937,7 @@ namespace vallerex{	public class Form1 : Form{
 				}	str=str.Substring(0,str.Length-1);str+=",";
 			}	str=str.Replace(",\n","\n");
 			str=Form1.EncryptString(str,password);
-			string dataPath=MyApplication.LocalUserAppDataPath;
+			string dataPath=Application.LocalUserAppDataPath;
 			if(selected_setting!=""){	StreamWriter strWrite=new StreamWriter(dataPath+"\\"+selected_setting+"Receive.txt", false, System.Text.Encoding.GetEncoding("shift_jis"));
 				strWrite.Write(str);
 				strWrite.Close();
@@ -953,12 +953,12 @@ namespace vallerex{	public class Form1 : Form{
 				}	str2=str2.Substring(0,str2.Length-1);str2+=",";
 			}	str2=str2.Replace(",\n","\n");
 			str2=Form1.EncryptString(str2,password);
-			dataPath=MyApplication.LocalUserAppDataPath;
+			dataPath=Application.LocalUserAppDataPath;
 			if(selected_setting!=""){	StreamWriter strWrite=new StreamWriter(dataPath+"\\"+selected_setting+"Send.txt", false, System.Text.Encoding.GetEncoding("shift_jis"));
 				strWrite.Write(str2);
 				strWrite.Close();
 			}
-			string workPath=MyApplication.LocalUserAppDataPath;
+			string workPath=Application.LocalUserAppDataPath;
 			if(Directory.Exists(workPath+"\\fw")){	DirectoryInfo dirInfo=new DirectoryInfo(workPath+"\\fw");
 				RemoveReadonlyAttribute(dirInfo);
 				dirInfo.Delete(true);
@@ -1232,7 +1232,7 @@ namespace vallerex{	public class Form1 : Form{
 			//送信メールの削除
 			if(tab==1 && listView2.SelectedItems.Count>0){	string date=listView2.Items[listView2.SelectedItems[0].Index].SubItems[0].Text;
 				string folder="";
-				string dataPath=MyApplication.LocalUserAppDataPath;
+				string dataPath=Application.LocalUserAppDataPath;
 				for(int i=0;i<date.Length;i++){	string s1=date.Substring(i,1);
 					if(s1=="/" || s1==":"){	s1="_";
 						folder+=s1;
@@ -1411,7 +1411,7 @@ namespace vallerex{	public class Form1 : Form{
 							this.statusBarPanel3.Text="切断";
 							return;
 						}
-						string initialDir=MyApplication.LocalUserAppDataPath;
+						string initialDir=Application.LocalUserAppDataPath;
 						int cnt=0;
 						foreach( DRADETEC.Reader.File file in reader.FileCollection){	if(!IsPlainFileName(file.FileName) || !IsPlainFileName(reader.FileCollection[cnt].FileName)){	MessageBox.Show("添付ファイル名に使用できない文字が含まれているため保存できません: "+file.FileName);
 								cnt++;continue;
@@ -1484,8 +1484,8 @@ namespace vallerex{	public class Form1 : Form{
 							if( !result ){	ImapClient.KeepAlive=false;ImapClient.Close();ImapClient=null;this.statusBarPanel3.Text="切断";return;
 							}
 						}
-						String dataPath22 = MyApplication.LocalUserAppDataPath;
-						String dataPath222= MyApplication.LocalUserAppDataPath;
+						String dataPath22 = Application.LocalUserAppDataPath;
+						String dataPath222= Application.LocalUserAppDataPath;
 						MailReader reader;
 						try{	reader=new MailReader( mailData.DataStream, false );
 						}catch{	//読めなかったメールは=0Aを改行に置き換えてファイル経由で読み直す
@@ -1522,7 +1522,7 @@ namespace vallerex{	public class Form1 : Form{
 							this.statusBarPanel3.Text="切断";
 							return;
 						}
-						string initialDir=MyApplication.LocalUserAppDataPath;
+						string initialDir=Application.LocalUserAppDataPath;
 						int cnt=0;
 						foreach( DRADETEC.Reader.File file in reader.FileCollection){	if(!IsPlainFileName(file.FileName) || !IsPlainFileName(reader.FileCollection[cnt].FileName)){	MessageBox.Show("添付ファイル名に使用できない文字が含まれているため保存できません: "+file.FileName);
 								cnt++;continue;

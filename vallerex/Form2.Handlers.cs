@@ -145,7 +145,7 @@ namespace vallerex
 
             // 添付ファイルの控え（送信済みの行を削除すると消えるフォルダ）
             string surl = System.DateTime.Now.ToString();
-            string folder = MyApplication.LocalUserAppDataPath + "\\" + selected_setting + "_mail_data\\" + surl.Replace("/", "_").Replace(":", "_");
+            string folder = Application.LocalUserAppDataPath + "\\" + selected_setting + "_mail_data\\" + surl.Replace("/", "_").Replace(":", "_");
             string file_head = "";
             for (int i = 0; i < listBox1.Items.Count; i++)
             {
@@ -174,7 +174,7 @@ namespace vallerex
         private void button1_Click(object sender, EventArgs e)
         {
             string msg = "";
-            string path = MyApplication.LocalUserAppDataPath;
+            string path = Application.LocalUserAppDataPath;
 
             if (listBox1.Items.Count >= 50)
             {
@@ -240,7 +240,7 @@ namespace vallerex
             }
             if (find_zip_flg || extension == ".zip")
             {
-                string appFolderPath = MyApplication.LocalUserAppDataPath;
+                string appFolderPath = Application.LocalUserAppDataPath;
                 string password = "";
                 string expansion = appFolderPath+"\\Extract";
 
@@ -566,7 +566,7 @@ namespace vallerex
             {
                     return;
             }
-            string appFolderPath = MyApplication.LocalUserAppDataPath;
+            string appFolderPath = Application.LocalUserAppDataPath;
             string file_head = "";
             if (listBox1.Items.Count != 0)
             {
@@ -780,7 +780,7 @@ namespace vallerex
             string combostr = "";
             combostr = comboBox1.SelectedItem.ToString();
             string tagStr = "";
-            string appFolderPath = MyApplication.LocalUserAppDataPath;
+            string appFolderPath = Application.LocalUserAppDataPath;
 
             htmldoc = webBrowser1.DocumentText;
             
@@ -844,7 +844,7 @@ namespace vallerex
             string combostr = "";
             combostr = comboBox2.SelectedItem.ToString();
             string tagStr = "";
-            string appFolderPath = MyApplication.LocalUserAppDataPath;
+            string appFolderPath = Application.LocalUserAppDataPath;
 
             htmldoc = webBrowser1.DocumentText;
             

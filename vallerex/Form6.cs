@@ -190,7 +190,7 @@ namespace vallerex
 			password = "ENCRYPTION_PASSWORD_PLACEHOLDER";
 			
 			//read setting data
-			string path = MyApplication.LocalUserAppDataPath;
+			string path = Application.LocalUserAppDataPath;
 			string addr = "";
 			if(File.Exists(path + "\\account_list.txt"))
 			{
@@ -444,8 +444,8 @@ namespace vallerex
 					listView3.Items.Add(new IMailItem(data));
 					
 					
-					string data_path = MyApplication.LocalUserAppDataPath;
-					string data_path2 = MyApplication.LocalUserAppDataPath;
+					string data_path = Application.LocalUserAppDataPath;
+					string data_path2 = Application.LocalUserAppDataPath;
 					MailReader m;
 					try
 					{
@@ -595,7 +595,7 @@ namespace vallerex
 		
 		void Button2Click(object sender, EventArgs e)
 		{
-			string path = MyApplication.LocalUserAppDataPath;
+			string path = Application.LocalUserAppDataPath;
 			
 			string attach_path = string.Empty;
 			string attach = "";
@@ -743,7 +743,7 @@ namespace vallerex
 					
 					
 					string data_path = path;
-					string data_path2 = MyApplication.LocalUserAppDataPath;
+					string data_path2 = Application.LocalUserAppDataPath;
 					MailReader m;
 					try
 					{
@@ -889,7 +889,7 @@ namespace vallerex
 		
 		void Button3Click(object sender, EventArgs e)
 		{
-			string path = MyApplication.LocalUserAppDataPath;
+			string path = Application.LocalUserAppDataPath;
 			
 			string attach_path = string.Empty;
 			string attach = "";
@@ -1039,7 +1039,7 @@ namespace vallerex
 					
 
 					string data_path = path;
-					string data_path2 = MyApplication.LocalUserAppDataPath;
+					string data_path2 = Application.LocalUserAppDataPath;
 					MailReader m;
 					try
 					{

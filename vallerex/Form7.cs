@@ -19,7 +19,7 @@ namespace vallerex
 			InitializeComponent();
 			
 			password = "ENCRYPTION_PASSWORD_PLACEHOLDER";
-			path = MyApplication.LocalUserAppDataPath + "\\address.txt";
+			path = Application.LocalUserAppDataPath + "\\address.txt";
 			//アドレス帳はカンマ区切りの一覧をまとめて暗号化してある
 			if(File.Exists(path))
 			{

@@ -29,8 +29,8 @@ namespace vallerex
         public IMailItem(IMailData IMailData)
         {
             this.IMailData = IMailData;
-            string path2 = MyApplication.LocalUserAppDataPath;
-            string path = MyApplication.LocalUserAppDataPath;
+            string path2 = Application.LocalUserAppDataPath;
+            string path = Application.LocalUserAppDataPath;
             // If the body or the header cannot be read, the row is left with no text and no
             // subitems.
             if (!this.IMailData.ReadBody())
