@@ -1,6 +1,6 @@
 #!/bin/bash
 # The one start command: builds vallerex.exe (dotnet build does only what is needed), starts the
-# stand-in mail servers, puts the stand-ins beside the program and runs it from its build folder
+# mail servers, puts the stand-ins beside the program and runs it from its build folder
 # under mono, with what the Windows host would give it.
 cd "$(dirname "$0")" || exit 1
 ROOT=$PWD

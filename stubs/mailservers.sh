@@ -1,5 +1,5 @@
 #!/bin/bash
-# Stand-in mail servers for runs and tests (issue 4): real dovecot (POP3/IMAP) and aiosmtpd (SMTP,
+# Mail servers for runs and tests: dovecot (POP3/IMAP) and aiosmtpd (SMTP,
 # mailservers/smtpd.py) on localhost, for one user vallerex / vallerex-pass, one Maildir
 # $VALLEREX_MAIL_DIR/Maildir (default /tmp/vallerex-mail/Maildir). Run as root: mailservers.sh start|stop|clear
 # POP3 10110 (STLS), POP3S 10995, IMAP 10143 (STARTTLS), IMAPS 10993, SMTP 10025 (STARTTLS), SMTPS 10465.

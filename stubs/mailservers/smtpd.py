@@ -1,4 +1,4 @@
-# Stand-in SMTP server for runs and tests (issue 4), started by stubs/mailservers.sh with /usr/bin/python3:
+# SMTP server for runs and tests, started by stubs/mailservers.sh with /usr/bin/python3:
 # aiosmtpd on localhost 10025 (STARTTLS offered) and 10465 (implicit TLS), AUTH PLAIN/LOGIN allowed without
 # TLS for vallerex / vallerex-pass only (AUTH itself is optional). Each accepted message is written once per
 # RCPT (with a Delivered-To line) into <Maildir>/new/, owned by the mail user.
