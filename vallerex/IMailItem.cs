@@ -63,9 +63,7 @@ namespace vallerex
                 {
                     do
                     {
-                        string Oldstring1 = s.Substring(0, num);
-                        string Oldstring3 = s.Substring(num + 3);
-                        s = Oldstring1 + "\r\n" + Oldstring3;
+                        s = s.Substring(0, num) + "\r\n" + s.Substring(num + 3);
                         num = c.IndexOf(s, "=0A", CompareOptions.OrdinalIgnoreCase);
                     } while (num >= 0);
                 }
