@@ -109,9 +109,7 @@ namespace vallerex
                 this.SubItems.Add(headerMr.HeaderCollection["Subject"]);
             }
 
-            int FileCount = bodyMr.FileCount;
-            String s2 = Convert.ToString(FileCount);
-            this.SubItems.Add(s2);
+            this.SubItems.Add(Convert.ToString(bodyMr.FileCount));
             this.SubItems.Add(IMailData.UID);
 
             // path2 names a file only after the fallback ran. Otherwise it is the folder itself,

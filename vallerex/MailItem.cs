@@ -65,9 +65,7 @@ namespace vallerex
                 this.SubItems.Add(headerMr.HeaderCollection["Subject"]);
             }
 
-            int FileCount = bodyMr.FileCount;
-            String s2 = Convert.ToString(FileCount);
-            this.SubItems.Add(s2);
+            this.SubItems.Add(Convert.ToString(bodyMr.FileCount));
             this.SubItems.Add(MailData.UID);
         }
     }
