@@ -29,8 +29,8 @@ namespace vallerex
         public IMailItem(IMailData IMailData)
         {
             this.IMailData = IMailData;
-            string path2 = Application.LocalUserAppDataPath;
-            string path = Application.LocalUserAppDataPath;
+            string repairedPath = Application.LocalUserAppDataPath;
+            string rawPath = Application.LocalUserAppDataPath;
             // If the body or the header cannot be read, the row is left with no text and no
             // subitems.
             if (!this.IMailData.ReadBody())
@@ -50,10 +50,9 @@ namespace vallerex
                 // DataStream is a new stream from byte 0 on each read; all of it is copied.
                 System.IO.MemoryStream raw = new System.IO.MemoryStream();
                 IMailData.DataStream.CopyTo(raw);
-                byte[] buff = raw.ToArray();
-                path += "\\Imap_stream.dat";
-                System.IO.File.WriteAllBytes(path, buff);
-                System.IO.StreamReader sr = new System.IO.StreamReader(path, Encoding.GetEncoding("Shift_JIS")); String s = sr.ReadToEnd();
+                rawPath += "\\Imap_stream.dat";
+                System.IO.File.WriteAllBytes(rawPath, raw.ToArray());
+                System.IO.StreamReader sr = new System.IO.StreamReader(rawPath, Encoding.GetEncoding("Shift_JIS")); String s = sr.ReadToEnd();
                 sr.Close();
                 CompareInfo c = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
                 // Every "=0A", in any letter case, becomes a CRLF, so "a=0Ab" becomes "a\r\nb".
@@ -67,16 +66,16 @@ namespace vallerex
                         num = c.IndexOf(s, "=0A", CompareOptions.OrdinalIgnoreCase);
                     } while (num >= 0);
                 }
-                path2 += "\\decode_stream.dat";
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(path2, false, Encoding.GetEncoding("shift_jis"));
+                repairedPath += "\\decode_stream.dat";
+                System.IO.StreamWriter sw = new System.IO.StreamWriter(repairedPath, false, Encoding.GetEncoding("shift_jis"));
                 sw.Write(s); sw.Close();
                 // From here the body reader works on the repaired file, not on the stream.
-                bodyMr = new MailReader(path2, false);
+                bodyMr = new MailReader(repairedPath, false);
             }
 
             if (!this.IMailData.ReadHeader())
             {
-                if (File.Exists(path2)) { File.Delete(path2); File.Delete(path); }
+                if (File.Exists(repairedPath)) { File.Delete(repairedPath); File.Delete(rawPath); }
                 return;
             }
 
@@ -112,12 +111,12 @@ namespace vallerex
             this.SubItems.Add(Convert.ToString(bodyMr.FileCount));
             this.SubItems.Add(IMailData.UID);
 
-            // path2 names a file only after the fallback ran. Otherwise it is the folder itself,
+            // repairedPath names a file only after the fallback ran. Otherwise it is the folder itself,
             // so nothing is deleted.
-            if (File.Exists(path2))
+            if (File.Exists(repairedPath))
             {
-                File.Delete(path2);
-                File.Delete(path);
+                File.Delete(repairedPath);
+                File.Delete(rawPath);
             }
         }
     }
