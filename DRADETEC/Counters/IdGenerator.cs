@@ -11,8 +11,7 @@ namespace Counters
 			int Next = Interlocked.Increment(ref Id);
 			// At least two hex digits, left-padded to four, then a space: 10 gives "000a ". Values
 			// above 0xffff produce more than four digits.
-			string MessageId = Next.ToString("x2").PadLeft(4,'0') + " "; 
-			return MessageId;
+			return Next.ToString("x2").PadLeft(4,'0') + " ";
 		}
 	}
 }
