@@ -12,7 +12,7 @@ namespace DRADETEC.Writer
 		/// Only code inside this library can create this exception; the text passed in becomes its
 		/// Message.
 		/// </summary>
-		internal StringIsNotMailAddressException(string e) : base(e)
+		internal StringIsNotMailAddressException(string Message) : base(Message)
 		{
 		}
 	}
