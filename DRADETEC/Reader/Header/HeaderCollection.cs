@@ -20,7 +20,7 @@ namespace DRADETEC.Reader.Header
 		{
 			foreach(HeaderString HeaderStr in List){
 				if(HeaderStr.HeaderCode.Equals(Value.HeaderCode)){
-					HeaderStr.SetHeaderString(Value);
+					HeaderStr.Merge(Value);
 					return;
 				}
 			}

@@ -33,7 +33,7 @@ namespace DRADETEC.Reader.Header
 		/// <summary>
 		/// Merges a header of the same name: its value is appended after ", ".
 		/// </summary>
-		internal void SetHeaderString(HeaderString Value)
+		internal void Merge(HeaderString Value)
 		{
 			data += ", " + Value.Data;
 		}
