@@ -32,7 +32,7 @@ namespace vallerex
         private string temp_mailBody;
         private string save_html;
         private string reload_html;
-        private string unko_mailBody;
+        private string html_mailBody;
         private string initial_body;
         private bool fw_flg;
         private bool rld_flg;

@@ -132,8 +132,8 @@ namespace vallerex
             mail.Bcc = textBox5.Text;
             mail.Subject = textSubject.Text;
             mail.Text = textBody.Text;
-            unko_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
-            mail.Parts.Add(new HtmlPart(unko_mailBody));
+            html_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
+            mail.Parts.Add(new HtmlPart(html_mailBody));
             foreach (object o in listBox1.Items)
                 mail.Files.Add(o.ToString());
             if (!smtp.Send(mail))
@@ -159,7 +159,7 @@ namespace vallerex
             recv_data[2] = textBox3.Text;
             recv_data[3] = textSubject.Text;
             recv_data[4] = textBody.Text;
-            recv_data[5] = unko_mailBody;
+            recv_data[5] = html_mailBody;
             recv_data[6] = file_head;
             recv_data[7] = "";
             recv_data[8] = textBox4.Text;
@@ -542,9 +542,9 @@ namespace vallerex
         {
             if(!send_flg)
             {
-            unko_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
+            html_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
 
-            string testbody = unko_mailBody;
+            string testbody = html_mailBody;
 
             string testbody2 = save_html;
 
@@ -611,7 +611,7 @@ namespace vallerex
                     recv_data[4] += textBody.Lines[i] + "\r\n";
                 }
             }
-            recv_data[5] = unko_mailBody;
+            recv_data[5] = html_mailBody;
             recv_data[6] = file_head;
             recv_data[7] = "";
             recv_data[8] = textBox4.Text;
@@ -756,11 +756,11 @@ namespace vallerex
         {
             if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                unko_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
+                html_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
                 
                 StreamWriter sw = new StreamWriter(saveFileDialog1.FileName, false, System.Text.Encoding.GetEncoding("shift_jis"));
                 
-                sw.Write(unko_mailBody);
+                sw.Write(html_mailBody);
                 
                 sw.Close();
             }
