@@ -544,11 +544,7 @@ namespace vallerex
             {
             html_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
 
-            string testbody = html_mailBody;
-
-            string testbody2 = save_html;
-
-            if (textBox3.Text.Length > 0 || textSubject.Text.Length >0 || testbody != testbody2  || initial_body!=textBody.Text || listBox2.Items.Count>0)
+            if (textBox3.Text.Length > 0 || textSubject.Text.Length >0 || html_mailBody != save_html  || initial_body!=textBody.Text || listBox2.Items.Count>0)
             {
                 DialogResult btn = MessageBox.Show("下書きを保存しますか？", "確認",
                     MessageBoxButtons.YesNo,
