@@ -99,19 +99,19 @@ namespace vallerex
 
                     //TOパラメータセット
                     string toAddress = receiveDatafwre[2];
-                    string sbrInjp = "";
+                    string temphyoji = "";
                     for (int i = 0; i < toAddress.Length; i++)
                     {
                         if (toAddress.Substring(i, 1) == ";" || i == toAddress.Length - 1)
                         {
-                            if (toAddress.Substring(i, 1) != ";") sbrInjp += toAddress.Substring(i, 1);
-                            listBox2.Items.Add(sbrInjp);//To欄
-                            listBox1.Items.Add(path + "\\re\\" + sbrInjp);//添付欄
-                            sbrInjp = "";
+                            if (toAddress.Substring(i, 1) != ";") temphyoji += toAddress.Substring(i, 1);
+                            listBox2.Items.Add(temphyoji);//To欄
+                            listBox1.Items.Add(path + "\\re\\" + temphyoji);//添付欄
+                            temphyoji = "";
                         }
                         else
                         {
-                            sbrInjp = sbrInjp + toAddress.Substring(i, 1);
+                            temphyoji = temphyoji + toAddress.Substring(i, 1);
                         }
                     }
                     //サブジェクトセット
@@ -125,7 +125,7 @@ namespace vallerex
 
                     string tempStr = receiveDatafwre[4];
 
-                    sbrInjp = "";
+                    temphyoji = "";
                     string temphonbun = "";
                     bool gyou = false;
 
@@ -133,16 +133,16 @@ namespace vallerex
                     {
                         if ((tempStr.Substring(i, 1) == "\r" && tempStr.Substring(i + 1, 1) == "\n") || i == tempStr.Length - 1)
                         {
-                            sbrInjp += tempStr.Substring(i, 1);
-                            temphonbun = temphonbun + "＞" + sbrInjp + "\r\n";
-                            sbrInjp = "";
+                            temphyoji += tempStr.Substring(i, 1);
+                            temphonbun = temphonbun + "＞" + temphyoji + "\r\n";
+                            temphyoji = "";
                             gyou = true;
                         }
                         else
                         {
                             if (!gyou)
                             {
-                                sbrInjp = sbrInjp + tempStr.Substring(i, 1);
+                                temphyoji = temphyoji + tempStr.Substring(i, 1);
                             }
 
 
@@ -175,19 +175,19 @@ namespace vallerex
                     rld_flg = true;
                     //TOパラメータセット
                     string toAddress = receiveDatafwre[2];
-                    string sbrInjp = "";
+                    string temphyoji = "";
                     for (int i = 0; i < toAddress.Length; i++)
                     {
                         if (toAddress.Substring(i, 1) == ";" || i == toAddress.Length - 1)
                         {
-                            if (toAddress.Substring(i, 1) != ";") sbrInjp += toAddress.Substring(i, 1);
-                            listBox2.Items.Add(sbrInjp);            // To欄
-                            listBox1.Items.Add(path + "\\" + sbrInjp); // 添付欄
-                            sbrInjp = "";
+                            if (toAddress.Substring(i, 1) != ";") temphyoji += toAddress.Substring(i, 1);
+                            listBox2.Items.Add(temphyoji);            // To欄
+                            listBox1.Items.Add(path + "\\" + temphyoji); // 添付欄
+                            temphyoji = "";
                         }
                         else
                         {
-                            sbrInjp = sbrInjp + toAddress.Substring(i, 1);
+                            temphyoji = temphyoji + toAddress.Substring(i, 1);
                         }
                     }
 
