@@ -305,27 +305,27 @@ namespace vallerex
                 }
                 ID = receiveData[8];
                 pass = receiveData[9];
-                String seet8 = receiveData[10];
+                String sender_line = receiveData[10];
                 String sender_mail = "";
                 String sender_name = "";
                 // 大文字小文字を無視
                 CompareInfo ci = CultureInfo.CurrentCulture.CompareInfo;
                 // startインデックスの文字列からはじまり，endのインデックスの文字列で終わる文字列を抽出
 
-                int start1 = ci.IndexOf(seet8, "<", CompareOptions.OrdinalIgnoreCase);
-                int end1 = ci.IndexOf(seet8, ">", CompareOptions.OrdinalIgnoreCase);
+                int start1 = ci.IndexOf(sender_line, "<", CompareOptions.OrdinalIgnoreCase);
+                int end1 = ci.IndexOf(sender_line, ">", CompareOptions.OrdinalIgnoreCase);
                 if (start1 >= 0 && end1 >= 0)
                 {
-                    sender_mail = seet8.Substring(start1 + 1, end1 - start1 - 1);
-                    string pre = seet8.Substring(0, start1);
-                    string post = seet8.Substring(end1 + 1);
+                    sender_mail = sender_line.Substring(start1 + 1, end1 - start1 - 1);
+                    string pre = sender_line.Substring(0, start1);
+                    string post = sender_line.Substring(end1 + 1);
                     if (pre.Length > 0)
                         sender_name = pre;
                     else
                         sender_name = post;
                 }
                 else
-                    sender_mail = seet8;
+                    sender_mail = sender_line;
                 
                 sender = sender_mail;
                 txSender.Text = sender_name + "<" + sender + ">";
