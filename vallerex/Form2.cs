@@ -169,7 +169,7 @@ namespace vallerex
 
                 }
 
-                // 続きを作成する #22
+                // 続きを作成する
                 if( receiveDatafwre[0] == "yet" )
                 {
                     rld_flg = true;
@@ -534,7 +534,7 @@ namespace vallerex
 
             webBrowser1.DocumentText = temp_mailBody;
 
-            // 修正画面保存用 #22
+            // 修正画面保存用
             save_html = temp_mailBody;
         }
 
