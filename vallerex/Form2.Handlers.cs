@@ -467,10 +467,10 @@ namespace vallerex
                 bool add_flg = false;
                 for (int i = 0; i < textBox5.Lines.Count(); i++)
                 {
-                    string aaa = string.Concat(textToAddressCombo.SelectedItem);
-                    string bbb = textBox5.Lines[i];
+                    string selected = string.Concat(textToAddressCombo.SelectedItem);
+                    string line = textBox5.Lines[i];
                     
-                    int index = bbb.IndexOf(aaa);
+                    int index = line.IndexOf(selected);
                     if (index >= 0)
                     {
                         add_flg = true;
@@ -488,10 +488,10 @@ namespace vallerex
                 bool add_flg = false;
                 for (int i = 0; i < textBox4.Lines.Count(); i++)
                 {
-                    string aaa = string.Concat(textToAddressCombo.SelectedItem);
-                    string bbb = textBox4.Lines[i];
+                    string selected = string.Concat(textToAddressCombo.SelectedItem);
+                    string line = textBox4.Lines[i];
 
-                    int index = bbb.IndexOf(aaa);
+                    int index = line.IndexOf(selected);
                     if (index >= 0)
                     {
                         add_flg = true;
