@@ -214,10 +214,10 @@ namespace vallerex
                 znt = "." + ext;
                 if (extension.ToUpperInvariant() == znt.ToUpperInvariant())
                 {
-                    string nnnn = listBox1.Items[listBox1.Items.Count - 1].ToString();
-                    FileStream fsw = new FileStream(nnnn, FileMode.Open, FileAccess.Read);
-                    ZipFile zis = new ZipFile(fsw);
-                    foreach (ZipEntry ze in zis)
+                    string zipPath = listBox1.Items[listBox1.Items.Count - 1].ToString();
+                    FileStream fsw = new FileStream(zipPath, FileMode.Open, FileAccess.Read);
+                    ZipFile zipFile = new ZipFile(fsw);
+                    foreach (ZipEntry ze in zipFile)
                     {
                         if (ze.IsFile)
                         {
@@ -234,7 +234,7 @@ namespace vallerex
                         }
                     }
 
-                    zis.Close();
+                    zipFile.Close();
                     fsw.Close();
                 }
             }
