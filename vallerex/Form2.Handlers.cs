@@ -201,18 +201,18 @@ namespace vallerex
                 string pathname = fileOpenDlg.FileName;
                 string ext = "zip";
                 extension = Path.GetExtension(pathname);
-                string znt = "";
+                string dotExt = "";
                 for (int i = 0; i < wcnt; i++)
                 {
-                    znt = "." + searchwcard[i];
-                    if (extension.ToUpperInvariant() == znt.ToUpperInvariant())
+                    dotExt = "." + searchwcard[i];
+                    if (extension.ToUpperInvariant() == dotExt.ToUpperInvariant())
                     {
                         msg += "検索拡張子のファイルが添付されました。";
                         msg += "\r\n";
                     }
                 }
-                znt = "." + ext;
-                if (extension.ToUpperInvariant() == znt.ToUpperInvariant())
+                dotExt = "." + ext;
+                if (extension.ToUpperInvariant() == dotExt.ToUpperInvariant())
                 {
                     string zipPath = listBox1.Items[listBox1.Items.Count - 1].ToString();
                     FileStream fsw = new FileStream(zipPath, FileMode.Open, FileAccess.Read);
@@ -224,9 +224,9 @@ namespace vallerex
                             string ext1 = Path.GetExtension(ze.Name);
                             for (int i = 0; i < wcnt; i++)
                             {
-                                string znt1 = "." + searchwcard[i];
-                                znt1 = ".zip";
-                                if (ext1.ToUpperInvariant() == znt1.ToUpperInvariant())
+                                string dotExt1 = "." + searchwcard[i];
+                                dotExt1 = ".zip";
+                                if (ext1.ToUpperInvariant() == dotExt1.ToUpperInvariant())
                                 {
                                     find_zip_flg = true;
                                 }
