@@ -568,10 +568,10 @@ namespace vallerex
             {
                 for (int i = 0; i < listBox1.Items.Count; i++)
                 {
-                    bool play_flg = false;
+                    bool copied_flg = false;
                     for (int i3 = 0; i3 < 1000; i3++)
                     {
-                        if (play_flg == false)
+                        if (copied_flg == false)
                         {
                             string sourcefile = listBox1.Items[i].ToString();
                             string destfile = appFolderPath + "\\" + listBox2.Items[i];
@@ -580,7 +580,7 @@ namespace vallerex
                             if (!File.Exists(destfile))
                             {
                                 File.Copy(sourcefile, destfile);
-                                play_flg = true;
+                                copied_flg = true;
                                 file_head += Path.GetFileName(destfile) + ";";
                             }
                         }
