@@ -144,8 +144,8 @@ namespace vallerex
             send_flg = true;
 
             // 添付ファイルの控え（送信済みの行を削除すると消えるフォルダ）
-            string surl = System.DateTime.Now.ToString();
-            string folder = Application.LocalUserAppDataPath + "\\" + selected_setting + "_mail_data\\" + surl.Replace("/", "_").Replace(":", "_");
+            string sentDate = System.DateTime.Now.ToString();
+            string folder = Application.LocalUserAppDataPath + "\\" + selected_setting + "_mail_data\\" + sentDate.Replace("/", "_").Replace(":", "_");
             string file_head = "";
             for (int i = 0; i < listBox1.Items.Count; i++)
             {
@@ -155,7 +155,7 @@ namespace vallerex
             }
             string[] recv_data = new string[10];
             recv_data[0] = (textBody.Lines.Count() + 1).ToString();
-            recv_data[1] = surl;
+            recv_data[1] = sentDate;
             recv_data[2] = textBox3.Text;
             recv_data[3] = textSubject.Text;
             recv_data[4] = textBody.Text;
