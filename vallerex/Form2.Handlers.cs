@@ -589,9 +589,6 @@ namespace vallerex
             }
 
             string[] recv_data = new string[10];
-            DateTime dt = System.DateTime.Now;
-            string surl = "";
-            surl = dt.ToString();
             Form1 owner = (Form1)this.Owner;
             int bodyCnt;
             bodyCnt = textBody.Lines.Count();
