@@ -252,8 +252,6 @@ namespace vallerex
 
                 string newPath = path + "\\Extract";
 
-                string curr_path = System.IO.Directory.GetCurrentDirectory();
-
                 string ext_p = Path.GetExtension(zip1);
                 FastZip fz;
                 if (ext_p == ".zip")
@@ -773,7 +771,6 @@ namespace vallerex
             string combostr = "";
             combostr = comboBox1.SelectedItem.ToString();
             string tagStr = "";
-            string appFolderPath = Application.LocalUserAppDataPath;
 
             htmldoc = webBrowser1.DocumentText;
             
@@ -798,7 +795,6 @@ namespace vallerex
                     bgstr2 = htmldoc.Substring(index + 8);
                 }
                 string bgstr3 = "";
-                CompareInfo cc = CultureInfo.CurrentCulture.CompareInfo;
                 if (flg)
                 {
                     int idx = ss.IndexOf(bgstr2, "\"", CompareOptions.OrdinalIgnoreCase);
@@ -837,7 +833,6 @@ namespace vallerex
             string combostr = "";
             combostr = comboBox2.SelectedItem.ToString();
             string tagStr = "";
-            string appFolderPath = Application.LocalUserAppDataPath;
 
             htmldoc = webBrowser1.DocumentText;
             
@@ -862,7 +857,6 @@ namespace vallerex
                     bgstr2 = htmldoc.Substring(index + 5);
                 }
                 string bgstr3 = "";
-                CompareInfo cc = CultureInfo.CurrentCulture.CompareInfo;
                 
                 if (flg)
                 {
