@@ -82,9 +82,8 @@ namespace vallerex
                     textBody.Text = temphonbun + textBody.Text;
                     if (receiveDatafwre[5] != "")
                     {
-                        string temptext = receiveDatafwre[5];
                         webBrowser1.Document.OpenNew(false);
-                        webBrowser1.DocumentText = temptext;
+                        webBrowser1.DocumentText = receiveDatafwre[5];
                     }
 
 
@@ -156,9 +155,8 @@ namespace vallerex
                     textBody.Text = temphonbun + textBody.Text;
                     if (receiveDatafwre[5] != "")
                     {
-                        string temptext = receiveDatafwre[5];
                         webBrowser1.Document.OpenNew(false);
-                        webBrowser1.DocumentText = temptext;
+                        webBrowser1.DocumentText = receiveDatafwre[5];
                     }
 
                     textBox3.Text = receiveDatafwre[6];
@@ -203,9 +201,8 @@ namespace vallerex
 
                     if (receiveDatafwre[5] != "")
                     {
-                        string temptext = receiveDatafwre[5];
                         webBrowser1.Document.OpenNew(false);
-                        webBrowser1.DocumentText = temptext;
+                        webBrowser1.DocumentText = receiveDatafwre[5];
                     }
 
                     textBox3.Text = receiveDatafwre[6];
