@@ -251,19 +251,19 @@ namespace vallerex
             {
                 string[] tempbox = System.IO.File.ReadAllLines(path + "\\account_list.txt", Encoding.GetEncoding("Shift_JIS"));
                 int yloop = tempbox.Length;
-                string[] mystr = new string[yloop];
+                string[] accounts = new string[yloop];
 
                 for (int c = 0; c < yloop; c++)
                 {
                     // 暗号化版
-                    mystr[c] = tempbox[c] == "" ? "" : DecryptString(tempbox[c], password);
+                    accounts[c] = tempbox[c] == "" ? "" : DecryptString(tempbox[c], password);
                 }
-                for (int i = 0; i < mystr.Length; i++)
+                for (int i = 0; i < accounts.Length; i++)
                 {
                     // account_list．txtで&が付いた行が選択されたアカウントを意味する．
-                    if (0 <= mystr[i].IndexOf("&"))
+                    if (0 <= accounts[i].IndexOf("&"))
                     {
-                        selected_setting = mystr[i].Substring(0, mystr[i].Length - 1);
+                        selected_setting = accounts[i].Substring(0, accounts[i].Length - 1);
                     }
                 }
             }
