@@ -525,9 +525,9 @@ namespace vallerex
             }
 
             // Loading mail.txt(blank page)
-            System.IO.StreamReader cs_file = new System.IO.StreamReader(currentDir + "\\mail.txt", Encoding.GetEncoding("Shift_JIS"));
-            temp_mailBody = cs_file.ReadToEnd();
-            cs_file.Close();
+            System.IO.StreamReader mailFile = new System.IO.StreamReader(currentDir + "\\mail.txt", Encoding.GetEncoding("Shift_JIS"));
+            temp_mailBody = mailFile.ReadToEnd();
+            mailFile.Close();
 
             webBrowser1.DocumentText = temp_mailBody;
 
