@@ -782,12 +782,12 @@ namespace vallerex
             {
                 string bgstr = "";
                 string bgstr2 = "";
-                bool flg = false;
+                bool quoted_flg = false;
                 if (htmldoc.Substring(index + 8, 1) == "\"")
                 {
                     bgstr = htmldoc.Substring(0, index + 9);
                     bgstr2 = htmldoc.Substring(index + 9);
-                    flg = true;
+                    quoted_flg = true;
                 }
                 else
                 {
@@ -795,7 +795,7 @@ namespace vallerex
                     bgstr2 = htmldoc.Substring(index + 8);
                 }
                 string bgstr3 = "";
-                if (flg)
+                if (quoted_flg)
                 {
                     int idx = ss.IndexOf(bgstr2, "\"", CompareOptions.OrdinalIgnoreCase);
                     if (idx >= 0)
@@ -844,12 +844,12 @@ namespace vallerex
             {
                 string bgstr = "";
                 string bgstr2 = "";
-                bool flg = false;
+                bool quoted_flg = false;
                 if (htmldoc.Substring(index + 5, 1) == "\"")
                 {
                     bgstr = htmldoc.Substring(0, index + 6);
                     bgstr2 = htmldoc.Substring(index + 6);
-                    flg = true;
+                    quoted_flg = true;
                 }
                 else
                 {
@@ -858,7 +858,7 @@ namespace vallerex
                 }
                 string bgstr3 = "";
                 
-                if (flg)
+                if (quoted_flg)
                 {
                     int idx = ss.IndexOf(bgstr2, "\"", CompareOptions.OrdinalIgnoreCase);
                     if (idx >= 0)
