@@ -776,8 +776,8 @@ namespace vallerex
             
             if(textBox9.Text.Length>0)htmldoc=textBox9.Text;
             textBox9.Text = "";
-            CompareInfo ss = CultureInfo.CurrentCulture.CompareInfo;
-            int index = ss.IndexOf(htmldoc, "bgcolor=", CompareOptions.OrdinalIgnoreCase);
+            CompareInfo ci = CultureInfo.CurrentCulture.CompareInfo;
+            int index = ci.IndexOf(htmldoc, "bgcolor=", CompareOptions.OrdinalIgnoreCase);
             if (index >= 0)
             {
                 string bgstr = "";
@@ -797,7 +797,7 @@ namespace vallerex
                 string bgstr3 = "";
                 if (quoted_flg)
                 {
-                    int idx = ss.IndexOf(bgstr2, "\"", CompareOptions.OrdinalIgnoreCase);
+                    int idx = ci.IndexOf(bgstr2, "\"", CompareOptions.OrdinalIgnoreCase);
                     if (idx >= 0)
                     {
                         bgstr3 = bgstr2.Substring(idx);
@@ -807,7 +807,7 @@ namespace vallerex
                 }
                 else
                 {
-                    int idx = ss.IndexOf(bgstr2, "text", CompareOptions.OrdinalIgnoreCase);
+                    int idx = ci.IndexOf(bgstr2, "text", CompareOptions.OrdinalIgnoreCase);
                     if (idx >= 0)
                     {
                         bgstr3 = bgstr2.Substring(idx);
@@ -838,8 +838,8 @@ namespace vallerex
             
             if(textBox9.Text.Length>0)htmldoc=textBox9.Text;
             textBox9.Text = "";
-            CompareInfo ss = CultureInfo.CurrentCulture.CompareInfo;
-            int index = ss.IndexOf(htmldoc, "text=", CompareOptions.OrdinalIgnoreCase);
+            CompareInfo ci = CultureInfo.CurrentCulture.CompareInfo;
+            int index = ci.IndexOf(htmldoc, "text=", CompareOptions.OrdinalIgnoreCase);
             if (index >= 0)
             {
                 string bgstr = "";
@@ -860,7 +860,7 @@ namespace vallerex
                 
                 if (quoted_flg)
                 {
-                    int idx = ss.IndexOf(bgstr2, "\"", CompareOptions.OrdinalIgnoreCase);
+                    int idx = ci.IndexOf(bgstr2, "\"", CompareOptions.OrdinalIgnoreCase);
                     if (idx >= 0)
                     {
                         bgstr3 = bgstr2.Substring(idx);
@@ -870,7 +870,7 @@ namespace vallerex
                 }
                 else
                 {
-                    int idx = ss.IndexOf(bgstr2, "vLink", CompareOptions.OrdinalIgnoreCase);
+                    int idx = ci.IndexOf(bgstr2, "vLink", CompareOptions.OrdinalIgnoreCase);
                     if (idx >= 0)
                     {
                         bgstr3 = bgstr2.Substring(idx);
