@@ -369,8 +369,8 @@ namespace vallerex
                         p.StartInfo.RedirectStandardOutput = true;
                         p.StartInfo.RedirectStandardInput = false;
                         p.StartInfo.CreateNoWindow = true;
-                        string newPath2 = (string)listBox3.Items[i];
-                        string arguments = "/c xdoc2txt -i \"" + newPath2 + "\"";
+                        string extractedFile = (string)listBox3.Items[i];
+                        string arguments = "/c xdoc2txt -i \"" + extractedFile + "\"";
                         p.StartInfo.Arguments = arguments;
                         p.Start();
                         //リダイレクトした出力を読み取り、テキストボックスに表示する
