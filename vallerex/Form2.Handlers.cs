@@ -132,8 +132,8 @@ namespace vallerex
             mail.Bcc = textBox5.Text;
             mail.Subject = textSubject.Text;
             mail.Text = textBody.Text;
-            unko_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
-            mail.Parts.Add(new HtmlPart(unko_mailBody));
+            html_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
+            mail.Parts.Add(new HtmlPart(html_mailBody));
             foreach (object o in listBox1.Items)
                 mail.Files.Add(o.ToString());
             if (!smtp.Send(mail))
@@ -144,8 +144,8 @@ namespace vallerex
             send_flg = true;
 
             // 添付ファイルの控え（送信済みの行を削除すると消えるフォルダ）
-            string surl = System.DateTime.Now.ToString();
-            string folder = Application.LocalUserAppDataPath + "\\" + selected_setting + "_mail_data\\" + surl.Replace("/", "_").Replace(":", "_");
+            string sentDate = System.DateTime.Now.ToString();
+            string folder = Application.LocalUserAppDataPath + "\\" + selected_setting + "_mail_data\\" + sentDate.Replace("/", "_").Replace(":", "_");
             string file_head = "";
             for (int i = 0; i < listBox1.Items.Count; i++)
             {
@@ -155,11 +155,11 @@ namespace vallerex
             }
             string[] recv_data = new string[10];
             recv_data[0] = (textBody.Lines.Count() + 1).ToString();
-            recv_data[1] = surl;
+            recv_data[1] = sentDate;
             recv_data[2] = textBox3.Text;
             recv_data[3] = textSubject.Text;
             recv_data[4] = textBody.Text;
-            recv_data[5] = unko_mailBody;
+            recv_data[5] = html_mailBody;
             recv_data[6] = file_head;
             recv_data[7] = "";
             recv_data[8] = textBox4.Text;
@@ -201,32 +201,32 @@ namespace vallerex
                 string pathname = fileOpenDlg.FileName;
                 string ext = "zip";
                 extension = Path.GetExtension(pathname);
-                string znt = "";
+                string dotExt = "";
                 for (int i = 0; i < wcnt; i++)
                 {
-                    znt = "." + searchwcard[i];
-                    if (extension.ToUpperInvariant() == znt.ToUpperInvariant())
+                    dotExt = "." + searchwcard[i];
+                    if (extension.ToUpperInvariant() == dotExt.ToUpperInvariant())
                     {
                         msg += "検索拡張子のファイルが添付されました。";
                         msg += "\r\n";
                     }
                 }
-                znt = "." + ext;
-                if (extension.ToUpperInvariant() == znt.ToUpperInvariant())
+                dotExt = "." + ext;
+                if (extension.ToUpperInvariant() == dotExt.ToUpperInvariant())
                 {
-                    string nnnn = listBox1.Items[listBox1.Items.Count - 1].ToString();
-                    FileStream fsw = new FileStream(nnnn, FileMode.Open, FileAccess.Read);
-                    ZipFile zis = new ZipFile(fsw);
-                    foreach (ZipEntry ze in zis)
+                    string zipPath = listBox1.Items[listBox1.Items.Count - 1].ToString();
+                    FileStream fsw = new FileStream(zipPath, FileMode.Open, FileAccess.Read);
+                    ZipFile zipFile = new ZipFile(fsw);
+                    foreach (ZipEntry ze in zipFile)
                     {
                         if (ze.IsFile)
                         {
                             string ext1 = Path.GetExtension(ze.Name);
                             for (int i = 0; i < wcnt; i++)
                             {
-                                string znt1 = "." + searchwcard[i];
-                                znt1 = ".zip";
-                                if (ext1.ToUpperInvariant() == znt1.ToUpperInvariant())
+                                string dotExt1 = "." + searchwcard[i];
+                                dotExt1 = ".zip";
+                                if (ext1.ToUpperInvariant() == dotExt1.ToUpperInvariant())
                                 {
                                     find_zip_flg = true;
                                 }
@@ -234,7 +234,7 @@ namespace vallerex
                         }
                     }
 
-                    zis.Close();
+                    zipFile.Close();
                     fsw.Close();
                 }
             }
@@ -251,8 +251,6 @@ namespace vallerex
                 string zip1 = listBox1.Items[last].ToString();
 
                 string newPath = path + "\\Extract";
-
-                string curr_path = System.IO.Directory.GetCurrentDirectory();
 
                 string ext_p = Path.GetExtension(zip1);
                 FastZip fz;
@@ -371,8 +369,8 @@ namespace vallerex
                         p.StartInfo.RedirectStandardOutput = true;
                         p.StartInfo.RedirectStandardInput = false;
                         p.StartInfo.CreateNoWindow = true;
-                        string newPath2 = (string)listBox3.Items[i];
-                        string arguments = "/c xdoc2txt -i \"" + newPath2 + "\"";
+                        string extractedFile = (string)listBox3.Items[i];
+                        string arguments = "/c xdoc2txt -i \"" + extractedFile + "\"";
                         p.StartInfo.Arguments = arguments;
                         p.Start();
                         //リダイレクトした出力を読み取り、テキストボックスに表示する
@@ -467,10 +465,10 @@ namespace vallerex
                 bool add_flg = false;
                 for (int i = 0; i < textBox5.Lines.Count(); i++)
                 {
-                    string aaa = string.Concat(textToAddressCombo.SelectedItem);
-                    string bbb = textBox5.Lines[i];
+                    string selected = string.Concat(textToAddressCombo.SelectedItem);
+                    string line = textBox5.Lines[i];
                     
-                    int index = bbb.IndexOf(aaa);
+                    int index = line.IndexOf(selected);
                     if (index >= 0)
                     {
                         add_flg = true;
@@ -488,10 +486,10 @@ namespace vallerex
                 bool add_flg = false;
                 for (int i = 0; i < textBox4.Lines.Count(); i++)
                 {
-                    string aaa = string.Concat(textToAddressCombo.SelectedItem);
-                    string bbb = textBox4.Lines[i];
+                    string selected = string.Concat(textToAddressCombo.SelectedItem);
+                    string line = textBox4.Lines[i];
 
-                    int index = bbb.IndexOf(aaa);
+                    int index = line.IndexOf(selected);
                     if (index >= 0)
                     {
                         add_flg = true;
@@ -542,13 +540,9 @@ namespace vallerex
         {
             if(!send_flg)
             {
-            unko_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
+            html_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
 
-            string testbody = unko_mailBody;
-
-            string testbody2 = save_html;
-
-            if (textBox3.Text.Length > 0 || textSubject.Text.Length >0 || testbody != testbody2  || initial_body!=textBody.Text || listBox2.Items.Count>0)
+            if (textBox3.Text.Length > 0 || textSubject.Text.Length >0 || html_mailBody != save_html  || initial_body!=textBody.Text || listBox2.Items.Count>0)
             {
                 DialogResult btn = MessageBox.Show("下書きを保存しますか？", "確認",
                     MessageBoxButtons.YesNo,
@@ -572,10 +566,10 @@ namespace vallerex
             {
                 for (int i = 0; i < listBox1.Items.Count; i++)
                 {
-                    bool play_flg = false;
+                    bool copied_flg = false;
                     for (int i3 = 0; i3 < 1000; i3++)
                     {
-                        if (play_flg == false)
+                        if (copied_flg == false)
                         {
                             string sourcefile = listBox1.Items[i].ToString();
                             string destfile = appFolderPath + "\\" + listBox2.Items[i];
@@ -584,7 +578,7 @@ namespace vallerex
                             if (!File.Exists(destfile))
                             {
                                 File.Copy(sourcefile, destfile);
-                                play_flg = true;
+                                copied_flg = true;
                                 file_head += Path.GetFileName(destfile) + ";";
                             }
                         }
@@ -593,9 +587,6 @@ namespace vallerex
             }
 
             string[] recv_data = new string[10];
-            DateTime dt = System.DateTime.Now;
-            string surl = "";
-            surl = dt.ToString();
             Form1 owner = (Form1)this.Owner;
             int bodyCnt;
             bodyCnt = textBody.Lines.Count();
@@ -611,7 +602,7 @@ namespace vallerex
                     recv_data[4] += textBody.Lines[i] + "\r\n";
                 }
             }
-            recv_data[5] = unko_mailBody;
+            recv_data[5] = html_mailBody;
             recv_data[6] = file_head;
             recv_data[7] = "";
             recv_data[8] = textBox4.Text;
@@ -756,11 +747,11 @@ namespace vallerex
         {
             if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                unko_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
+                html_mailBody = webBrowser1.Document.GetElementsByTagName("HTML")[0].OuterHtml;
                 
                 StreamWriter sw = new StreamWriter(saveFileDialog1.FileName, false, System.Text.Encoding.GetEncoding("shift_jis"));
                 
-                sw.Write(unko_mailBody);
+                sw.Write(html_mailBody);
                 
                 sw.Close();
             }
@@ -780,24 +771,23 @@ namespace vallerex
             string combostr = "";
             combostr = comboBox1.SelectedItem.ToString();
             string tagStr = "";
-            string appFolderPath = Application.LocalUserAppDataPath;
 
             htmldoc = webBrowser1.DocumentText;
             
             if(textBox9.Text.Length>0)htmldoc=textBox9.Text;
             textBox9.Text = "";
-            CompareInfo ss = CultureInfo.CurrentCulture.CompareInfo;
-            int index = ss.IndexOf(htmldoc, "bgcolor=", CompareOptions.OrdinalIgnoreCase);
+            CompareInfo ci = CultureInfo.CurrentCulture.CompareInfo;
+            int index = ci.IndexOf(htmldoc, "bgcolor=", CompareOptions.OrdinalIgnoreCase);
             if (index >= 0)
             {
                 string bgstr = "";
                 string bgstr2 = "";
-                bool flg = false;
+                bool quoted_flg = false;
                 if (htmldoc.Substring(index + 8, 1) == "\"")
                 {
                     bgstr = htmldoc.Substring(0, index + 9);
                     bgstr2 = htmldoc.Substring(index + 9);
-                    flg = true;
+                    quoted_flg = true;
                 }
                 else
                 {
@@ -805,10 +795,9 @@ namespace vallerex
                     bgstr2 = htmldoc.Substring(index + 8);
                 }
                 string bgstr3 = "";
-                CompareInfo cc = CultureInfo.CurrentCulture.CompareInfo;
-                if (flg)
+                if (quoted_flg)
                 {
-                    int idx = ss.IndexOf(bgstr2, "\"", CompareOptions.OrdinalIgnoreCase);
+                    int idx = ci.IndexOf(bgstr2, "\"", CompareOptions.OrdinalIgnoreCase);
                     if (idx >= 0)
                     {
                         bgstr3 = bgstr2.Substring(idx);
@@ -818,7 +807,7 @@ namespace vallerex
                 }
                 else
                 {
-                    int idx = ss.IndexOf(bgstr2, "text", CompareOptions.OrdinalIgnoreCase);
+                    int idx = ci.IndexOf(bgstr2, "text", CompareOptions.OrdinalIgnoreCase);
                     if (idx >= 0)
                     {
                         bgstr3 = bgstr2.Substring(idx);
@@ -844,24 +833,23 @@ namespace vallerex
             string combostr = "";
             combostr = comboBox2.SelectedItem.ToString();
             string tagStr = "";
-            string appFolderPath = Application.LocalUserAppDataPath;
 
             htmldoc = webBrowser1.DocumentText;
             
             if(textBox9.Text.Length>0)htmldoc=textBox9.Text;
             textBox9.Text = "";
-            CompareInfo ss = CultureInfo.CurrentCulture.CompareInfo;
-            int index = ss.IndexOf(htmldoc, "text=", CompareOptions.OrdinalIgnoreCase);
+            CompareInfo ci = CultureInfo.CurrentCulture.CompareInfo;
+            int index = ci.IndexOf(htmldoc, "text=", CompareOptions.OrdinalIgnoreCase);
             if (index >= 0)
             {
                 string bgstr = "";
                 string bgstr2 = "";
-                bool flg = false;
+                bool quoted_flg = false;
                 if (htmldoc.Substring(index + 5, 1) == "\"")
                 {
                     bgstr = htmldoc.Substring(0, index + 6);
                     bgstr2 = htmldoc.Substring(index + 6);
-                    flg = true;
+                    quoted_flg = true;
                 }
                 else
                 {
@@ -869,11 +857,10 @@ namespace vallerex
                     bgstr2 = htmldoc.Substring(index + 5);
                 }
                 string bgstr3 = "";
-                CompareInfo cc = CultureInfo.CurrentCulture.CompareInfo;
                 
-                if (flg)
+                if (quoted_flg)
                 {
-                    int idx = ss.IndexOf(bgstr2, "\"", CompareOptions.OrdinalIgnoreCase);
+                    int idx = ci.IndexOf(bgstr2, "\"", CompareOptions.OrdinalIgnoreCase);
                     if (idx >= 0)
                     {
                         bgstr3 = bgstr2.Substring(idx);
@@ -883,7 +870,7 @@ namespace vallerex
                 }
                 else
                 {
-                    int idx = ss.IndexOf(bgstr2, "vLink", CompareOptions.OrdinalIgnoreCase);
+                    int idx = ci.IndexOf(bgstr2, "vLink", CompareOptions.OrdinalIgnoreCase);
                     if (idx >= 0)
                     {
                         bgstr3 = bgstr2.Substring(idx);

@@ -82,9 +82,8 @@ namespace vallerex
                     textBody.Text = temphonbun + textBody.Text;
                     if (receiveDatafwre[5] != "")
                     {
-                        string temptext = receiveDatafwre[5];
                         webBrowser1.Document.OpenNew(false);
-                        webBrowser1.DocumentText = temptext;
+                        webBrowser1.DocumentText = receiveDatafwre[5];
                     }
 
 
@@ -99,19 +98,19 @@ namespace vallerex
 
                     //TOパラメータセット
                     string toAddress = receiveDatafwre[2];
-                    string sbrInjp = "";
+                    string temphyoji = "";
                     for (int i = 0; i < toAddress.Length; i++)
                     {
                         if (toAddress.Substring(i, 1) == ";" || i == toAddress.Length - 1)
                         {
-                            if (toAddress.Substring(i, 1) != ";") sbrInjp += toAddress.Substring(i, 1);
-                            listBox2.Items.Add(sbrInjp);//To欄
-                            listBox1.Items.Add(path + "\\re\\" + sbrInjp);//添付欄
-                            sbrInjp = "";
+                            if (toAddress.Substring(i, 1) != ";") temphyoji += toAddress.Substring(i, 1);
+                            listBox2.Items.Add(temphyoji);//To欄
+                            listBox1.Items.Add(path + "\\re\\" + temphyoji);//添付欄
+                            temphyoji = "";
                         }
                         else
                         {
-                            sbrInjp = sbrInjp + toAddress.Substring(i, 1);
+                            temphyoji = temphyoji + toAddress.Substring(i, 1);
                         }
                     }
                     //サブジェクトセット
@@ -125,7 +124,7 @@ namespace vallerex
 
                     string tempStr = receiveDatafwre[4];
 
-                    sbrInjp = "";
+                    temphyoji = "";
                     string temphonbun = "";
                     bool gyou = false;
 
@@ -133,16 +132,16 @@ namespace vallerex
                     {
                         if ((tempStr.Substring(i, 1) == "\r" && tempStr.Substring(i + 1, 1) == "\n") || i == tempStr.Length - 1)
                         {
-                            sbrInjp += tempStr.Substring(i, 1);
-                            temphonbun = temphonbun + "＞" + sbrInjp + "\r\n";
-                            sbrInjp = "";
+                            temphyoji += tempStr.Substring(i, 1);
+                            temphonbun = temphonbun + "＞" + temphyoji + "\r\n";
+                            temphyoji = "";
                             gyou = true;
                         }
                         else
                         {
                             if (!gyou)
                             {
-                                sbrInjp = sbrInjp + tempStr.Substring(i, 1);
+                                temphyoji = temphyoji + tempStr.Substring(i, 1);
                             }
 
 
@@ -156,9 +155,8 @@ namespace vallerex
                     textBody.Text = temphonbun + textBody.Text;
                     if (receiveDatafwre[5] != "")
                     {
-                        string temptext = receiveDatafwre[5];
                         webBrowser1.Document.OpenNew(false);
-                        webBrowser1.DocumentText = temptext;
+                        webBrowser1.DocumentText = receiveDatafwre[5];
                     }
 
                     textBox3.Text = receiveDatafwre[6];
@@ -169,25 +167,25 @@ namespace vallerex
 
                 }
 
-                // 続きを作成する #22
+                // 続きを作成する
                 if( receiveDatafwre[0] == "yet" )
                 {
                     rld_flg = true;
                     //TOパラメータセット
                     string toAddress = receiveDatafwre[2];
-                    string sbrInjp = "";
+                    string temphyoji = "";
                     for (int i = 0; i < toAddress.Length; i++)
                     {
                         if (toAddress.Substring(i, 1) == ";" || i == toAddress.Length - 1)
                         {
-                            if (toAddress.Substring(i, 1) != ";") sbrInjp += toAddress.Substring(i, 1);
-                            listBox2.Items.Add(sbrInjp);            // To欄
-                            listBox1.Items.Add(path + "\\" + sbrInjp); // 添付欄
-                            sbrInjp = "";
+                            if (toAddress.Substring(i, 1) != ";") temphyoji += toAddress.Substring(i, 1);
+                            listBox2.Items.Add(temphyoji);            // To欄
+                            listBox1.Items.Add(path + "\\" + temphyoji); // 添付欄
+                            temphyoji = "";
                         }
                         else
                         {
-                            sbrInjp = sbrInjp + toAddress.Substring(i, 1);
+                            temphyoji = temphyoji + toAddress.Substring(i, 1);
                         }
                     }
 
@@ -203,9 +201,8 @@ namespace vallerex
 
                     if (receiveDatafwre[5] != "")
                     {
-                        string temptext = receiveDatafwre[5];
                         webBrowser1.Document.OpenNew(false);
-                        webBrowser1.DocumentText = temptext;
+                        webBrowser1.DocumentText = receiveDatafwre[5];
                     }
 
                     textBox3.Text = receiveDatafwre[6];
@@ -254,19 +251,19 @@ namespace vallerex
             {
                 string[] tempbox = System.IO.File.ReadAllLines(path + "\\account_list.txt", Encoding.GetEncoding("Shift_JIS"));
                 int yloop = tempbox.Length;
-                string[] mystr = new string[yloop];
+                string[] accounts = new string[yloop];
 
                 for (int c = 0; c < yloop; c++)
                 {
                     // 暗号化版
-                    mystr[c] = tempbox[c] == "" ? "" : DecryptString(tempbox[c], password);
+                    accounts[c] = tempbox[c] == "" ? "" : DecryptString(tempbox[c], password);
                 }
-                for (int i = 0; i < mystr.Length; i++)
+                for (int i = 0; i < accounts.Length; i++)
                 {
                     // account_list．txtで&が付いた行が選択されたアカウントを意味する．
-                    if (0 <= mystr[i].IndexOf("&"))
+                    if (0 <= accounts[i].IndexOf("&"))
                     {
-                        selected_setting = mystr[i].Substring(0, mystr[i].Length - 1);
+                        selected_setting = accounts[i].Substring(0, accounts[i].Length - 1);
                     }
                 }
             }
@@ -305,27 +302,27 @@ namespace vallerex
                 }
                 ID = receiveData[8];
                 pass = receiveData[9];
-                String seet8 = receiveData[10];
+                String sender_line = receiveData[10];
                 String sender_mail = "";
                 String sender_name = "";
                 // 大文字小文字を無視
                 CompareInfo ci = CultureInfo.CurrentCulture.CompareInfo;
                 // startインデックスの文字列からはじまり，endのインデックスの文字列で終わる文字列を抽出
 
-                int start1 = ci.IndexOf(seet8, "<", CompareOptions.OrdinalIgnoreCase);
-                int end1 = ci.IndexOf(seet8, ">", CompareOptions.OrdinalIgnoreCase);
+                int start1 = ci.IndexOf(sender_line, "<", CompareOptions.OrdinalIgnoreCase);
+                int end1 = ci.IndexOf(sender_line, ">", CompareOptions.OrdinalIgnoreCase);
                 if (start1 >= 0 && end1 >= 0)
                 {
-                    sender_mail = seet8.Substring(start1 + 1, end1 - start1 - 1);
-                    string pre = seet8.Substring(0, start1);
-                    string post = seet8.Substring(end1 + 1);
+                    sender_mail = sender_line.Substring(start1 + 1, end1 - start1 - 1);
+                    string pre = sender_line.Substring(0, start1);
+                    string post = sender_line.Substring(end1 + 1);
                     if (pre.Length > 0)
                         sender_name = pre;
                     else
                         sender_name = post;
                 }
                 else
-                    sender_mail = seet8;
+                    sender_mail = sender_line;
                 
                 sender = sender_mail;
                 txSender.Text = sender_name + "<" + sender + ">";
@@ -528,13 +525,13 @@ namespace vallerex
             }
 
             // Loading mail.txt(blank page)
-            System.IO.StreamReader cs_file = new System.IO.StreamReader(currentDir + "\\mail.txt", Encoding.GetEncoding("Shift_JIS"));
-            temp_mailBody = cs_file.ReadToEnd();
-            cs_file.Close();
+            System.IO.StreamReader mailFile = new System.IO.StreamReader(currentDir + "\\mail.txt", Encoding.GetEncoding("Shift_JIS"));
+            temp_mailBody = mailFile.ReadToEnd();
+            mailFile.Close();
 
             webBrowser1.DocumentText = temp_mailBody;
 
-            // 修正画面保存用 #22
+            // 修正画面保存用
             save_html = temp_mailBody;
         }
 
