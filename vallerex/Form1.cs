@@ -789,8 +789,8 @@ namespace vallerex{	public class Form1 : Form{
 						if( !result ){	ImapClient.KeepAlive=false;ImapClient.Close();ImapClient=null;this.statusBarPanel3.Text="切断";return;
 						}
 					}int soratobu = 0;
-					String dataPath22 = Application.LocalUserAppDataPath;
-					String dataPath222= Application.LocalUserAppDataPath;
+					String decodedPath = Application.LocalUserAppDataPath;
+					String streamPath= Application.LocalUserAppDataPath;
 					bool decodeed=false;
 					MailReader reader;
 					string[] mailBody;
@@ -810,41 +810,40 @@ namespace vallerex{	public class Form1 : Form{
 						decodeed=true;
 						byte[] w = new byte[mailData.Length];
 						mailData.DataStream.Read(w,0,w.Length);
-						dataPath222+="\\Imap_stream.dat";
-						System.IO.File.WriteAllBytes(dataPath222,w);
-						StreamReader stream = new StreamReader(dataPath222,System.Text.Encoding.GetEncoding("Shift_JIS"));
-						String str22 = stream.ReadToEnd();
+						streamPath+="\\Imap_stream.dat";
+						System.IO.File.WriteAllBytes(streamPath,w);
+						StreamReader stream = new StreamReader(streamPath,System.Text.Encoding.GetEncoding("Shift_JIS"));
+						String mailText = stream.ReadToEnd();
 						stream.Close();
 						System.Globalization.CompareInfo compare2 = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
-						soratobu = compare2.IndexOf(str22,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-						if(soratobu>=0){	do{	string str222=str22.Substring(0,soratobu);
-								string str2222=str22.Substring(soratobu,3);
-								string str22222=str22.Substring(soratobu+3);
-								str22=str222+"\r\n"+str22222;
-								soratobu = compare2.IndexOf(str22,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+						soratobu = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+						if(soratobu>=0){	do{	string before=mailText.Substring(0,soratobu);
+								string after=mailText.Substring(soratobu+3);
+								mailText=before+"\r\n"+after;
+								soratobu = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
 							}while(soratobu>=0);
 						}
-						dataPath22+="\\decode_stream.dat";
-						StreamWriter sw22 = new StreamWriter(dataPath22, false, System.Text.Encoding.GetEncoding("shift_jis"));
-						sw22.Write(str22);
-						sw22.Close();
-						reader=new MailReader( dataPath22, false );
+						decodedPath+="\\decode_stream.dat";
+						StreamWriter writer = new StreamWriter(decodedPath, false, System.Text.Encoding.GetEncoding("shift_jis"));
+						writer.Write(mailText);
+						writer.Close();
+						reader=new MailReader( decodedPath, false );
 						n = reader.PartCollection.Count;
 						mailBody = new string[n];
 						contentuses = new string[n];
 						defaultTextBody = new string[10];
-						String kmm2="";
-						StreamReader defaced = new StreamReader(dataPath22, System.Text.Encoding.Default);
-						string str2;
+						String part="";
+						StreamReader decodedFile = new StreamReader(decodedPath, System.Text.Encoding.Default);
+						string line;
 						//区切り行ごとにパートを分ける
-						int j=0;while((str2=defaced.ReadLine())!=null){	soratobu = compare2.IndexOf(str2,"----=_NextPart_",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-							if(soratobu>=0){	defaultTextBody[j]=kmm2;
-								kmm2="";
+						int j=0;while((line=decodedFile.ReadLine())!=null){	soratobu = compare2.IndexOf(line,"----=_NextPart_",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+							if(soratobu>=0){	defaultTextBody[j]=part;
+								part="";
 								j++;
-							}else{	kmm2+=str2+"\r\n";
+							}else{	part+=line+"\r\n";
 							}
-						}defaultTextBody[j]=kmm2;
-						defaced.Close();
+						}defaultTextBody[j]=part;
+						decodedFile.Close();
 						if(reader.ContentType.Types == DRADETEC.Reader.Header.ContentType.MIMETypes.MultiPart){	for(int i=0; i < n ; i++){	mailBody[i] = decode_printable(defaultTextBody[i+2]);
 								System.Globalization.CompareInfo compare3 = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
 								int soratobu3 = compare3.IndexOf(mailBody[i],"Content-Type",System.Globalization.CompareOptions.OrdinalIgnoreCase);
@@ -901,8 +900,8 @@ namespace vallerex{	public class Form1 : Form{
 					}
 					this.textBox1.Clear();
 					this.statusBarPanel3.Text="切断";
-					if(System.IO.File.Exists(dataPath22)){	System.IO.File.Delete(dataPath22);
-						System.IO.File.Delete(dataPath222);
+					if(System.IO.File.Exists(decodedPath)){	System.IO.File.Delete(decodedPath);
+						System.IO.File.Delete(streamPath);
 					}
 				}
 			}
@@ -1484,35 +1483,34 @@ namespace vallerex{	public class Form1 : Form{
 							if( !result ){	ImapClient.KeepAlive=false;ImapClient.Close();ImapClient=null;this.statusBarPanel3.Text="切断";return;
 							}
 						}
-						String dataPath22 = Application.LocalUserAppDataPath;
-						String dataPath222= Application.LocalUserAppDataPath;
+						String decodedPath = Application.LocalUserAppDataPath;
+						String streamPath= Application.LocalUserAppDataPath;
 						MailReader reader;
 						try{	reader=new MailReader( mailData.DataStream, false );
 						}catch{	//読めなかったメールは=0Aを改行に置き換えてファイル経由で読み直す
 							byte[] w = new byte[mailData.DataStream.Length];
 							mailData.DataStream.Read(w,0,w.Length);
-							dataPath222+="\\Imap_stream.dat";
-							System.IO.File.WriteAllBytes(dataPath222,w);
-							StreamReader stream = new StreamReader(dataPath222,System.Text.Encoding.GetEncoding("Shift_JIS"));
-							String str22 = stream.ReadToEnd();
+							streamPath+="\\Imap_stream.dat";
+							System.IO.File.WriteAllBytes(streamPath,w);
+							StreamReader stream = new StreamReader(streamPath,System.Text.Encoding.GetEncoding("Shift_JIS"));
+							String mailText = stream.ReadToEnd();
 							stream.Close();
 							System.Globalization.CompareInfo compare2 = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
-							int soratobu = compare2.IndexOf(str22,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-							if(soratobu>=0){	do{	string str222=str22.Substring(0,soratobu);
-									string str2222=str22.Substring(soratobu,3);
-									string str22222=str22.Substring(soratobu+3);
-									str22=str222+"\r\n"+str22222;
-									soratobu = compare2.IndexOf(str22,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+							int soratobu = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+							if(soratobu>=0){	do{	string before=mailText.Substring(0,soratobu);
+									string after=mailText.Substring(soratobu+3);
+									mailText=before+"\r\n"+after;
+									soratobu = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
 								}while(soratobu>=0);
 							}
-							dataPath22+="\\decode_stream.dat";
-							StreamWriter sw22 = new StreamWriter(dataPath22, false, System.Text.Encoding.GetEncoding("shift_jis"));
-							sw22.Write(str22);
-							sw22.Close();
-							reader=new MailReader( dataPath22, false );
+							decodedPath+="\\decode_stream.dat";
+							StreamWriter writer = new StreamWriter(decodedPath, false, System.Text.Encoding.GetEncoding("shift_jis"));
+							writer.Write(mailText);
+							writer.Close();
+							reader=new MailReader( decodedPath, false );
 						}
-						if(System.IO.File.Exists(dataPath22)){	System.IO.File.Delete(dataPath22);
-							System.IO.File.Delete(dataPath222);
+						if(System.IO.File.Exists(decodedPath)){	System.IO.File.Delete(decodedPath);
+							System.IO.File.Delete(streamPath);
 						}
 						if(reader.FileCount==0){	MessageBox.Show("添付ファイルはありません");
 							ImapClient.KeepAlive=false;
