@@ -712,23 +712,23 @@ namespace vallerex{	public class Form1 : Form{
 					frm6.receiveData0 = "";
 					string contentuse= reader.HeaderCollection["Content-Type"];bool PLAIN=false;bool HTML=false;
 					string[] MIMEkind = new string[10];String[] PLAINkind = new string[10];MIMEkind[0]="multipart/mixed";MIMEkind[1]="multipart/alternative";MIMEkind[2]="multipart/related";MIMEkind[3]="text/html";MIMEkind[4]="multipart/related";PLAINkind[0]="text/plain";PLAINkind[1]="text/csv";PLAINkind[2]="text/css";PLAINkind[3]="text/javascript";PLAINkind[4]="multipart/alternative";PLAINkind[5]="multipart/related";PLAINkind[6]="multipart/mixed";
-					int soratobu = 0;System.Globalization.CompareInfo compare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
+					int pos = 0;System.Globalization.CompareInfo compare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
 					frm6.receiveData4="";
 					frm6.receiveData5="";
-					if(mailBody.Length==0){	bool kijyutsudekinai=false;try{	soratobu = compare.IndexOf(contentuse,MIMEkind[0],System.Globalization.CompareOptions.IgnoreWidth);}catch{	kijyutsudekinai=true;
+					if(mailBody.Length==0){	bool kijyutsudekinai=false;try{	pos = compare.IndexOf(contentuse,MIMEkind[0],System.Globalization.CompareOptions.IgnoreWidth);}catch{	kijyutsudekinai=true;
 							HTML=true;frm6.receiveData4 = reader.MainText;
-						}if(kijyutsudekinai==false){	for(int i=0;i<5;i++){	soratobu = compare.IndexOf(contentuse,MIMEkind[i],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	PLAIN=true;frm6.receiveData5 = reader.MainText;}
-								}for(int i=0;i<7;i++){	soratobu = compare.IndexOf(contentuse,PLAINkind[i],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	HTML=true;frm6.receiveData4 = reader.MainText;}
+						}if(kijyutsudekinai==false){	for(int i=0;i<5;i++){	pos = compare.IndexOf(contentuse,MIMEkind[i],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	PLAIN=true;frm6.receiveData5 = reader.MainText;}
+								}for(int i=0;i<7;i++){	pos = compare.IndexOf(contentuse,PLAINkind[i],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	HTML=true;frm6.receiveData4 = reader.MainText;}
 								}
 							}
 					}else{	for(int i=0; i < mailBody.Length ; i++){	string conv66=contentuses[i];
-								for(int j=0;j<5;j++){	soratobu = compare.IndexOf(contentuses[i],MIMEkind[j],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	PLAIN=true;frm6.receiveData5 = mailBody[i];}
+								for(int j=0;j<5;j++){	pos = compare.IndexOf(contentuses[i],MIMEkind[j],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	PLAIN=true;frm6.receiveData5 = mailBody[i];}
 								}
-								for(int j=0;j<4;j++){	soratobu = compare.IndexOf(contentuses[i],PLAINkind[j],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	HTML=true;frm6.receiveData4 = mailBody[i];}
+								for(int j=0;j<4;j++){	pos = compare.IndexOf(contentuses[i],PLAINkind[j],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	HTML=true;frm6.receiveData4 = mailBody[i];}
 								}
 							}
 					}frm6.receiveData2 = reader.HeaderCollection["From"];
@@ -788,7 +788,7 @@ namespace vallerex{	public class Form1 : Form{
 						mailData.BodyDataReceive -= new DataReceiveHandler( MailData_DataReceive );
 						if( !result ){	ImapClient.KeepAlive=false;ImapClient.Close();ImapClient=null;this.statusBarPanel3.Text="切断";return;
 						}
-					}int soratobu = 0;
+					}int pos = 0;
 					String decodedPath = Application.LocalUserAppDataPath;
 					String streamPath= Application.LocalUserAppDataPath;
 					bool decodeed=false;
@@ -816,12 +816,12 @@ namespace vallerex{	public class Form1 : Form{
 						String mailText = stream.ReadToEnd();
 						stream.Close();
 						System.Globalization.CompareInfo compare2 = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
-						soratobu = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-						if(soratobu>=0){	do{	string before=mailText.Substring(0,soratobu);
-								string after=mailText.Substring(soratobu+3);
+						pos = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+						if(pos>=0){	do{	string before=mailText.Substring(0,pos);
+								string after=mailText.Substring(pos+3);
 								mailText=before+"\r\n"+after;
-								soratobu = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-							}while(soratobu>=0);
+								pos = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+							}while(pos>=0);
 						}
 						decodedPath+="\\decode_stream.dat";
 						StreamWriter writer = new StreamWriter(decodedPath, false, System.Text.Encoding.GetEncoding("shift_jis"));
@@ -836,8 +836,8 @@ namespace vallerex{	public class Form1 : Form{
 						StreamReader decodedFile = new StreamReader(decodedPath, System.Text.Encoding.Default);
 						string line;
 						//区切り行ごとにパートを分ける
-						int j=0;while((line=decodedFile.ReadLine())!=null){	soratobu = compare2.IndexOf(line,"----=_NextPart_",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-							if(soratobu>=0){	defaultTextBody[j]=part;
+						int j=0;while((line=decodedFile.ReadLine())!=null){	pos = compare2.IndexOf(line,"----=_NextPart_",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+							if(pos>=0){	defaultTextBody[j]=part;
 								part="";
 								j++;
 							}else{	part+=line+"\r\n";
@@ -846,10 +846,10 @@ namespace vallerex{	public class Form1 : Form{
 						decodedFile.Close();
 						if(reader.ContentType.Types == DRADETEC.Reader.Header.ContentType.MIMETypes.MultiPart){	for(int i=0; i < n ; i++){	mailBody[i] = decode_printable(defaultTextBody[i+2]);
 								System.Globalization.CompareInfo compare3 = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
-								int soratobu3 = compare3.IndexOf(mailBody[i],"Content-Type",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-								contentuses[i]=mailBody[i].Substring(soratobu3+13,30);
-								soratobu3 = compare3.IndexOf(contentuses[i],";",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-								contentuses[i]=contentuses[i].Substring(0,soratobu3);
+								int typePos = compare3.IndexOf(mailBody[i],"Content-Type",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+								contentuses[i]=mailBody[i].Substring(typePos+13,30);
+								typePos = compare3.IndexOf(contentuses[i],";",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+								contentuses[i]=contentuses[i].Substring(0,typePos);
 							}
 						}
 					}
@@ -862,26 +862,26 @@ namespace vallerex{	public class Form1 : Form{
 					frm6.receiveData0 = "";
 					string contentuse= reader.HeaderCollection["Content-Type"];bool PLAIN=false;bool HTML=false;
 					string[] MIMEkind = new string[10];String[] PLAINkind = new string[10];MIMEkind[0]="multipart/mixed";MIMEkind[1]="multipart/alternative";MIMEkind[2]="multipart/related";MIMEkind[3]="text/html";MIMEkind[4]="multipart/related";PLAINkind[0]="text/plain";PLAINkind[1]="text/csv";PLAINkind[2]="text/css";PLAINkind[3]="text/javascript";PLAINkind[4]="multipart/alternative";PLAINkind[5]="multipart/related";PLAINkind[6]="multipart/mixed";
-					soratobu = 0;System.Globalization.CompareInfo compare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
+					pos = 0;System.Globalization.CompareInfo compare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
 					frm6.receiveData4="";
 					frm6.receiveData5="";
-					if(mailBody.Length==0){	bool kijyutsudekinai=false;try{	soratobu = compare.IndexOf(contentuse,MIMEkind[0],System.Globalization.CompareOptions.IgnoreWidth);}catch{	kijyutsudekinai=true;
+					if(mailBody.Length==0){	bool kijyutsudekinai=false;try{	pos = compare.IndexOf(contentuse,MIMEkind[0],System.Globalization.CompareOptions.IgnoreWidth);}catch{	kijyutsudekinai=true;
 							HTML=true;frm6.receiveData4 = reader.MainText;
 						}
-						if(kijyutsudekinai==false){	for(int i=0;i<5;i++){	soratobu = compare.IndexOf(contentuse,MIMEkind[i],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	PLAIN=true;frm6.receiveData5=reader.MainText;}
-								}for(int i=0;i<7;i++){	soratobu = compare.IndexOf(contentuse,PLAINkind[i],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	HTML=true;frm6.receiveData4=reader.MainText;}
+						if(kijyutsudekinai==false){	for(int i=0;i<5;i++){	pos = compare.IndexOf(contentuse,MIMEkind[i],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	PLAIN=true;frm6.receiveData5=reader.MainText;}
+								}for(int i=0;i<7;i++){	pos = compare.IndexOf(contentuse,PLAINkind[i],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	HTML=true;frm6.receiveData4=reader.MainText;}
 								}
 							}
 					}else{	for(int i=0; i < mailBody.Length ; i++){	string conv66=contentuses[i];
-							for(int j=0;j<5;j++){	soratobu = compare.IndexOf(contentuses[i],MIMEkind[j],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	PLAIN=true;
+							for(int j=0;j<5;j++){	pos = compare.IndexOf(contentuses[i],MIMEkind[j],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	PLAIN=true;
 										frm6.receiveData5=mailBody[i];
 									}
 							}
-							for(int j=0;j<4;j++){	soratobu = compare.IndexOf(contentuses[i],PLAINkind[j],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	HTML=true;
+							for(int j=0;j<4;j++){	pos = compare.IndexOf(contentuses[i],PLAINkind[j],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	HTML=true;
 										if(decodeed==false){	frm6.receiveData4=mailBody[i];
 										}else{	frm6.receiveData4=decode_printable(mailBody[i]);
 										}
@@ -1496,12 +1496,12 @@ namespace vallerex{	public class Form1 : Form{
 							String mailText = stream.ReadToEnd();
 							stream.Close();
 							System.Globalization.CompareInfo compare2 = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
-							int soratobu = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-							if(soratobu>=0){	do{	string before=mailText.Substring(0,soratobu);
-									string after=mailText.Substring(soratobu+3);
+							int pos = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+							if(pos>=0){	do{	string before=mailText.Substring(0,pos);
+									string after=mailText.Substring(pos+3);
 									mailText=before+"\r\n"+after;
-									soratobu = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-								}while(soratobu>=0);
+									pos = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+								}while(pos>=0);
 							}
 							decodedPath+="\\decode_stream.dat";
 							StreamWriter writer = new StreamWriter(decodedPath, false, System.Text.Encoding.GetEncoding("shift_jis"));
