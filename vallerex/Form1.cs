@@ -299,11 +299,11 @@ namespace vallerex{	public class Form1 : Form{
 					txSender.Text=sender;
 				}	UID_REC=new String[10000];//受信履歴
 				if(System.IO.File.Exists(dataPath+"\\"+selected_setting+"Receive.txt")){	StreamReader stream = new StreamReader(dataPath+"\\"+selected_setting+"Receive.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-					String str = stream.ReadToEnd();
-					String str2="";
+					String stored = stream.ReadToEnd();
+					String history="";
 					stream.Close();
-					if(str!="")	//空データは復号化しない
-						str2=Form1.DecryptString(str, password);
+					if(stored!="")	//空データは復号化しない
+						history=Form1.DecryptString(stored, password);
 					int KANMA=0;
 					String STR="";
 					String id="";
@@ -311,9 +311,9 @@ namespace vallerex{	public class Form1 : Form{
 					String subject="";
 					String html="";
 					String attachment="";
-					int failsafe=str2.Length;
-					for(int i=0;i<=failsafe;i++){	if(i<failsafe){	STR="";STR=str2.Substring(i,1);}
-						if(STR=="," || i==failsafe){	if(KANMA==4){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);listView1.Items.Add(temp);UID_REC[uid_cnt]=attachment;uid_cnt++;KANMA=0;id="";from="";subject="";html="";attachment="";}else		KANMA++;}else{	if(KANMA==0){	id+=STR;}
+					int length=history.Length;
+					for(int i=0;i<=length;i++){	if(i<length){	STR=history.Substring(i,1);}
+						if(STR=="," || i==length){	if(KANMA==4){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);listView1.Items.Add(temp);UID_REC[uid_cnt]=attachment;uid_cnt++;KANMA=0;id="";from="";subject="";html="";attachment="";}else		KANMA++;}else{	if(KANMA==0){	id+=STR;}
 							if(KANMA==1){	from+=STR;}
 							if(KANMA==2){	subject+=STR;}
 							if(KANMA==3){	html+=STR;}
@@ -322,10 +322,10 @@ namespace vallerex{	public class Form1 : Form{
 					}
 				}//送信履歴
 				if(System.IO.File.Exists(dataPath+"\\"+selected_setting+"Send.txt")){	StreamReader stream = new StreamReader(dataPath+"\\"+selected_setting+"Send.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-					String str = stream.ReadToEnd();
-					String str2="";
+					String stored = stream.ReadToEnd();
+					String history="";
 					stream.Close();//空データは復号化失敗エラ〜になる。
-					if(str.Length>0)	str2=Form1.DecryptString(str, password);
+					if(stored.Length>0)	history=Form1.DecryptString(stored, password);
 					int KANMA=0;
 					String STR="";
 					String id="";
@@ -337,9 +337,9 @@ namespace vallerex{	public class Form1 : Form{
 					String html="";
 					String attachment="";
 					String passed="";
-					int failsafe=str2.Length;
-					for(int i=0;i<=failsafe;i++){	if(i<failsafe){	STR="";STR=str2.Substring(i,1);}
-						if(STR=="," || i==failsafe){	if(KANMA==8){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(to);temp.SubItems.Add(cc);temp.SubItems.Add(bcc);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);temp.SubItems.Add(passed);
+					int length=history.Length;
+					for(int i=0;i<=length;i++){	if(i<length){	STR=history.Substring(i,1);}
+						if(STR=="," || i==length){	if(KANMA==8){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(to);temp.SubItems.Add(cc);temp.SubItems.Add(bcc);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);temp.SubItems.Add(passed);
 									if(id=="" && from=="" && to=="" && cc=="" && bcc=="" && subject=="" && html=="" && attachment=="" && passed==""){}else	listView2.Items.Add(temp);KANMA=0;id="";from="";to="";cc="";bcc="";subject="";html="";attachment="";passed="";}else		KANMA++;}else{	if(KANMA==0){	id+=STR;}
 							if(KANMA==1){	from+=STR;}
 							if(KANMA==2){	to+=STR;}
@@ -521,10 +521,10 @@ namespace vallerex{	public class Form1 : Form{
 							else			str+=s2+			",";
 						}	str=str.Substring(0,str.Length-1);str+=",";
 					}	str=str.Replace(",\n","\n");
-					String str2="";
-					if(str!="")	str2=Form1.EncryptString(str,password);
+					String encrypted="";
+					if(str!="")	encrypted=Form1.EncryptString(str,password);
 					StreamWriter strWrite=new StreamWriter(dataPath+"\\"+	old_setting	+"Receive.txt", false, System.Text.Encoding.GetEncoding("shift_jis"));
-					strWrite.Write(str2);
+					strWrite.Write(encrypted);
 					strWrite.Close();
 					listView1.Items.Clear();//履歴を消す
 					str="";
@@ -535,18 +535,18 @@ namespace vallerex{	public class Form1 : Form{
 							else			str+=s2+			",";
 						}	str=str.Substring(0,str.Length-1);str+=",";
 					}	str=str.Replace(",\n","\n");
-					str2="";
-					if(str!="")	str2=Form1.EncryptString(str,password);
+					encrypted="";
+					if(str!="")	encrypted=Form1.EncryptString(str,password);
 					strWrite=new StreamWriter(dataPath+"\\"+	old_setting	+"Send.txt", false, System.Text.Encoding.GetEncoding("shift_jis"));
-					strWrite.Write(str2);
+					strWrite.Write(encrypted);
 					strWrite.Close();
 					listView2.Items.Clear();
 					UID_REC=new String[10000];//受信履歴
 					uid_cnt=0;
 					if(System.IO.File.Exists(dataPath+"\\"+selected_setting+"Receive.txt")){	StreamReader stream = new StreamReader(dataPath+"\\"+selected_setting+"Receive.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-						String str22 = stream.ReadToEnd();
-						String str2222="";
-						if(str22!="")	str2222=Form1.DecryptString(str22, password);
+						String stored = stream.ReadToEnd();
+						String history="";
+						if(stored!="")	history=Form1.DecryptString(stored, password);
 						stream.Close();
 						int KANMA=0;
 						str="";
@@ -555,9 +555,9 @@ namespace vallerex{	public class Form1 : Form{
 						String subject="";
 						String html="";
 						String attachment="";
-						int failsafe=str2222.Length;
-						for(int i=0;i<=failsafe;i++){	if(i<failsafe){	str="";str=str2222.Substring(i,1);}
-							if(str=="," || i==failsafe){	if(KANMA==4){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);listView1.Items.Add(temp);
+						int length=history.Length;
+						for(int i=0;i<=length;i++){	if(i<length){	str=history.Substring(i,1);}
+							if(str=="," || i==length){	if(KANMA==4){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);listView1.Items.Add(temp);
 									UID_REC[uid_cnt]=attachment;
 									uid_cnt++;KANMA=0;id="";from="";subject="";html="";attachment="";
 								}else		KANMA++;
@@ -570,9 +570,9 @@ namespace vallerex{	public class Form1 : Form{
 						}
 					}
 					if(System.IO.File.Exists(dataPath+"\\"+selected_setting+"Send.txt")){	StreamReader stream = new StreamReader(dataPath+"\\"+selected_setting+"Send.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-						String str22 = stream.ReadToEnd();
-						String str2222="";
-						if(str22.Length>0)	str2222=Form1.DecryptString(str22, password);
+						String stored = stream.ReadToEnd();
+						String history="";
+						if(stored.Length>0)	history=Form1.DecryptString(stored, password);
 						stream.Close();
 						int KANMA=0;
 						str="";
@@ -585,9 +585,9 @@ namespace vallerex{	public class Form1 : Form{
 						String html="";
 						String attachment="";
 						String passed="";
-						int failsafe=str2222.Length;
-						for(int i=0;i<=failsafe;i++){	if(i<failsafe){	str="";str=str2222.Substring(i,1);}
-							if(str=="," || i==failsafe){	if(KANMA==8){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(to);temp.SubItems.Add(cc);temp.SubItems.Add(bcc);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);temp.SubItems.Add(passed);
+						int length=history.Length;
+						for(int i=0;i<=length;i++){	if(i<length){	str=history.Substring(i,1);}
+							if(str=="," || i==length){	if(KANMA==8){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(to);temp.SubItems.Add(cc);temp.SubItems.Add(bcc);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);temp.SubItems.Add(passed);
 									if(id=="" && from=="" && to=="" && cc=="" && bcc=="" && subject=="" && html=="" && attachment=="" && passed==""){}else	listView2.Items.Add(temp);KANMA=0;id="";from="";to="";cc="";bcc="";subject="";html="";attachment="";passed="";
 								}else		KANMA++;
 							}else{	if(KANMA==0){	id+=		str;}
