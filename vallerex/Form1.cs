@@ -154,8 +154,7 @@ namespace vallerex{	public class Form1 : Form{
 			iv = deriveBytes.GetBytes(blockSize / 8);
 		}
 		#endregion
-		private string decode_printable(string source){	string source2 = source;
-			string result = source2;
+		private string decode_printable(string source){	string result = source;
 			result=result.Replace("=\r\n","");
 			result=result.Replace("=\r","");
 			result=result.Replace("=\n","");
@@ -189,8 +188,7 @@ namespace vallerex{	public class Form1 : Form{
 			password="ENCRYPTION_PASSWORD_PLACEHOLDER";
 			SplashForm splash=new SplashForm();
 			Random r=new Random();
-			int abc = r.Next(10);
-			splash.SelectImage=abc;
+			splash.SelectImage=r.Next(10);
 			splash.Show();
 			splash.Refresh();
 			string[] files = System.IO.Directory.GetFiles("C:\\Windows");
@@ -226,7 +224,7 @@ namespace vallerex{	public class Form1 : Form{
 					}
 				}
 				//現在の選択されているアカウントは何?
-				for(int i=0;i<computeString.Length;i++){	String enc=cnv[i];
+				for(int i=0;i<computeString.Length;i++){
 					if(computeString[i]!=null && 0<=computeString[i].IndexOf("&")){
 						selected_setting=computeString[i].Substring(0,computeString[i].Length-1);
 					}
@@ -238,8 +236,7 @@ namespace vallerex{	public class Form1 : Form{
 			}else{	if(System.IO.File.Exists(dataPath+"\\config_"+selected_setting+".txt")){	this.Text="たしかめーる♪おたすけ花子（・ω＜） "+selected_setting;
 					listView1.Items.Clear();
 					String[] cnv=System.IO.File.ReadAllLines(dataPath+"\\config_"+selected_setting+".txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-					int t=cnv.Length;
-					receiveData = new String[t];
+					receiveData = new String[cnv.Length];
 					statusBarPanel1.Text="";
 					for(int i=0;i<cnv.Length;i++){	if(cnv[i]!=""){		//復号化
 							String enc=Form1.DecryptString(cnv[i],password);
@@ -696,7 +693,6 @@ namespace vallerex{	public class Form1 : Form{
 					}
 					MailReader reader=new MailReader( mailData.DataStream, false );
 					string[] mailBody = new string[reader.PartCollection.Count];
-					string[] defaultTextBody = new string[10];
 					string[] contentuses = new string[reader.PartCollection.Count];
 					if(reader.ContentType.Types == DRADETEC.Reader.Header.ContentType.MIMETypes.MultiPart){	//マルチパートの場合は各パートを取り出す
 						for(int i=0; i < reader.PartCollection.Count ; i++){	mailBody[i] = reader.PartCollection[i].MainText;
@@ -723,7 +719,7 @@ namespace vallerex{	public class Form1 : Form{
 									if(pos>=0){	HTML=true;frm6.receiveData4 = reader.MainText;}
 								}
 							}
-					}else{	for(int i=0; i < mailBody.Length ; i++){	string conv66=contentuses[i];
+					}else{	for(int i=0; i < mailBody.Length ; i++){
 								for(int j=0;j<5;j++){	pos = compare.IndexOf(contentuses[i],MIMEkind[j],System.Globalization.CompareOptions.IgnoreWidth);
 									if(pos>=0){	PLAIN=true;frm6.receiveData5 = mailBody[i];}
 								}
@@ -874,7 +870,7 @@ namespace vallerex{	public class Form1 : Form{
 									if(pos>=0){	HTML=true;frm6.receiveData4=reader.MainText;}
 								}
 							}
-					}else{	for(int i=0; i < mailBody.Length ; i++){	string conv66=contentuses[i];
+					}else{	for(int i=0; i < mailBody.Length ; i++){
 							for(int j=0;j<5;j++){	pos = compare.IndexOf(contentuses[i],MIMEkind[j],System.Globalization.CompareOptions.IgnoreWidth);
 									if(pos>=0){	PLAIN=true;
 										frm6.receiveData5=mailBody[i];
@@ -952,17 +948,15 @@ namespace vallerex{	public class Form1 : Form{
 				}	str2=str2.Substring(0,str2.Length-1);str2+=",";
 			}	str2=str2.Replace(",\n","\n");
 			str2=Form1.EncryptString(str2,password);
-			dataPath=Application.LocalUserAppDataPath;
 			if(selected_setting!=""){	StreamWriter strWrite=new StreamWriter(dataPath+"\\"+selected_setting+"Send.txt", false, System.Text.Encoding.GetEncoding("shift_jis"));
 				strWrite.Write(str2);
 				strWrite.Close();
 			}
-			string workPath=Application.LocalUserAppDataPath;
-			if(Directory.Exists(workPath+"\\fw")){	DirectoryInfo dirInfo=new DirectoryInfo(workPath+"\\fw");
+			if(Directory.Exists(dataPath+"\\fw")){	DirectoryInfo dirInfo=new DirectoryInfo(dataPath+"\\fw");
 				RemoveReadonlyAttribute(dirInfo);
 				dirInfo.Delete(true);
 			}
-			if(Directory.Exists(workPath+"\\re")){	DirectoryInfo dirInfo=new DirectoryInfo(workPath+"\\re");
+			if(Directory.Exists(dataPath+"\\re")){	DirectoryInfo dirInfo=new DirectoryInfo(dataPath+"\\re");
 				RemoveReadonlyAttribute(dirInfo);
 				dirInfo.Delete(true);
 			}
@@ -1360,7 +1354,7 @@ namespace vallerex{	public class Form1 : Form{
 				}
 			}
 		}
-		private void ヘルプhToolStripMenuItem_Click(object sender, EventArgs e){	Process help=Process.Start("vallerex.chm");
+		private void ヘルプhToolStripMenuItem_Click(object sender, EventArgs e){	Process.Start("vallerex.chm");
 		}
 		//右クリックで添付ファイルを保存する
 		private void listView1_MouseClick_1(object sender, MouseEventArgs e){	if(e.Button==MouseButtons.Right){	if(server_type==0){	listView3.Items.Clear();
