@@ -706,25 +706,25 @@ namespace vallerex{	public class Form1 : Form{
 					frm6.Owner=this;//親フォームの設定
 					frm6.receiveData1 = (new DRADETEC.Reader.Header.DateTime(reader)).Value.ToString( "yyyy/MM/dd HH:mm" );
 					frm6.receiveData0 = "";
-					string contentuse= reader.HeaderCollection["Content-Type"];bool PLAIN=false;bool HTML=false;
+					string contentuse= reader.HeaderCollection["Content-Type"];
 					string[] MIMEkind = new string[10];String[] PLAINkind = new string[10];MIMEkind[0]="multipart/mixed";MIMEkind[1]="multipart/alternative";MIMEkind[2]="multipart/related";MIMEkind[3]="text/html";MIMEkind[4]="multipart/related";PLAINkind[0]="text/plain";PLAINkind[1]="text/csv";PLAINkind[2]="text/css";PLAINkind[3]="text/javascript";PLAINkind[4]="multipart/alternative";PLAINkind[5]="multipart/related";PLAINkind[6]="multipart/mixed";
 					int pos = 0;System.Globalization.CompareInfo compare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
 					frm6.receiveData4="";
 					frm6.receiveData5="";
 					if(mailBody.Length==0){	bool kijyutsudekinai=false;try{	pos = compare.IndexOf(contentuse,MIMEkind[0],System.Globalization.CompareOptions.IgnoreWidth);}catch{	kijyutsudekinai=true;
-							HTML=true;frm6.receiveData4 = reader.MainText;
+							frm6.receiveData4 = reader.MainText;
 						}if(kijyutsudekinai==false){	for(int i=0;i<5;i++){	pos = compare.IndexOf(contentuse,MIMEkind[i],System.Globalization.CompareOptions.IgnoreWidth);
-									if(pos>=0){	PLAIN=true;frm6.receiveData5 = reader.MainText;}
+									if(pos>=0){	frm6.receiveData5 = reader.MainText;}
 								}for(int i=0;i<7;i++){	pos = compare.IndexOf(contentuse,PLAINkind[i],System.Globalization.CompareOptions.IgnoreWidth);
-									if(pos>=0){	HTML=true;frm6.receiveData4 = reader.MainText;}
+									if(pos>=0){	frm6.receiveData4 = reader.MainText;}
 								}
 							}
 					}else{	for(int i=0; i < mailBody.Length ; i++){
 								for(int j=0;j<5;j++){	pos = compare.IndexOf(contentuses[i],MIMEkind[j],System.Globalization.CompareOptions.IgnoreWidth);
-									if(pos>=0){	PLAIN=true;frm6.receiveData5 = mailBody[i];}
+									if(pos>=0){	frm6.receiveData5 = mailBody[i];}
 								}
 								for(int j=0;j<4;j++){	pos = compare.IndexOf(contentuses[i],PLAINkind[j],System.Globalization.CompareOptions.IgnoreWidth);
-									if(pos>=0){	HTML=true;frm6.receiveData4 = mailBody[i];}
+									if(pos>=0){	frm6.receiveData4 = mailBody[i];}
 								}
 							}
 					}frm6.receiveData2 = reader.HeaderCollection["From"];
@@ -856,28 +856,28 @@ namespace vallerex{	public class Form1 : Form{
 					frm6.Owner=this;//親フォームの設定
 					frm6.receiveData1 = (new DRADETEC.Reader.Header.DateTime(reader)).Value.ToString( "yyyy/MM/dd HH:mm" );
 					frm6.receiveData0 = "";
-					string contentuse= reader.HeaderCollection["Content-Type"];bool PLAIN=false;bool HTML=false;
+					string contentuse= reader.HeaderCollection["Content-Type"];
 					string[] MIMEkind = new string[10];String[] PLAINkind = new string[10];MIMEkind[0]="multipart/mixed";MIMEkind[1]="multipart/alternative";MIMEkind[2]="multipart/related";MIMEkind[3]="text/html";MIMEkind[4]="multipart/related";PLAINkind[0]="text/plain";PLAINkind[1]="text/csv";PLAINkind[2]="text/css";PLAINkind[3]="text/javascript";PLAINkind[4]="multipart/alternative";PLAINkind[5]="multipart/related";PLAINkind[6]="multipart/mixed";
 					pos = 0;System.Globalization.CompareInfo compare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
 					frm6.receiveData4="";
 					frm6.receiveData5="";
 					if(mailBody.Length==0){	bool kijyutsudekinai=false;try{	pos = compare.IndexOf(contentuse,MIMEkind[0],System.Globalization.CompareOptions.IgnoreWidth);}catch{	kijyutsudekinai=true;
-							HTML=true;frm6.receiveData4 = reader.MainText;
+							frm6.receiveData4 = reader.MainText;
 						}
 						if(kijyutsudekinai==false){	for(int i=0;i<5;i++){	pos = compare.IndexOf(contentuse,MIMEkind[i],System.Globalization.CompareOptions.IgnoreWidth);
-									if(pos>=0){	PLAIN=true;frm6.receiveData5=reader.MainText;}
+									if(pos>=0){	frm6.receiveData5=reader.MainText;}
 								}for(int i=0;i<7;i++){	pos = compare.IndexOf(contentuse,PLAINkind[i],System.Globalization.CompareOptions.IgnoreWidth);
-									if(pos>=0){	HTML=true;frm6.receiveData4=reader.MainText;}
+									if(pos>=0){	frm6.receiveData4=reader.MainText;}
 								}
 							}
 					}else{	for(int i=0; i < mailBody.Length ; i++){
 							for(int j=0;j<5;j++){	pos = compare.IndexOf(contentuses[i],MIMEkind[j],System.Globalization.CompareOptions.IgnoreWidth);
-									if(pos>=0){	PLAIN=true;
+									if(pos>=0){
 										frm6.receiveData5=mailBody[i];
 									}
 							}
 							for(int j=0;j<4;j++){	pos = compare.IndexOf(contentuses[i],PLAINkind[j],System.Globalization.CompareOptions.IgnoreWidth);
-									if(pos>=0){	HTML=true;
+									if(pos>=0){
 										if(decodeed==false){	frm6.receiveData4=mailBody[i];
 										}else{	frm6.receiveData4=decode_printable(mailBody[i]);
 										}
