@@ -24,7 +24,7 @@ namespace vallerex{	public class Form1 : Form{
 		String smtpServer;
 		int smtpPort;
 		String sender;
-		bool dradetec;
+		bool dradetecMissing;
 		bool use_rssl;
 		bool use_rtls;
 		bool use_sssl;
@@ -198,14 +198,14 @@ namespace vallerex{	public class Form1 : Form{
 				System.Threading.Thread.Sleep(10);
 			}
 			string current=System.IO.Directory.GetCurrentDirectory();
-			if(System.IO.File.Exists(current+"\\dradetec.dll")){	dradetec=false;
+			if(System.IO.File.Exists(current+"\\dradetec.dll")){	dradetecMissing=false;
 			}else{	MessageBox.Show("dradetec.dllが見つかりません。メールの送受信はできません（ｉωｉ）");
 				受信rToolStripMenuItem.Enabled=false;
 				送信sToolStripMenuItem.Enabled=false;
 				削除dToolStripMenuItem.Enabled=false;
 				aToolStripMenuItem.Enabled=false;
 				履歴の更新mToolStripMenuItem.Enabled=false;
-				dradetec=true;
+				dradetecMissing=true;
 			}if(System.IO.File.Exists(current+"\\xdoc2txt.exe")){	label8.Text="";
 			}else{	MessageBox.Show("xdoc2txt.exeが見つかりません。送信メールの内容確認はできません。");
 				label8.Text="メールの内容確認はできません。";
@@ -277,7 +277,7 @@ namespace vallerex{	public class Form1 : Form{
 					txSMTP.Text=smtpServer;
 					txsmtpPort.Text=smtpPort+"";
 					txSender.Text=sender;
-				}else{	if(!dradetec)MessageBox.Show("設定ファイルが見つかりません。送受信前に、必要な設定を行って下さい。（＞Ａ＜）");
+				}else{	if(!dradetecMissing)MessageBox.Show("設定ファイルが見つかりません。送受信前に、必要な設定を行って下さい。（＞Ａ＜）");
 					//設定ファイルが見つからない場合は仮の値を入れておく
 					server="dummy_pop.aaa.co.jp";
 					server_type=0;
