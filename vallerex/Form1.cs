@@ -368,9 +368,7 @@ namespace vallerex{	public class Form1 : Form{
 		public IMailData[] NoReadImapMails( ImapClient ImapClient, String[] ReadUIDList ){	ArrayList list = new ArrayList();
 			Mailbox[] mailboxes = ImapClient.GetMailBox();
 			int n=0;
-			for(int i=0;i<mailboxes.Length;i++){	string s1=mailboxes[i].Name;
-				string s2="inbox";
-				if(s1.ToLower()==s2.ToLower()){	n=i;
+			for(int i=0;i<mailboxes.Length;i++){	if(mailboxes[i].Name.ToLower()=="inbox"){	n=i;
 				}
 			}
 			IMailData[] datas = mailboxes[n].MailDatas;
@@ -758,9 +756,7 @@ namespace vallerex{	public class Form1 : Form{
 					if(ImapClient.IsEncrypted){	this.statusBarPanel3.Text += " (通信は暗号化されています)";
 					}int n=0;int r=0;bool FOUND=false;Mailbox[] mailboxes = ImapClient.GetMailBox();
 					int s=0;
-					for(int i=0;i<mailboxes.Length;i++){	string s1=mailboxes[i].Name;
-						string s2="inbox";
-						if(s1.ToLower()==s2.ToLower()){	s=i;
+					for(int i=0;i<mailboxes.Length;i++){	if(mailboxes[i].Name.ToLower()=="inbox"){	s=i;
 						}
 					}
 					IMailData[] Dates = mailboxes[s].MailDatas;n=Dates.Length;
@@ -1064,9 +1060,7 @@ namespace vallerex{	public class Form1 : Form{
 							bool received=false;
 							Mailbox[] mailboxes = ImapClient.GetMailBox();
 							int s=0;
-							for(int i=0;i<mailboxes.Length;i++){	string s1=mailboxes[i].Name;
-								string s2="inbox";
-								if(s1.ToLower()==s2.ToLower()){	s=i;
+							for(int i=0;i<mailboxes.Length;i++){	if(mailboxes[i].Name.ToLower()=="inbox"){	s=i;
 								}
 							}
 							IMailData[] Dates = mailboxes[s].MailDatas;
@@ -1196,9 +1190,7 @@ namespace vallerex{	public class Form1 : Form{
 					}
 					Mailbox[] mailboxes = ImapClient.GetMailBox();
 					int s=0;
-					for(int i=0;i<mailboxes.Length;i++){	string s1=mailboxes[i].Name;
-						string s2="inbox";
-						if(s1.ToLower()==s2.ToLower()){	s=i;
+					for(int i=0;i<mailboxes.Length;i++){	if(mailboxes[i].Name.ToLower()=="inbox"){	s=i;
 						}
 					}
 					IMailData[] Dates = mailboxes[s].MailDatas;
@@ -1319,9 +1311,7 @@ namespace vallerex{	public class Form1 : Form{
 						splash.ProgressMsg="履歴のメンテナンス中…時間は履歴の数に比例します。";
 						Mailbox[] mailboxes = ImapClient.GetMailBox();
 						int s=0;
-						for(int j=0;j<mailboxes.Length;j++){	string s1=mailboxes[j].Name;
-							string s2="inbox";
-							if(s1.ToLower()==s2.ToLower()){	s=j;
+						for(int j=0;j<mailboxes.Length;j++){	if(mailboxes[j].Name.ToLower()=="inbox"){	s=j;
 							}
 						}
 						IMailData[] Dates = mailboxes[s].MailDatas;
@@ -1451,9 +1441,7 @@ namespace vallerex{	public class Form1 : Form{
 						}
 						int n=0;int r=0;bool FOUND=false;Mailbox[] mailboxes = ImapClient.GetMailBox();
 						int s=0;
-						for(int j=0;j<mailboxes.Length;j++){	string s1=mailboxes[j].Name;
-							string s2="inbox";
-							if(s1.ToLower()==s2.ToLower()){	s=j;
+						for(int j=0;j<mailboxes.Length;j++){	if(mailboxes[j].Name.ToLower()=="inbox"){	s=j;
 							}
 						}
 						IMailData[] Dates = mailboxes[s].MailDatas;n=Dates.Length;
