@@ -917,35 +917,35 @@ namespace vallerex{	public class Form1 : Form{
 		private void Form1_FormClosed(object sender, FormClosedEventArgs e){	SplashForm splash=new SplashForm();
 			Application.DoEvents();
 			this.Visible=false;
-			String str="";
+			String received="";
 			foreach(ListViewItem item in listView1.Items){	splash.ProgressMsg1=item.Index+"/"+listView1.Items.Count;
 				splash.Refresh();
 				foreach(ListViewItem.ListViewSubItem subItem in item.SubItems){	String s1=""; String s2="";String s3=subItem.Text;bool c=false;
 					for(int i=0;i<=s3.Length;i++){	if(i<s3.Length){	s1="";s1=s3.Substring(i,1);if(s1==","){	c=true;s1="_";}s2+=s1;}
 					}if(s3==""||subItem==null){		c=true;s2="";}
-					if(c==false)	str+=subItem.Text+",";
-					else			str+=s2+			",";
-				}	str=str.Substring(0,str.Length-1);str+=",";
-			}	str=str.Replace(",\n","\n");
-			str=Form1.EncryptString(str,password);
+					if(c==false)	received+=subItem.Text+",";
+					else			received+=s2+			",";
+				}	received=received.Substring(0,received.Length-1);received+=",";
+			}	received=received.Replace(",\n","\n");
+			received=Form1.EncryptString(received,password);
 			string dataPath=Application.LocalUserAppDataPath;
 			if(selected_setting!=""){	StreamWriter strWrite=new StreamWriter(dataPath+"\\"+selected_setting+"Receive.txt", false, System.Text.Encoding.GetEncoding("shift_jis"));
-				strWrite.Write(str);
+				strWrite.Write(received);
 				strWrite.Close();
 			}
-			String str2="";
+			String sent="";
 			foreach(ListViewItem item in listView2.Items){	splash.ProgressMsg1=item.Index+"/"+listView2.Items.Count;
 				splash.Refresh();
 				foreach(ListViewItem.ListViewSubItem subItem in item.SubItems){	String s1=""; String s2="";String s3=subItem.Text;bool c=false;
 					for(int i=0;i<=s3.Length;i++){	if(i<s3.Length){	s1="";s1=s3.Substring(i,1);if(s1==","){	c=true;s1="_";}s2+=s1;}
 					}if(s3==""||subItem==null){		c=true;s2="";}
-					if(c==false)	str2+=subItem.Text+",";
-					else			str2+=s2+			",";
-				}	str2=str2.Substring(0,str2.Length-1);str2+=",";
-			}	str2=str2.Replace(",\n","\n");
-			str2=Form1.EncryptString(str2,password);
+					if(c==false)	sent+=subItem.Text+",";
+					else			sent+=s2+			",";
+				}	sent=sent.Substring(0,sent.Length-1);sent+=",";
+			}	sent=sent.Replace(",\n","\n");
+			sent=Form1.EncryptString(sent,password);
 			if(selected_setting!=""){	StreamWriter strWrite=new StreamWriter(dataPath+"\\"+selected_setting+"Send.txt", false, System.Text.Encoding.GetEncoding("shift_jis"));
-				strWrite.Write(str2);
+				strWrite.Write(sent);
 				strWrite.Close();
 			}
 			if(Directory.Exists(dataPath+"\\fw")){	DirectoryInfo dirInfo=new DirectoryInfo(dataPath+"\\fw");
