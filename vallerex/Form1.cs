@@ -217,16 +217,15 @@ namespace vallerex{	public class Form1 : Form{
 			old_setting="";
 			if(System.IO.File.Exists(dataPath+"\\account_list.txt")){	//アカウント一覧の読み込み
 				String[] cnv=System.IO.File.ReadAllLines(dataPath+"\\account_list.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-				String[] computeString = new String[cnv.Length];
+				String[] accounts = new String[cnv.Length];
 				for(int i=0;i<cnv.Length;i++){	if(cnv[i]!=""){		//復号化
-						String enc=Form1.DecryptString(cnv[i],password);
-						computeString[i]=enc;
+						accounts[i]=Form1.DecryptString(cnv[i],password);
 					}
 				}
 				//現在の選択されているアカウントは何?
-				for(int i=0;i<computeString.Length;i++){
-					if(computeString[i]!=null && 0<=computeString[i].IndexOf("&")){
-						selected_setting=computeString[i].Substring(0,computeString[i].Length-1);
+				for(int i=0;i<accounts.Length;i++){
+					if(accounts[i]!=null && 0<=accounts[i].IndexOf("&")){
+						selected_setting=accounts[i].Substring(0,accounts[i].Length-1);
 					}
 				}
 			}
@@ -239,8 +238,7 @@ namespace vallerex{	public class Form1 : Form{
 					receiveData = new String[cnv.Length];
 					statusBarPanel1.Text="";
 					for(int i=0;i<cnv.Length;i++){	if(cnv[i]!=""){		//復号化
-							String enc=Form1.DecryptString(cnv[i],password);
-							receiveData[i]=enc;
+							receiveData[i]=Form1.DecryptString(cnv[i],password);
 						}
 					}
 					server=receiveData[0];
@@ -457,15 +455,14 @@ namespace vallerex{	public class Form1 : Form{
 				old_setting = selected_setting;
 				if(System.IO.File.Exists(dataPath+"\\account_list.txt")){	//アカウント一覧の読み込み
 					String[] cnv=System.IO.File.ReadAllLines(dataPath+"\\account_list.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-					String[] computeString = new String[cnv.Length];
+					String[] accounts = new String[cnv.Length];
 					for(int i=0;i<cnv.Length;i++){	//復号化
-						String enc=Form1.DecryptString(cnv[i],password);
-						computeString[i]=enc;
+						accounts[i]=Form1.DecryptString(cnv[i],password);
 					}
 					//現在の選択されているアカウントは何?
-					for(int i=0;i<computeString.Length;i++){
-						if(0<=computeString[i].IndexOf("&")){
-							selected_setting=computeString[i].Substring(0,computeString[i].Length-1);
+					for(int i=0;i<accounts.Length;i++){
+						if(0<=accounts[i].IndexOf("&")){
+							selected_setting=accounts[i].Substring(0,accounts[i].Length-1);
 						}
 					}
 				}
