@@ -642,7 +642,6 @@ namespace vallerex{	public class Form1 : Form{
 		#region リストビュー対応
 		private void listView1_DoubleClick_1( object sender, EventArgs e ){	//選択リストアイテムの取得
 			string uid = listView1.Items[listView1.SelectedItems[0].Index].SubItems[4].Text;
-			string dataPath= Application.LocalUserAppDataPath;
 			//POP or IMAP
 			if (server_type == 0){	//受信サーバログオン用ID/パスワードをセット
 				if( PopClient != null ){	return;
