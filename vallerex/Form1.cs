@@ -24,7 +24,7 @@ namespace vallerex{	public class Form1 : Form{
 		String smtpServer;
 		int smtpPort;
 		String sender;
-		bool dradetec;
+		bool dradetecMissing;
 		bool use_rssl;
 		bool use_rtls;
 		bool use_sssl;
@@ -154,8 +154,7 @@ namespace vallerex{	public class Form1 : Form{
 			iv = deriveBytes.GetBytes(blockSize / 8);
 		}
 		#endregion
-		private string decode_printable(string source){	string source2 = source;
-			string result = source2;
+		private string decode_printable(string source){	string result = source;
 			result=result.Replace("=\r\n","");
 			result=result.Replace("=\r","");
 			result=result.Replace("=\n","");
@@ -189,8 +188,7 @@ namespace vallerex{	public class Form1 : Form{
 			password="ENCRYPTION_PASSWORD_PLACEHOLDER";
 			SplashForm splash=new SplashForm();
 			Random r=new Random();
-			int abc = r.Next(10);
-			splash.SelectImage=abc;
+			splash.SelectImage=r.Next(10);
 			splash.Show();
 			splash.Refresh();
 			string[] files = System.IO.Directory.GetFiles("C:\\Windows");
@@ -200,14 +198,14 @@ namespace vallerex{	public class Form1 : Form{
 				System.Threading.Thread.Sleep(10);
 			}
 			string current=System.IO.Directory.GetCurrentDirectory();
-			if(System.IO.File.Exists(current+"\\dradetec.dll")){	dradetec=false;
+			if(System.IO.File.Exists(current+"\\dradetec.dll")){	dradetecMissing=false;
 			}else{	MessageBox.Show("dradetec.dllが見つかりません。メールの送受信はできません（ｉωｉ）");
 				受信rToolStripMenuItem.Enabled=false;
 				送信sToolStripMenuItem.Enabled=false;
 				削除dToolStripMenuItem.Enabled=false;
 				aToolStripMenuItem.Enabled=false;
 				履歴の更新mToolStripMenuItem.Enabled=false;
-				dradetec=true;
+				dradetecMissing=true;
 			}if(System.IO.File.Exists(current+"\\xdoc2txt.exe")){	label8.Text="";
 			}else{	MessageBox.Show("xdoc2txt.exeが見つかりません。送信メールの内容確認はできません。");
 				label8.Text="メールの内容確認はできません。";
@@ -219,16 +217,15 @@ namespace vallerex{	public class Form1 : Form{
 			old_setting="";
 			if(System.IO.File.Exists(dataPath+"\\account_list.txt")){	//アカウント一覧の読み込み
 				String[] cnv=System.IO.File.ReadAllLines(dataPath+"\\account_list.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-				String[] computeString = new String[cnv.Length];
+				String[] accounts = new String[cnv.Length];
 				for(int i=0;i<cnv.Length;i++){	if(cnv[i]!=""){		//復号化
-						String enc=Form1.DecryptString(cnv[i],password);
-						computeString[i]=enc;
+						accounts[i]=Form1.DecryptString(cnv[i],password);
 					}
 				}
 				//現在の選択されているアカウントは何?
-				for(int i=0;i<computeString.Length;i++){	String enc=cnv[i];
-					if(computeString[i]!=null && 0<=computeString[i].IndexOf("&")){
-						selected_setting=computeString[i].Substring(0,computeString[i].Length-1);
+				for(int i=0;i<accounts.Length;i++){
+					if(accounts[i]!=null && 0<=accounts[i].IndexOf("&")){
+						selected_setting=accounts[i].Substring(0,accounts[i].Length-1);
 					}
 				}
 			}
@@ -238,12 +235,10 @@ namespace vallerex{	public class Form1 : Form{
 			}else{	if(System.IO.File.Exists(dataPath+"\\config_"+selected_setting+".txt")){	this.Text="たしかめーる♪おたすけ花子（・ω＜） "+selected_setting;
 					listView1.Items.Clear();
 					String[] cnv=System.IO.File.ReadAllLines(dataPath+"\\config_"+selected_setting+".txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-					int t=cnv.Length;
-					receiveData = new String[t];
+					receiveData = new String[cnv.Length];
 					statusBarPanel1.Text="";
 					for(int i=0;i<cnv.Length;i++){	if(cnv[i]!=""){		//復号化
-							String enc=Form1.DecryptString(cnv[i],password);
-							receiveData[i]=enc;
+							receiveData[i]=Form1.DecryptString(cnv[i],password);
 						}
 					}
 					server=receiveData[0];
@@ -280,7 +275,7 @@ namespace vallerex{	public class Form1 : Form{
 					txSMTP.Text=smtpServer;
 					txsmtpPort.Text=smtpPort+"";
 					txSender.Text=sender;
-				}else{	if(!dradetec)MessageBox.Show("設定ファイルが見つかりません。送受信前に、必要な設定を行って下さい。（＞Ａ＜）");
+				}else{	if(!dradetecMissing)MessageBox.Show("設定ファイルが見つかりません。送受信前に、必要な設定を行って下さい。（＞Ａ＜）");
 					//設定ファイルが見つからない場合は仮の値を入れておく
 					server="dummy_pop.aaa.co.jp";
 					server_type=0;
@@ -299,11 +294,11 @@ namespace vallerex{	public class Form1 : Form{
 					txSender.Text=sender;
 				}	UID_REC=new String[10000];//受信履歴
 				if(System.IO.File.Exists(dataPath+"\\"+selected_setting+"Receive.txt")){	StreamReader stream = new StreamReader(dataPath+"\\"+selected_setting+"Receive.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-					String str = stream.ReadToEnd();
-					String str2="";
+					String stored = stream.ReadToEnd();
+					String history="";
 					stream.Close();
-					if(str!="")	//空データは復号化しない
-						str2=Form1.DecryptString(str, password);
+					if(stored!="")	//空データは復号化しない
+						history=Form1.DecryptString(stored, password);
 					int KANMA=0;
 					String STR="";
 					String id="";
@@ -311,9 +306,9 @@ namespace vallerex{	public class Form1 : Form{
 					String subject="";
 					String html="";
 					String attachment="";
-					int failsafe=str2.Length;
-					for(int i=0;i<=failsafe;i++){	if(i<failsafe){	STR="";STR=str2.Substring(i,1);}
-						if(STR=="," || i==failsafe){	if(KANMA==4){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);listView1.Items.Add(temp);UID_REC[uid_cnt]=attachment;uid_cnt++;KANMA=0;id="";from="";subject="";html="";attachment="";}else		KANMA++;}else{	if(KANMA==0){	id+=STR;}
+					int length=history.Length;
+					for(int i=0;i<=length;i++){	if(i<length){	STR=history.Substring(i,1);}
+						if(STR=="," || i==length){	if(KANMA==4){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);listView1.Items.Add(temp);UID_REC[uid_cnt]=attachment;uid_cnt++;KANMA=0;id="";from="";subject="";html="";attachment="";}else		KANMA++;}else{	if(KANMA==0){	id+=STR;}
 							if(KANMA==1){	from+=STR;}
 							if(KANMA==2){	subject+=STR;}
 							if(KANMA==3){	html+=STR;}
@@ -322,10 +317,10 @@ namespace vallerex{	public class Form1 : Form{
 					}
 				}//送信履歴
 				if(System.IO.File.Exists(dataPath+"\\"+selected_setting+"Send.txt")){	StreamReader stream = new StreamReader(dataPath+"\\"+selected_setting+"Send.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-					String str = stream.ReadToEnd();
-					String str2="";
+					String stored = stream.ReadToEnd();
+					String history="";
 					stream.Close();//空データは復号化失敗エラ〜になる。
-					if(str.Length>0)	str2=Form1.DecryptString(str, password);
+					if(stored.Length>0)	history=Form1.DecryptString(stored, password);
 					int KANMA=0;
 					String STR="";
 					String id="";
@@ -337,9 +332,9 @@ namespace vallerex{	public class Form1 : Form{
 					String html="";
 					String attachment="";
 					String passed="";
-					int failsafe=str2.Length;
-					for(int i=0;i<=failsafe;i++){	if(i<failsafe){	STR="";STR=str2.Substring(i,1);}
-						if(STR=="," || i==failsafe){	if(KANMA==8){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(to);temp.SubItems.Add(cc);temp.SubItems.Add(bcc);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);temp.SubItems.Add(passed);
+					int length=history.Length;
+					for(int i=0;i<=length;i++){	if(i<length){	STR=history.Substring(i,1);}
+						if(STR=="," || i==length){	if(KANMA==8){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(to);temp.SubItems.Add(cc);temp.SubItems.Add(bcc);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);temp.SubItems.Add(passed);
 									if(id=="" && from=="" && to=="" && cc=="" && bcc=="" && subject=="" && html=="" && attachment=="" && passed==""){}else	listView2.Items.Add(temp);KANMA=0;id="";from="";to="";cc="";bcc="";subject="";html="";attachment="";passed="";}else		KANMA++;}else{	if(KANMA==0){	id+=STR;}
 							if(KANMA==1){	from+=STR;}
 							if(KANMA==2){	to+=STR;}
@@ -371,9 +366,7 @@ namespace vallerex{	public class Form1 : Form{
 		public IMailData[] NoReadImapMails( ImapClient ImapClient, String[] ReadUIDList ){	ArrayList list = new ArrayList();
 			Mailbox[] mailboxes = ImapClient.GetMailBox();
 			int n=0;
-			for(int i=0;i<mailboxes.Length;i++){	string s1=mailboxes[i].Name;
-				string s2="inbox";
-				if(s1.ToLower()==s2.ToLower()){	n=i;
+			for(int i=0;i<mailboxes.Length;i++){	if(mailboxes[i].Name.ToLower()=="inbox"){	n=i;
 				}
 			}
 			IMailData[] datas = mailboxes[n].MailDatas;
@@ -462,15 +455,14 @@ namespace vallerex{	public class Form1 : Form{
 				old_setting = selected_setting;
 				if(System.IO.File.Exists(dataPath+"\\account_list.txt")){	//アカウント一覧の読み込み
 					String[] cnv=System.IO.File.ReadAllLines(dataPath+"\\account_list.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-					String[] computeString = new String[cnv.Length];
+					String[] accounts = new String[cnv.Length];
 					for(int i=0;i<cnv.Length;i++){	//復号化
-						String enc=Form1.DecryptString(cnv[i],password);
-						computeString[i]=enc;
+						accounts[i]=Form1.DecryptString(cnv[i],password);
 					}
 					//現在の選択されているアカウントは何?
-					for(int i=0;i<computeString.Length;i++){
-						if(0<=computeString[i].IndexOf("&")){
-							selected_setting=computeString[i].Substring(0,computeString[i].Length-1);
+					for(int i=0;i<accounts.Length;i++){
+						if(0<=accounts[i].IndexOf("&")){
+							selected_setting=accounts[i].Substring(0,accounts[i].Length-1);
 						}
 					}
 				}
@@ -521,10 +513,10 @@ namespace vallerex{	public class Form1 : Form{
 							else			str+=s2+			",";
 						}	str=str.Substring(0,str.Length-1);str+=",";
 					}	str=str.Replace(",\n","\n");
-					String str2="";
-					if(str!="")	str2=Form1.EncryptString(str,password);
+					String encrypted="";
+					if(str!="")	encrypted=Form1.EncryptString(str,password);
 					StreamWriter strWrite=new StreamWriter(dataPath+"\\"+	old_setting	+"Receive.txt", false, System.Text.Encoding.GetEncoding("shift_jis"));
-					strWrite.Write(str2);
+					strWrite.Write(encrypted);
 					strWrite.Close();
 					listView1.Items.Clear();//履歴を消す
 					str="";
@@ -535,18 +527,18 @@ namespace vallerex{	public class Form1 : Form{
 							else			str+=s2+			",";
 						}	str=str.Substring(0,str.Length-1);str+=",";
 					}	str=str.Replace(",\n","\n");
-					str2="";
-					if(str!="")	str2=Form1.EncryptString(str,password);
+					encrypted="";
+					if(str!="")	encrypted=Form1.EncryptString(str,password);
 					strWrite=new StreamWriter(dataPath+"\\"+	old_setting	+"Send.txt", false, System.Text.Encoding.GetEncoding("shift_jis"));
-					strWrite.Write(str2);
+					strWrite.Write(encrypted);
 					strWrite.Close();
 					listView2.Items.Clear();
 					UID_REC=new String[10000];//受信履歴
 					uid_cnt=0;
 					if(System.IO.File.Exists(dataPath+"\\"+selected_setting+"Receive.txt")){	StreamReader stream = new StreamReader(dataPath+"\\"+selected_setting+"Receive.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-						String str22 = stream.ReadToEnd();
-						String str2222="";
-						if(str22!="")	str2222=Form1.DecryptString(str22, password);
+						String stored = stream.ReadToEnd();
+						String history="";
+						if(stored!="")	history=Form1.DecryptString(stored, password);
 						stream.Close();
 						int KANMA=0;
 						str="";
@@ -555,9 +547,9 @@ namespace vallerex{	public class Form1 : Form{
 						String subject="";
 						String html="";
 						String attachment="";
-						int failsafe=str2222.Length;
-						for(int i=0;i<=failsafe;i++){	if(i<failsafe){	str="";str=str2222.Substring(i,1);}
-							if(str=="," || i==failsafe){	if(KANMA==4){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);listView1.Items.Add(temp);
+						int length=history.Length;
+						for(int i=0;i<=length;i++){	if(i<length){	str=history.Substring(i,1);}
+							if(str=="," || i==length){	if(KANMA==4){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);listView1.Items.Add(temp);
 									UID_REC[uid_cnt]=attachment;
 									uid_cnt++;KANMA=0;id="";from="";subject="";html="";attachment="";
 								}else		KANMA++;
@@ -570,9 +562,9 @@ namespace vallerex{	public class Form1 : Form{
 						}
 					}
 					if(System.IO.File.Exists(dataPath+"\\"+selected_setting+"Send.txt")){	StreamReader stream = new StreamReader(dataPath+"\\"+selected_setting+"Send.txt",System.Text.Encoding.GetEncoding("Shift_JIS"));
-						String str22 = stream.ReadToEnd();
-						String str2222="";
-						if(str22.Length>0)	str2222=Form1.DecryptString(str22, password);
+						String stored = stream.ReadToEnd();
+						String history="";
+						if(stored.Length>0)	history=Form1.DecryptString(stored, password);
 						stream.Close();
 						int KANMA=0;
 						str="";
@@ -585,9 +577,9 @@ namespace vallerex{	public class Form1 : Form{
 						String html="";
 						String attachment="";
 						String passed="";
-						int failsafe=str2222.Length;
-						for(int i=0;i<=failsafe;i++){	if(i<failsafe){	str="";str=str2222.Substring(i,1);}
-							if(str=="," || i==failsafe){	if(KANMA==8){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(to);temp.SubItems.Add(cc);temp.SubItems.Add(bcc);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);temp.SubItems.Add(passed);
+						int length=history.Length;
+						for(int i=0;i<=length;i++){	if(i<length){	str=history.Substring(i,1);}
+							if(str=="," || i==length){	if(KANMA==8){	ListViewItem temp=new ListViewItem();temp.Text=id;temp.SubItems.Add(from);temp.SubItems.Add(to);temp.SubItems.Add(cc);temp.SubItems.Add(bcc);temp.SubItems.Add(subject);temp.SubItems.Add(html);temp.SubItems.Add(attachment);temp.SubItems.Add(passed);
 									if(id=="" && from=="" && to=="" && cc=="" && bcc=="" && subject=="" && html=="" && attachment=="" && passed==""){}else	listView2.Items.Add(temp);KANMA=0;id="";from="";to="";cc="";bcc="";subject="";html="";attachment="";passed="";
 								}else		KANMA++;
 							}else{	if(KANMA==0){	id+=		str;}
@@ -650,7 +642,6 @@ namespace vallerex{	public class Form1 : Form{
 		#region リストビュー対応
 		private void listView1_DoubleClick_1( object sender, EventArgs e ){	//選択リストアイテムの取得
 			string uid = listView1.Items[listView1.SelectedItems[0].Index].SubItems[4].Text;
-			string dataPath= Application.LocalUserAppDataPath;
 			//POP or IMAP
 			if (server_type == 0){	//受信サーバログオン用ID/パスワードをセット
 				if( PopClient != null ){	return;
@@ -696,7 +687,6 @@ namespace vallerex{	public class Form1 : Form{
 					}
 					MailReader reader=new MailReader( mailData.DataStream, false );
 					string[] mailBody = new string[reader.PartCollection.Count];
-					string[] defaultTextBody = new string[10];
 					string[] contentuses = new string[reader.PartCollection.Count];
 					if(reader.ContentType.Types == DRADETEC.Reader.Header.ContentType.MIMETypes.MultiPart){	//マルチパートの場合は各パートを取り出す
 						for(int i=0; i < reader.PartCollection.Count ; i++){	mailBody[i] = reader.PartCollection[i].MainText;
@@ -710,25 +700,25 @@ namespace vallerex{	public class Form1 : Form{
 					frm6.Owner=this;//親フォームの設定
 					frm6.receiveData1 = (new DRADETEC.Reader.Header.DateTime(reader)).Value.ToString( "yyyy/MM/dd HH:mm" );
 					frm6.receiveData0 = "";
-					string contentuse= reader.HeaderCollection["Content-Type"];bool PLAIN=false;bool HTML=false;
+					string contentuse= reader.HeaderCollection["Content-Type"];
 					string[] MIMEkind = new string[10];String[] PLAINkind = new string[10];MIMEkind[0]="multipart/mixed";MIMEkind[1]="multipart/alternative";MIMEkind[2]="multipart/related";MIMEkind[3]="text/html";MIMEkind[4]="multipart/related";PLAINkind[0]="text/plain";PLAINkind[1]="text/csv";PLAINkind[2]="text/css";PLAINkind[3]="text/javascript";PLAINkind[4]="multipart/alternative";PLAINkind[5]="multipart/related";PLAINkind[6]="multipart/mixed";
-					int soratobu = 0;System.Globalization.CompareInfo compare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
+					int pos = 0;System.Globalization.CompareInfo compare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
 					frm6.receiveData4="";
 					frm6.receiveData5="";
-					if(mailBody.Length==0){	bool kijyutsudekinai=false;try{	soratobu = compare.IndexOf(contentuse,MIMEkind[0],System.Globalization.CompareOptions.IgnoreWidth);}catch{	kijyutsudekinai=true;
-							HTML=true;frm6.receiveData4 = reader.MainText;
-						}if(kijyutsudekinai==false){	for(int i=0;i<5;i++){	soratobu = compare.IndexOf(contentuse,MIMEkind[i],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	PLAIN=true;frm6.receiveData5 = reader.MainText;}
-								}for(int i=0;i<7;i++){	soratobu = compare.IndexOf(contentuse,PLAINkind[i],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	HTML=true;frm6.receiveData4 = reader.MainText;}
+					if(mailBody.Length==0){	bool kijyutsudekinai=false;try{	pos = compare.IndexOf(contentuse,MIMEkind[0],System.Globalization.CompareOptions.IgnoreWidth);}catch{	kijyutsudekinai=true;
+							frm6.receiveData4 = reader.MainText;
+						}if(kijyutsudekinai==false){	for(int i=0;i<5;i++){	pos = compare.IndexOf(contentuse,MIMEkind[i],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	frm6.receiveData5 = reader.MainText;}
+								}for(int i=0;i<7;i++){	pos = compare.IndexOf(contentuse,PLAINkind[i],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	frm6.receiveData4 = reader.MainText;}
 								}
 							}
-					}else{	for(int i=0; i < mailBody.Length ; i++){	string conv66=contentuses[i];
-								for(int j=0;j<5;j++){	soratobu = compare.IndexOf(contentuses[i],MIMEkind[j],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	PLAIN=true;frm6.receiveData5 = mailBody[i];}
+					}else{	for(int i=0; i < mailBody.Length ; i++){
+								for(int j=0;j<5;j++){	pos = compare.IndexOf(contentuses[i],MIMEkind[j],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	frm6.receiveData5 = mailBody[i];}
 								}
-								for(int j=0;j<4;j++){	soratobu = compare.IndexOf(contentuses[i],PLAINkind[j],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	HTML=true;frm6.receiveData4 = mailBody[i];}
+								for(int j=0;j<4;j++){	pos = compare.IndexOf(contentuses[i],PLAINkind[j],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	frm6.receiveData4 = mailBody[i];}
 								}
 							}
 					}frm6.receiveData2 = reader.HeaderCollection["From"];
@@ -762,9 +752,7 @@ namespace vallerex{	public class Form1 : Form{
 					if(ImapClient.IsEncrypted){	this.statusBarPanel3.Text += " (通信は暗号化されています)";
 					}int n=0;int r=0;bool FOUND=false;Mailbox[] mailboxes = ImapClient.GetMailBox();
 					int s=0;
-					for(int i=0;i<mailboxes.Length;i++){	string s1=mailboxes[i].Name;
-						string s2="inbox";
-						if(s1.ToLower()==s2.ToLower()){	s=i;
+					for(int i=0;i<mailboxes.Length;i++){	if(mailboxes[i].Name.ToLower()=="inbox"){	s=i;
 						}
 					}
 					IMailData[] Dates = mailboxes[s].MailDatas;n=Dates.Length;
@@ -788,9 +776,9 @@ namespace vallerex{	public class Form1 : Form{
 						mailData.BodyDataReceive -= new DataReceiveHandler( MailData_DataReceive );
 						if( !result ){	ImapClient.KeepAlive=false;ImapClient.Close();ImapClient=null;this.statusBarPanel3.Text="切断";return;
 						}
-					}int soratobu = 0;
-					String dataPath22 = Application.LocalUserAppDataPath;
-					String dataPath222= Application.LocalUserAppDataPath;
+					}int pos = 0;
+					String decodedPath = Application.LocalUserAppDataPath;
+					String streamPath= Application.LocalUserAppDataPath;
 					bool decodeed=false;
 					MailReader reader;
 					string[] mailBody;
@@ -810,47 +798,46 @@ namespace vallerex{	public class Form1 : Form{
 						decodeed=true;
 						byte[] w = new byte[mailData.Length];
 						mailData.DataStream.Read(w,0,w.Length);
-						dataPath222+="\\Imap_stream.dat";
-						System.IO.File.WriteAllBytes(dataPath222,w);
-						StreamReader stream = new StreamReader(dataPath222,System.Text.Encoding.GetEncoding("Shift_JIS"));
-						String str22 = stream.ReadToEnd();
+						streamPath+="\\Imap_stream.dat";
+						System.IO.File.WriteAllBytes(streamPath,w);
+						StreamReader stream = new StreamReader(streamPath,System.Text.Encoding.GetEncoding("Shift_JIS"));
+						String mailText = stream.ReadToEnd();
 						stream.Close();
 						System.Globalization.CompareInfo compare2 = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
-						soratobu = compare2.IndexOf(str22,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-						if(soratobu>=0){	do{	string str222=str22.Substring(0,soratobu);
-								string str2222=str22.Substring(soratobu,3);
-								string str22222=str22.Substring(soratobu+3);
-								str22=str222+"\r\n"+str22222;
-								soratobu = compare2.IndexOf(str22,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-							}while(soratobu>=0);
+						pos = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+						if(pos>=0){	do{	string before=mailText.Substring(0,pos);
+								string after=mailText.Substring(pos+3);
+								mailText=before+"\r\n"+after;
+								pos = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+							}while(pos>=0);
 						}
-						dataPath22+="\\decode_stream.dat";
-						StreamWriter sw22 = new StreamWriter(dataPath22, false, System.Text.Encoding.GetEncoding("shift_jis"));
-						sw22.Write(str22);
-						sw22.Close();
-						reader=new MailReader( dataPath22, false );
+						decodedPath+="\\decode_stream.dat";
+						StreamWriter writer = new StreamWriter(decodedPath, false, System.Text.Encoding.GetEncoding("shift_jis"));
+						writer.Write(mailText);
+						writer.Close();
+						reader=new MailReader( decodedPath, false );
 						n = reader.PartCollection.Count;
 						mailBody = new string[n];
 						contentuses = new string[n];
 						defaultTextBody = new string[10];
-						String kmm2="";
-						StreamReader defaced = new StreamReader(dataPath22, System.Text.Encoding.Default);
-						string str2;
+						String part="";
+						StreamReader decodedFile = new StreamReader(decodedPath, System.Text.Encoding.Default);
+						string line;
 						//区切り行ごとにパートを分ける
-						int j=0;while((str2=defaced.ReadLine())!=null){	soratobu = compare2.IndexOf(str2,"----=_NextPart_",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-							if(soratobu>=0){	defaultTextBody[j]=kmm2;
-								kmm2="";
+						int j=0;while((line=decodedFile.ReadLine())!=null){	pos = compare2.IndexOf(line,"----=_NextPart_",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+							if(pos>=0){	defaultTextBody[j]=part;
+								part="";
 								j++;
-							}else{	kmm2+=str2+"\r\n";
+							}else{	part+=line+"\r\n";
 							}
-						}defaultTextBody[j]=kmm2;
-						defaced.Close();
+						}defaultTextBody[j]=part;
+						decodedFile.Close();
 						if(reader.ContentType.Types == DRADETEC.Reader.Header.ContentType.MIMETypes.MultiPart){	for(int i=0; i < n ; i++){	mailBody[i] = decode_printable(defaultTextBody[i+2]);
 								System.Globalization.CompareInfo compare3 = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
-								int soratobu3 = compare3.IndexOf(mailBody[i],"Content-Type",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-								contentuses[i]=mailBody[i].Substring(soratobu3+13,30);
-								soratobu3 = compare3.IndexOf(contentuses[i],";",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-								contentuses[i]=contentuses[i].Substring(0,soratobu3);
+								int typePos = compare3.IndexOf(mailBody[i],"Content-Type",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+								contentuses[i]=mailBody[i].Substring(typePos+13,30);
+								typePos = compare3.IndexOf(contentuses[i],";",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+								contentuses[i]=contentuses[i].Substring(0,typePos);
 							}
 						}
 					}
@@ -861,28 +848,28 @@ namespace vallerex{	public class Form1 : Form{
 					frm6.Owner=this;//親フォームの設定
 					frm6.receiveData1 = (new DRADETEC.Reader.Header.DateTime(reader)).Value.ToString( "yyyy/MM/dd HH:mm" );
 					frm6.receiveData0 = "";
-					string contentuse= reader.HeaderCollection["Content-Type"];bool PLAIN=false;bool HTML=false;
+					string contentuse= reader.HeaderCollection["Content-Type"];
 					string[] MIMEkind = new string[10];String[] PLAINkind = new string[10];MIMEkind[0]="multipart/mixed";MIMEkind[1]="multipart/alternative";MIMEkind[2]="multipart/related";MIMEkind[3]="text/html";MIMEkind[4]="multipart/related";PLAINkind[0]="text/plain";PLAINkind[1]="text/csv";PLAINkind[2]="text/css";PLAINkind[3]="text/javascript";PLAINkind[4]="multipart/alternative";PLAINkind[5]="multipart/related";PLAINkind[6]="multipart/mixed";
-					soratobu = 0;System.Globalization.CompareInfo compare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
+					pos = 0;System.Globalization.CompareInfo compare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
 					frm6.receiveData4="";
 					frm6.receiveData5="";
-					if(mailBody.Length==0){	bool kijyutsudekinai=false;try{	soratobu = compare.IndexOf(contentuse,MIMEkind[0],System.Globalization.CompareOptions.IgnoreWidth);}catch{	kijyutsudekinai=true;
-							HTML=true;frm6.receiveData4 = reader.MainText;
+					if(mailBody.Length==0){	bool kijyutsudekinai=false;try{	pos = compare.IndexOf(contentuse,MIMEkind[0],System.Globalization.CompareOptions.IgnoreWidth);}catch{	kijyutsudekinai=true;
+							frm6.receiveData4 = reader.MainText;
 						}
-						if(kijyutsudekinai==false){	for(int i=0;i<5;i++){	soratobu = compare.IndexOf(contentuse,MIMEkind[i],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	PLAIN=true;frm6.receiveData5=reader.MainText;}
-								}for(int i=0;i<7;i++){	soratobu = compare.IndexOf(contentuse,PLAINkind[i],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	HTML=true;frm6.receiveData4=reader.MainText;}
+						if(kijyutsudekinai==false){	for(int i=0;i<5;i++){	pos = compare.IndexOf(contentuse,MIMEkind[i],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	frm6.receiveData5=reader.MainText;}
+								}for(int i=0;i<7;i++){	pos = compare.IndexOf(contentuse,PLAINkind[i],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){	frm6.receiveData4=reader.MainText;}
 								}
 							}
-					}else{	for(int i=0; i < mailBody.Length ; i++){	string conv66=contentuses[i];
-							for(int j=0;j<5;j++){	soratobu = compare.IndexOf(contentuses[i],MIMEkind[j],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	PLAIN=true;
+					}else{	for(int i=0; i < mailBody.Length ; i++){
+							for(int j=0;j<5;j++){	pos = compare.IndexOf(contentuses[i],MIMEkind[j],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){
 										frm6.receiveData5=mailBody[i];
 									}
 							}
-							for(int j=0;j<4;j++){	soratobu = compare.IndexOf(contentuses[i],PLAINkind[j],System.Globalization.CompareOptions.IgnoreWidth);
-									if(soratobu>=0){	HTML=true;
+							for(int j=0;j<4;j++){	pos = compare.IndexOf(contentuses[i],PLAINkind[j],System.Globalization.CompareOptions.IgnoreWidth);
+									if(pos>=0){
 										if(decodeed==false){	frm6.receiveData4=mailBody[i];
 										}else{	frm6.receiveData4=decode_printable(mailBody[i]);
 										}
@@ -901,8 +888,8 @@ namespace vallerex{	public class Form1 : Form{
 					}
 					this.textBox1.Clear();
 					this.statusBarPanel3.Text="切断";
-					if(System.IO.File.Exists(dataPath22)){	System.IO.File.Delete(dataPath22);
-						System.IO.File.Delete(dataPath222);
+					if(System.IO.File.Exists(decodedPath)){	System.IO.File.Delete(decodedPath);
+						System.IO.File.Delete(streamPath);
 					}
 				}
 			}
@@ -926,44 +913,42 @@ namespace vallerex{	public class Form1 : Form{
 		private void Form1_FormClosed(object sender, FormClosedEventArgs e){	SplashForm splash=new SplashForm();
 			Application.DoEvents();
 			this.Visible=false;
-			String str="";
+			String received="";
 			foreach(ListViewItem item in listView1.Items){	splash.ProgressMsg1=item.Index+"/"+listView1.Items.Count;
 				splash.Refresh();
 				foreach(ListViewItem.ListViewSubItem subItem in item.SubItems){	String s1=""; String s2="";String s3=subItem.Text;bool c=false;
 					for(int i=0;i<=s3.Length;i++){	if(i<s3.Length){	s1="";s1=s3.Substring(i,1);if(s1==","){	c=true;s1="_";}s2+=s1;}
 					}if(s3==""||subItem==null){		c=true;s2="";}
-					if(c==false)	str+=subItem.Text+",";
-					else			str+=s2+			",";
-				}	str=str.Substring(0,str.Length-1);str+=",";
-			}	str=str.Replace(",\n","\n");
-			str=Form1.EncryptString(str,password);
+					if(c==false)	received+=subItem.Text+",";
+					else			received+=s2+			",";
+				}	received=received.Substring(0,received.Length-1);received+=",";
+			}	received=received.Replace(",\n","\n");
+			received=Form1.EncryptString(received,password);
 			string dataPath=Application.LocalUserAppDataPath;
 			if(selected_setting!=""){	StreamWriter strWrite=new StreamWriter(dataPath+"\\"+selected_setting+"Receive.txt", false, System.Text.Encoding.GetEncoding("shift_jis"));
-				strWrite.Write(str);
+				strWrite.Write(received);
 				strWrite.Close();
 			}
-			String str2="";
+			String sent="";
 			foreach(ListViewItem item in listView2.Items){	splash.ProgressMsg1=item.Index+"/"+listView2.Items.Count;
 				splash.Refresh();
 				foreach(ListViewItem.ListViewSubItem subItem in item.SubItems){	String s1=""; String s2="";String s3=subItem.Text;bool c=false;
 					for(int i=0;i<=s3.Length;i++){	if(i<s3.Length){	s1="";s1=s3.Substring(i,1);if(s1==","){	c=true;s1="_";}s2+=s1;}
 					}if(s3==""||subItem==null){		c=true;s2="";}
-					if(c==false)	str2+=subItem.Text+",";
-					else			str2+=s2+			",";
-				}	str2=str2.Substring(0,str2.Length-1);str2+=",";
-			}	str2=str2.Replace(",\n","\n");
-			str2=Form1.EncryptString(str2,password);
-			dataPath=Application.LocalUserAppDataPath;
+					if(c==false)	sent+=subItem.Text+",";
+					else			sent+=s2+			",";
+				}	sent=sent.Substring(0,sent.Length-1);sent+=",";
+			}	sent=sent.Replace(",\n","\n");
+			sent=Form1.EncryptString(sent,password);
 			if(selected_setting!=""){	StreamWriter strWrite=new StreamWriter(dataPath+"\\"+selected_setting+"Send.txt", false, System.Text.Encoding.GetEncoding("shift_jis"));
-				strWrite.Write(str2);
+				strWrite.Write(sent);
 				strWrite.Close();
 			}
-			string workPath=Application.LocalUserAppDataPath;
-			if(Directory.Exists(workPath+"\\fw")){	DirectoryInfo dirInfo=new DirectoryInfo(workPath+"\\fw");
+			if(Directory.Exists(dataPath+"\\fw")){	DirectoryInfo dirInfo=new DirectoryInfo(dataPath+"\\fw");
 				RemoveReadonlyAttribute(dirInfo);
 				dirInfo.Delete(true);
 			}
-			if(Directory.Exists(workPath+"\\re")){	DirectoryInfo dirInfo=new DirectoryInfo(workPath+"\\re");
+			if(Directory.Exists(dataPath+"\\re")){	DirectoryInfo dirInfo=new DirectoryInfo(dataPath+"\\re");
 				RemoveReadonlyAttribute(dirInfo);
 				dirInfo.Delete(true);
 			}
@@ -1071,9 +1056,7 @@ namespace vallerex{	public class Form1 : Form{
 							bool received=false;
 							Mailbox[] mailboxes = ImapClient.GetMailBox();
 							int s=0;
-							for(int i=0;i<mailboxes.Length;i++){	string s1=mailboxes[i].Name;
-								string s2="inbox";
-								if(s1.ToLower()==s2.ToLower()){	s=i;
+							for(int i=0;i<mailboxes.Length;i++){	if(mailboxes[i].Name.ToLower()=="inbox"){	s=i;
 								}
 							}
 							IMailData[] Dates = mailboxes[s].MailDatas;
@@ -1203,9 +1186,7 @@ namespace vallerex{	public class Form1 : Form{
 					}
 					Mailbox[] mailboxes = ImapClient.GetMailBox();
 					int s=0;
-					for(int i=0;i<mailboxes.Length;i++){	string s1=mailboxes[i].Name;
-						string s2="inbox";
-						if(s1.ToLower()==s2.ToLower()){	s=i;
+					for(int i=0;i<mailboxes.Length;i++){	if(mailboxes[i].Name.ToLower()=="inbox"){	s=i;
 						}
 					}
 					IMailData[] Dates = mailboxes[s].MailDatas;
@@ -1326,9 +1307,7 @@ namespace vallerex{	public class Form1 : Form{
 						splash.ProgressMsg="履歴のメンテナンス中…時間は履歴の数に比例します。";
 						Mailbox[] mailboxes = ImapClient.GetMailBox();
 						int s=0;
-						for(int j=0;j<mailboxes.Length;j++){	string s1=mailboxes[j].Name;
-							string s2="inbox";
-							if(s1.ToLower()==s2.ToLower()){	s=j;
+						for(int j=0;j<mailboxes.Length;j++){	if(mailboxes[j].Name.ToLower()=="inbox"){	s=j;
 							}
 						}
 						IMailData[] Dates = mailboxes[s].MailDatas;
@@ -1361,7 +1340,7 @@ namespace vallerex{	public class Form1 : Form{
 				}
 			}
 		}
-		private void ヘルプhToolStripMenuItem_Click(object sender, EventArgs e){	Process help=Process.Start("vallerex.chm");
+		private void ヘルプhToolStripMenuItem_Click(object sender, EventArgs e){	Process.Start("vallerex.chm");
 		}
 		//右クリックで添付ファイルを保存する
 		private void listView1_MouseClick_1(object sender, MouseEventArgs e){	if(e.Button==MouseButtons.Right){	if(server_type==0){	listView3.Items.Clear();
@@ -1458,9 +1437,7 @@ namespace vallerex{	public class Form1 : Form{
 						}
 						int n=0;int r=0;bool FOUND=false;Mailbox[] mailboxes = ImapClient.GetMailBox();
 						int s=0;
-						for(int j=0;j<mailboxes.Length;j++){	string s1=mailboxes[j].Name;
-							string s2="inbox";
-							if(s1.ToLower()==s2.ToLower()){	s=j;
+						for(int j=0;j<mailboxes.Length;j++){	if(mailboxes[j].Name.ToLower()=="inbox"){	s=j;
 							}
 						}
 						IMailData[] Dates = mailboxes[s].MailDatas;n=Dates.Length;
@@ -1484,35 +1461,34 @@ namespace vallerex{	public class Form1 : Form{
 							if( !result ){	ImapClient.KeepAlive=false;ImapClient.Close();ImapClient=null;this.statusBarPanel3.Text="切断";return;
 							}
 						}
-						String dataPath22 = Application.LocalUserAppDataPath;
-						String dataPath222= Application.LocalUserAppDataPath;
+						String decodedPath = Application.LocalUserAppDataPath;
+						String streamPath= Application.LocalUserAppDataPath;
 						MailReader reader;
 						try{	reader=new MailReader( mailData.DataStream, false );
 						}catch{	//読めなかったメールは=0Aを改行に置き換えてファイル経由で読み直す
 							byte[] w = new byte[mailData.DataStream.Length];
 							mailData.DataStream.Read(w,0,w.Length);
-							dataPath222+="\\Imap_stream.dat";
-							System.IO.File.WriteAllBytes(dataPath222,w);
-							StreamReader stream = new StreamReader(dataPath222,System.Text.Encoding.GetEncoding("Shift_JIS"));
-							String str22 = stream.ReadToEnd();
+							streamPath+="\\Imap_stream.dat";
+							System.IO.File.WriteAllBytes(streamPath,w);
+							StreamReader stream = new StreamReader(streamPath,System.Text.Encoding.GetEncoding("Shift_JIS"));
+							String mailText = stream.ReadToEnd();
 							stream.Close();
 							System.Globalization.CompareInfo compare2 = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
-							int soratobu = compare2.IndexOf(str22,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-							if(soratobu>=0){	do{	string str222=str22.Substring(0,soratobu);
-									string str2222=str22.Substring(soratobu,3);
-									string str22222=str22.Substring(soratobu+3);
-									str22=str222+"\r\n"+str22222;
-									soratobu = compare2.IndexOf(str22,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
-								}while(soratobu>=0);
+							int pos = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+							if(pos>=0){	do{	string before=mailText.Substring(0,pos);
+									string after=mailText.Substring(pos+3);
+									mailText=before+"\r\n"+after;
+									pos = compare2.IndexOf(mailText,"=0A",System.Globalization.CompareOptions.OrdinalIgnoreCase);
+								}while(pos>=0);
 							}
-							dataPath22+="\\decode_stream.dat";
-							StreamWriter sw22 = new StreamWriter(dataPath22, false, System.Text.Encoding.GetEncoding("shift_jis"));
-							sw22.Write(str22);
-							sw22.Close();
-							reader=new MailReader( dataPath22, false );
+							decodedPath+="\\decode_stream.dat";
+							StreamWriter writer = new StreamWriter(decodedPath, false, System.Text.Encoding.GetEncoding("shift_jis"));
+							writer.Write(mailText);
+							writer.Close();
+							reader=new MailReader( decodedPath, false );
 						}
-						if(System.IO.File.Exists(dataPath22)){	System.IO.File.Delete(dataPath22);
-							System.IO.File.Delete(dataPath222);
+						if(System.IO.File.Exists(decodedPath)){	System.IO.File.Delete(decodedPath);
+							System.IO.File.Delete(streamPath);
 						}
 						if(reader.FileCount==0){	MessageBox.Show("添付ファイルはありません");
 							ImapClient.KeepAlive=false;
