@@ -445,7 +445,7 @@ namespace vallerex
 					
 					
 					string data_path = Application.LocalUserAppDataPath;
-					string data_path2 = Application.LocalUserAppDataPath;
+					string stream_path = Application.LocalUserAppDataPath;
 					MailReader m;
 					try
 					{
@@ -456,10 +456,10 @@ namespace vallerex
 						byte[] msg;//バイト配列
 						msg = new byte[data.DataStream.Length];
 						data.DataStream.Read(msg, 0, msg.Length);
-						data_path2=data_path2+"\\Imap_stream.dat";
-						File.WriteAllBytes(data_path2, msg);
+						stream_path=stream_path+"\\Imap_stream.dat";
+						File.WriteAllBytes(stream_path, msg);
 						
-						StreamReader sr2 = new StreamReader(data_path2, System.Text.Encoding.GetEncoding("Shift_JIS"));
+						StreamReader sr2 = new StreamReader(stream_path, System.Text.Encoding.GetEncoding("Shift_JIS"));
 						string line2 = sr2.ReadToEnd();
 						sr2.Close();
 						CompareInfo myCompare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
@@ -495,7 +495,7 @@ namespace vallerex
 					if(File.Exists(data_path)) 
 					{
 						File.Delete(data_path);
-						File.Delete(data_path2);
+						File.Delete(stream_path);
 					}
 
 
@@ -743,7 +743,7 @@ namespace vallerex
 					
 					
 					string data_path = path;
-					string data_path2 = Application.LocalUserAppDataPath;
+					string stream_path = Application.LocalUserAppDataPath;
 					MailReader m;
 					try
 					{
@@ -765,9 +765,9 @@ namespace vallerex
 						byte[] msg;//バイト配列
 						msg = new byte[data.Length];
 						data.DataStream.Read(msg, 0, msg.Length);
-						data_path2=data_path2+"\\Imap_stream.dat";
-						File.WriteAllBytes(data_path2, msg);
-						StreamReader sr2 = new StreamReader(data_path2, System.Text.Encoding.GetEncoding("Shift_JIS"));
+						stream_path=stream_path+"\\Imap_stream.dat";
+						File.WriteAllBytes(stream_path, msg);
+						StreamReader sr2 = new StreamReader(stream_path, System.Text.Encoding.GetEncoding("Shift_JIS"));
 						string line2 = sr2.ReadToEnd();//data_pathの文字列（＝メール本体）をline2に入れる
 						sr2.Close();
 						CompareInfo myCompare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
@@ -835,7 +835,7 @@ namespace vallerex
 					if(File.Exists(data_path)) 
 					{
 						File.Delete(data_path);
-						File.Delete(data_path2);
+						File.Delete(stream_path);
 					}
 					
 					
@@ -1039,7 +1039,7 @@ namespace vallerex
 					
 
 					string data_path = path;
-					string data_path2 = Application.LocalUserAppDataPath;
+					string stream_path = Application.LocalUserAppDataPath;
 					MailReader m;
 					try
 					{
@@ -1061,9 +1061,9 @@ namespace vallerex
 						byte[] msg;//バイト配列
 						msg = new byte[data.Length];
 						data.DataStream.Read(msg, 0, msg.Length);
-						data_path2=data_path2+"\\Imap_stream.dat";
-						File.WriteAllBytes(data_path2, msg);
-						StreamReader sr2 = new StreamReader(data_path2, System.Text.Encoding.GetEncoding("Shift_JIS"));
+						stream_path=stream_path+"\\Imap_stream.dat";
+						File.WriteAllBytes(stream_path, msg);
+						StreamReader sr2 = new StreamReader(stream_path, System.Text.Encoding.GetEncoding("Shift_JIS"));
 						string line2 = sr2.ReadToEnd();//data_pathの文字列（＝メール本体）をline2に入れる
 						sr2.Close();
 						CompareInfo myCompare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
@@ -1131,7 +1131,7 @@ namespace vallerex
 					if(File.Exists(data_path)) 
 					{
 						File.Delete(data_path);
-						File.Delete(data_path2);
+						File.Delete(stream_path);
 					}
 					
 					
