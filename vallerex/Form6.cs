@@ -297,12 +297,12 @@ namespace vallerex
 				{
 					int n = 0;
 					int i = 0;
-					bool a = false;
+					bool found = false;
 					MailData[] DataList = this.PopClient.MailDatas;
 					n = DataList.Length;
 					for(int j = 0; j < DataList.Length; j++)
 					{
-						if(!a)
+						if(!found)
 						{
 							Application.DoEvents();
 							MailData Data = DataList[DataList.Length - j - 1];
@@ -310,13 +310,13 @@ namespace vallerex
 							if(uid == UID)
 							{
 								i = j;
-								a = true;
+								found = true;
 								break;
 							}
 						}
 					}
 					i = n - i - 1;
-					if(!a)
+					if(!found)
 					{
 						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
 						this.PopClient.KeepAlive = false;
@@ -402,7 +402,7 @@ namespace vallerex
 				{
 					int n = 0;
 					int i = 0;
-					bool a = false;
+					bool found = false;
 					Mailbox[] mb = this.ImapClient.GetMailBox();
 					int mbn = 0;
 					for(int j = 0; j < mb.Length; j++)
@@ -418,7 +418,7 @@ namespace vallerex
 					n = DataList.Length;
 					for(int j = 0; j < DataList.Length; j++)
 					{
-						if(!a)
+						if(!found)
 						{
 							Application.DoEvents();
 							IMailData Data = DataList[DataList.Length - j - 1];
@@ -426,13 +426,13 @@ namespace vallerex
 							if(uid == UID)
 							{
 								i = j;
-								a = true;
+								found = true;
 								break;
 							}
 						}
 					}
 					i = n - i - 1;
-					if(!a)
+					if(!found)
 					{
 						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
 						this.ImapClient.KeepAlive = false;
@@ -631,12 +631,12 @@ namespace vallerex
 				{
 					int n = 0;
 					int i = 0;
-					bool a = false;
+					bool found = false;
 					MailData[] DataList = this.PopClient.MailDatas;
 					n = DataList.Length;
 					for(int j = 0; j < DataList.Length; j++)
 					{
-						if(!a)
+						if(!found)
 						{
 							Application.DoEvents();
 							MailData Data = DataList[DataList.Length - j - 1];
@@ -644,13 +644,13 @@ namespace vallerex
 							if(uid == UID)
 							{
 								i = j;
-								a = true;
+								found = true;
 								break;
 							}
 						}
 					}
 					i = n - i - 1;
-					if(!a)
+					if(!found)
 					{
 						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
 						this.PopClient.KeepAlive = false;
@@ -699,7 +699,7 @@ namespace vallerex
 				{
 					int n = 0;
 					int i = 0;
-					bool a = false;
+					bool found = false;
 					Mailbox[] mb = this.ImapClient.GetMailBox();
 					int mbn = 0;
 					for(int j = 0; j < mb.Length; j++)
@@ -715,7 +715,7 @@ namespace vallerex
 					n = DataList.Length;
 					for(int j = 0; j < DataList.Length; j++)
 					{
-						if(!a)
+						if(!found)
 						{
 							Application.DoEvents();
 							IMailData Data = DataList[DataList.Length - j - 1];
@@ -723,13 +723,13 @@ namespace vallerex
 							if(uid == UID)
 							{
 								i = j;
-								a = true;
+								found = true;
 								break;
 							}
 						}
 					}
 					i = n - i - 1;
-					if(!a)
+					if(!found)
 					{
 						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
 						this.ImapClient.KeepAlive = false;
@@ -924,12 +924,12 @@ namespace vallerex
 				{
 					int n = 0;
 					int i = 0;
-					bool a = false;
+					bool found = false;
 					MailData[] DataList = this.PopClient.MailDatas;
 					n = DataList.Length;
 					for(int j = 0; j < DataList.Length; j++)
 					{
-						if(!a)
+						if(!found)
 						{
 							Application.DoEvents();
 							MailData Data = DataList[DataList.Length - j - 1];
@@ -937,13 +937,13 @@ namespace vallerex
 							if(uid == UID)
 							{
 								i = j;
-								a = true;
+								found = true;
 								break;
 							}
 						}
 					}
 					i = n - i - 1;
-					if(!a)
+					if(!found)
 					{
 						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
 						this.PopClient.KeepAlive = false;
@@ -995,7 +995,7 @@ namespace vallerex
 				{
 					int n = 0;
 					int i = 0;
-					bool a = false;
+					bool found = false;
 					Mailbox[] mb = this.ImapClient.GetMailBox();
 					int mbn = 0;
 					for(int j = 0; j < mb.Length; j++)
@@ -1011,7 +1011,7 @@ namespace vallerex
 					n = DataList.Length;
 					for(int j = 0; j < DataList.Length; j++)
 					{
-						if(!a)
+						if(!found)
 						{
 							Application.DoEvents();
 							IMailData Data = DataList[DataList.Length - j - 1];
@@ -1019,13 +1019,13 @@ namespace vallerex
 							if(uid == UID)
 							{
 								i = j;
-								a = true;
+								found = true;
 								break;
 							}
 						}
 					}
 					i = n - i - 1;
-					if(!a)
+					if(!found)
 					{
 						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
 						this.ImapClient.KeepAlive = false;
