@@ -339,9 +339,8 @@ namespace vallerex
 
 					string spath2 = Directory.GetCurrentDirectory();
 					int n0 = 0;
-					foreach(Object o in m.FileCollection)
+					foreach(DRADETEC.Reader.File f in m.FileCollection)
 					{
-						DRADETEC.Reader.File f = (DRADETEC.Reader.File)o;
 						this.saveFileDialog1.Filter = "HTMLファイル(*.html;*.htm)|*.html;*.htm|すべてのファイル(*.*)|*.*";
 						this.saveFileDialog1.FilterIndex = 2;
 						this.saveFileDialog1.Title = "保存先のフォルダを選択してください";
@@ -512,9 +511,8 @@ namespace vallerex
 					}
 					string spath2 = Directory.GetCurrentDirectory();
 					int n0 = 0;
-					foreach(Object o in m.FileCollection)
+					foreach(DRADETEC.Reader.File f in m.FileCollection)
 					{
-						DRADETEC.Reader.File f = (DRADETEC.Reader.File)o;
 						this.saveFileDialog1.Filter = "HTMLファイル(*.html;*.htm)|*.html;*.htm|すべてのファイル(*.*)|*.*";
 						this.saveFileDialog1.FilterIndex = 2;
 						this.saveFileDialog1.Title = "保存先のフォルダを選択してください";
@@ -661,9 +659,8 @@ namespace vallerex
 					MailData data = DataList[i];
 					listView3.Items.Add(new MailItem(data));
 					MailReader m = new MailReader(data.DataStream, false);
-					foreach (Object o in m.FileCollection)
+					foreach (DRADETEC.Reader.File f in m.FileCollection)
 					{
-						DRADETEC.Reader.File f = (DRADETEC.Reader.File)o;
 						f.FileSave(path + "\\fw");
 						attach += f.FileName + ";";
 					}
@@ -841,9 +838,8 @@ namespace vallerex
 					
 					
 					
-					foreach (Object o in m.FileCollection)
+					foreach (DRADETEC.Reader.File f in m.FileCollection)
 					{
-						DRADETEC.Reader.File f = (DRADETEC.Reader.File)o;
 						f.FileSave(path + "\\fw");
 						attach += f.FileName + ";";
 					}
@@ -954,9 +950,8 @@ namespace vallerex
 					MailData data = DataList[i];
 					listView3.Items.Add(new MailItem(data));
 					MailReader m = new MailReader(data.DataStream, false);
-					foreach (Object o in m.FileCollection)
+					foreach (DRADETEC.Reader.File f in m.FileCollection)
 					{
-						DRADETEC.Reader.File f = (DRADETEC.Reader.File)o;
 						f.FileSave(path + "\\re");
 						attach += f.FileName + ";";
 					}
@@ -1137,9 +1132,8 @@ namespace vallerex
 					
 					
 					
-					foreach (Object o in m.FileCollection)
+					foreach (DRADETEC.Reader.File f in m.FileCollection)
 					{
-						DRADETEC.Reader.File f = (DRADETEC.Reader.File)o;
 						f.FileSave(path + "\\re");
 						attach += f.FileName + ";";
 					}
