@@ -338,7 +338,6 @@ namespace vallerex
 					}
 
 					string spath2 = Directory.GetCurrentDirectory();
-					int n0 = 0;
 					foreach(DRADETEC.Reader.File f in m.FileCollection)
 					{
 						this.saveFileDialog1.Filter = "HTMLファイル(*.html;*.htm)|*.html;*.htm|すべてのファイル(*.*)|*.*";
@@ -346,7 +345,7 @@ namespace vallerex
 						this.saveFileDialog1.Title = "保存先のフォルダを選択してください";
 						this.saveFileDialog1.OverwritePrompt = true;
 						this.saveFileDialog1.CheckPathExists = true;
-						this.saveFileDialog1.FileName = m.FileCollection[n0].FileName;
+						this.saveFileDialog1.FileName = f.FileName;
 						this.saveFileDialog1.InitialDirectory = spath2;
 						if(this.saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 						{
@@ -354,12 +353,12 @@ namespace vallerex
 							string save_path = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_name = System.IO.Path.GetFileName(this.saveFileDialog1.FileName);
 							spath2 = save_path;
-							if(m.FileCollection[n0].FileName != save_name)
+							if(f.FileName != save_name)
 							{
 								filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 								Directory.CreateDirectory(filePath);
 								f.FileSave(filePath);
-								File.Copy(filePath + "\\" + m.FileCollection[n0].FileName,save_path + "\\" + save_name, true);
+								File.Copy(filePath + "\\" + f.FileName,save_path + "\\" + save_name, true);
 								Directory.Delete(filePath,true);
 							}
 							else
@@ -367,7 +366,6 @@ namespace vallerex
 								f.FileSave(filePath);
 							}
 						}
-						n0++;
 					}
 					
 					
@@ -510,7 +508,6 @@ namespace vallerex
 						return;
 					}
 					string spath2 = Directory.GetCurrentDirectory();
-					int n0 = 0;
 					foreach(DRADETEC.Reader.File f in m.FileCollection)
 					{
 						this.saveFileDialog1.Filter = "HTMLファイル(*.html;*.htm)|*.html;*.htm|すべてのファイル(*.*)|*.*";
@@ -518,7 +515,7 @@ namespace vallerex
 						this.saveFileDialog1.Title = "保存先のフォルダを選択してください";
 						this.saveFileDialog1.OverwritePrompt = true;
 						this.saveFileDialog1.CheckPathExists = true;
-						this.saveFileDialog1.FileName = m.FileCollection[n0].FileName;
+						this.saveFileDialog1.FileName = f.FileName;
 						this.saveFileDialog1.InitialDirectory = spath2;
 						if(this.saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 						{
@@ -526,12 +523,12 @@ namespace vallerex
 							string save_path = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_name = System.IO.Path.GetFileName(this.saveFileDialog1.FileName);
 							spath2 = save_path;
-							if(m.FileCollection[n0].FileName != save_name)
+							if(f.FileName != save_name)
 							{
 								filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 								Directory.CreateDirectory(filePath);
 								f.FileSave(filePath);
-								File.Copy(filePath + "\\" + m.FileCollection[n0].FileName,save_path + "\\" + save_name, true);
+								File.Copy(filePath + "\\" + f.FileName,save_path + "\\" + save_name, true);
 								Directory.Delete(filePath,true);
 							}
 							else
@@ -539,7 +536,6 @@ namespace vallerex
 								f.FileSave(filePath);
 							}
 						}
-						n0++;
 					}
 					
 					this.ImapClient.KeepAlive = false;
