@@ -306,7 +306,7 @@ namespace vallerex
 						{
 							Application.DoEvents();
 							MailData Data = DataList[DataList.Length - j - 1];
-							string UID = (string)Data.UID;
+							string UID = Data.UID;
 							if(uid == UID)
 							{
 								i = j;
@@ -404,7 +404,7 @@ namespace vallerex
 					int mbn = 0;
 					for(int j = 0; j < mb.Length; j++)
 					{
-						string mbname = (string)mb[j].Name;
+						string mbname = mb[j].Name;
 						string cmp_name = "inbox";
 						if(mbname.ToLower() == cmp_name.ToLower())
 						{
@@ -419,7 +419,7 @@ namespace vallerex
 						{
 							Application.DoEvents();
 							IMailData Data = DataList[DataList.Length - j - 1];
-							string UID = (string)Data.UID;
+							string UID = Data.UID;
 							if(uid == UID)
 							{
 								i = j;
@@ -634,7 +634,7 @@ namespace vallerex
 						{
 							Application.DoEvents();
 							MailData Data = DataList[DataList.Length - j - 1];
-							string UID = (string)Data.UID;
+							string UID = Data.UID;
 							if(uid == UID)
 							{
 								i = j;
@@ -697,7 +697,7 @@ namespace vallerex
 					int mbn = 0;
 					for(int j = 0; j < mb.Length; j++)
 					{
-						string mbname = (string)mb[j].Name;
+						string mbname = mb[j].Name;
 						string cmp_name = "inbox";
 						if(mbname.ToLower() == cmp_name.ToLower())
 						{
@@ -712,7 +712,7 @@ namespace vallerex
 						{
 							Application.DoEvents();
 							IMailData Data = DataList[DataList.Length - j - 1];
-							string UID = (string)Data.UID;
+							string UID = Data.UID;
 							if(uid == UID)
 							{
 								i = j;
@@ -925,7 +925,7 @@ namespace vallerex
 						{
 							Application.DoEvents();
 							MailData Data = DataList[DataList.Length - j - 1];
-							string UID = (string)Data.UID;
+							string UID = Data.UID;
 							if(uid == UID)
 							{
 								i = j;
@@ -991,7 +991,7 @@ namespace vallerex
 					int mbn = 0;
 					for(int j = 0; j < mb.Length; j++)
 					{
-						string mbname = (string)mb[j].Name;
+						string mbname = mb[j].Name;
 						string cmp_name = "inbox";
 						if(mbname.ToLower() == cmp_name.ToLower())
 						{
@@ -1006,7 +1006,7 @@ namespace vallerex
 						{
 							Application.DoEvents();
 							IMailData Data = DataList[DataList.Length - j - 1];
-							string UID = (string)Data.UID;
+							string UID = Data.UID;
 							if(uid == UID)
 							{
 								i = j;
