@@ -470,7 +470,6 @@ namespace vallerex
 						{
 							do {
 								string got = line2.Substring(0, result);
-								string replaced = line2.Substring(result, 3);// 含まれる文字の開始位置から3文字
 								string after_get = line2.Substring(result +3);
 								
 								line2 = got + "\r\n" + after_get;
@@ -773,7 +772,6 @@ namespace vallerex
 						{
 							do {
 								string got = line2.Substring(0, result);
-								string replaced = line2.Substring(result, 3);// 含まれる文字の開始位置から3文字
 								string after_get = line2.Substring(result +3);
 
 								line2 = got + "\r\n" + after_get;
@@ -1067,7 +1065,6 @@ namespace vallerex
 						{
 							do {
 								string got = line2.Substring(0, result);
-								string replaced = line2.Substring(result, 3);// 含まれる文字の開始位置から3文字
 								string after_get = line2.Substring(result +3);
 
 								line2 = got + "\r\n" + after_get;
