@@ -49,7 +49,7 @@ namespace vallerex
 		private bool use_stls = false;
 		private bool use_certification = false;
 		private string password;
-		private string[] lines2 = null;
+		private string[] account_lines = null;
 		#endregion
 
 		
@@ -197,20 +197,20 @@ namespace vallerex
 				//ファイルを配列sで読み込む
 				string[] s = System.IO.File.ReadAllLines(path + "\\account_list.txt", System.Text.Encoding.GetEncoding("Shift_JIS"));
 				int n = s.Length;
-				lines2 = new string[n];
+				account_lines = new string[n];
 				for(int i = 0; i < n; i++)
 				{
 					//復号化を行う
-					lines2[i] = s[i] == "" ? "" : DecryptString(s[i], password);
+					account_lines[i] = s[i] == "" ? "" : DecryptString(s[i], password);
 				}
 				
-				for(int i = 0;i < lines2.Length;i++)
+				for(int i = 0;i < account_lines.Length;i++)
 				{
 					//追加する文字列を「&」を付けて判別する。
-					if(0 <= lines2[i].IndexOf("&"))
+					if(0 <= account_lines[i].IndexOf("&"))
 					{
 						//保存用の文字列を削除する。
-						addr = lines2[i].Substring(0, lines2[i].Length - 1);
+						addr = account_lines[i].Substring(0, account_lines[i].Length - 1);
 					}
 				}
 			}
