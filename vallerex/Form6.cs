@@ -337,7 +337,7 @@ namespace vallerex
 						return;
 					}
 
-					string spath2 = Directory.GetCurrentDirectory();
+					string initial_dir = Directory.GetCurrentDirectory();
 					foreach(DRADETEC.Reader.File f in m.FileCollection)
 					{
 						this.saveFileDialog1.Filter = "HTMLファイル(*.html;*.htm)|*.html;*.htm|すべてのファイル(*.*)|*.*";
@@ -346,13 +346,13 @@ namespace vallerex
 						this.saveFileDialog1.OverwritePrompt = true;
 						this.saveFileDialog1.CheckPathExists = true;
 						this.saveFileDialog1.FileName = f.FileName;
-						this.saveFileDialog1.InitialDirectory = spath2;
+						this.saveFileDialog1.InitialDirectory = initial_dir;
 						if(this.saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 						{
 							string filePath = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_path = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_name = System.IO.Path.GetFileName(this.saveFileDialog1.FileName);
-							spath2 = save_path;
+							initial_dir = save_path;
 							if(f.FileName != save_name)
 							{
 								filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -506,7 +506,7 @@ namespace vallerex
 						this.ImapClient = null;
 						return;
 					}
-					string spath2 = Directory.GetCurrentDirectory();
+					string initial_dir = Directory.GetCurrentDirectory();
 					foreach(DRADETEC.Reader.File f in m.FileCollection)
 					{
 						this.saveFileDialog1.Filter = "HTMLファイル(*.html;*.htm)|*.html;*.htm|すべてのファイル(*.*)|*.*";
@@ -515,13 +515,13 @@ namespace vallerex
 						this.saveFileDialog1.OverwritePrompt = true;
 						this.saveFileDialog1.CheckPathExists = true;
 						this.saveFileDialog1.FileName = f.FileName;
-						this.saveFileDialog1.InitialDirectory = spath2;
+						this.saveFileDialog1.InitialDirectory = initial_dir;
 						if(this.saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 						{
 							string filePath = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_path = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_name = System.IO.Path.GetFileName(this.saveFileDialog1.FileName);
-							spath2 = save_path;
+							initial_dir = save_path;
 							if(f.FileName != save_name)
 							{
 								filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
