@@ -1179,29 +1179,29 @@ namespace vallerex
             encodedtext = encodedtext.Replace("=\n" , "");
             
             int s = 0;
-            int fff = 0;
+            int pos = 0;
             // 元の % と + はそのまま残す
             encodedtext = encodedtext.Replace("%", "%25").Replace("+", "%2B");
 
             // 検索して、UrlDecodeするか決める。
             while (!(s > encodedtext.Length - 1))
             {
-                fff = encodedtext.IndexOf("=", s);
-                if (0 <= fff)
+                pos = encodedtext.IndexOf("=", s);
+                if (0 <= pos)
                 {
-                    if ((fff + 3) > encodedtext.Length)
+                    if ((pos + 3) > encodedtext.Length)
                     {
                         break;
                     }
                     try
                     {
-                        int num = Convert.ToInt32(encodedtext.Substring(fff + 1, 2), 0x10);
-                        encodedtext = encodedtext.Substring(0, fff) + encodedtext.Substring(fff, 3).Replace("=", "%") + encodedtext.Substring(fff + 3);
+                        int num = Convert.ToInt32(encodedtext.Substring(pos + 1, 2), 0x10);
+                        encodedtext = encodedtext.Substring(0, pos) + encodedtext.Substring(pos, 3).Replace("=", "%") + encodedtext.Substring(pos + 3);
                     }
                     catch
                     {
                     }
-                    s = fff + 1;
+                    s = pos + 1;
                 }
                 else
                 {
