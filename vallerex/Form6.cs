@@ -590,7 +590,6 @@ namespace vallerex
 		{
 			string path = Application.LocalUserAppDataPath;
 			
-			string attach_path = string.Empty;
 			string attach = "";
 			
 			if(!System.IO.Directory.Exists(path+"\\fw"))
@@ -853,15 +852,13 @@ namespace vallerex
 			
 			textBox1.Clear();
 			
-			attach_path = attach;
-			
 			string spath = path + "\\fw\\fw.txt";
 
 			Form1 mainForm = (Form1)this.Owner;
 			string[] st = new string[9];
 			st[0] = "fw"; 
 			st[1] = spath;
-			st[2] = attach_path;
+			st[2] = attach;
 			st[3] = textBox3.Text;
 			st[4] = textBox4.Text;
 			if(receive_htmlbody != "")
@@ -881,7 +878,6 @@ namespace vallerex
 		{
 			string path = Application.LocalUserAppDataPath;
 			
-			string attach_path = string.Empty;
 			string attach = "";
 			if(!System.IO.Directory.Exists(path+"\\re"))
 			{
@@ -1144,15 +1140,13 @@ namespace vallerex
 			
 			textBox1.Clear();
 			
-			attach_path = attach;
-						
 			string spath = path + "\\re\\re.txt";
 
 			Form1 mainForm = (Form1)this.Owner;
 			string[] st = new string[9];
 			st[0] = "re"; 
 			st[1] = spath;
-			st[2] = attach_path;
+			st[2] = attach;
 			st[3] = textBox3.Text;
 			st[4] = textBox4.Text;
 			if(receive_htmlbody != "")
