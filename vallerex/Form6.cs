@@ -1164,10 +1164,8 @@ namespace vallerex
 		
 		private string decode_printable(string source)
 		{
-			string text = source;
-			
 			// 改行処理
-			string encodedtext = text;
+			string encodedtext = source;
             encodedtext = encodedtext.Replace("=\r\n" , "");
             encodedtext = encodedtext.Replace("=\r" , "");
             encodedtext = encodedtext.Replace("=\n" , "");
