@@ -349,21 +349,20 @@ namespace vallerex
 						this.saveFileDialog1.InitialDirectory = initial_dir;
 						if(this.saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 						{
-							string filePath = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_path = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_name = System.IO.Path.GetFileName(this.saveFileDialog1.FileName);
 							initial_dir = save_path;
 							if(f.FileName != save_name)
 							{
-								filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-								Directory.CreateDirectory(filePath);
-								f.FileSave(filePath);
-								File.Copy(filePath + "\\" + f.FileName,save_path + "\\" + save_name, true);
-								Directory.Delete(filePath,true);
+								string temp_dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+								Directory.CreateDirectory(temp_dir);
+								f.FileSave(temp_dir);
+								File.Copy(temp_dir + "\\" + f.FileName,save_path + "\\" + save_name, true);
+								Directory.Delete(temp_dir,true);
 							}
 							else
 							{
-								f.FileSave(filePath);
+								f.FileSave(save_path);
 							}
 						}
 					}
@@ -518,21 +517,20 @@ namespace vallerex
 						this.saveFileDialog1.InitialDirectory = initial_dir;
 						if(this.saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 						{
-							string filePath = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_path = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_name = System.IO.Path.GetFileName(this.saveFileDialog1.FileName);
 							initial_dir = save_path;
 							if(f.FileName != save_name)
 							{
-								filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-								Directory.CreateDirectory(filePath);
-								f.FileSave(filePath);
-								File.Copy(filePath + "\\" + f.FileName,save_path + "\\" + save_name, true);
-								Directory.Delete(filePath,true);
+								string temp_dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+								Directory.CreateDirectory(temp_dir);
+								f.FileSave(temp_dir);
+								File.Copy(temp_dir + "\\" + f.FileName,save_path + "\\" + save_name, true);
+								Directory.Delete(temp_dir,true);
 							}
 							else
 							{
-								f.FileSave(filePath);
+								f.FileSave(save_path);
 							}
 						}
 					}
