@@ -306,8 +306,7 @@ namespace vallerex
 						{
 							Application.DoEvents();
 							MailData Data = DataList[DataList.Length - j - 1];
-							string UID = Data.UID;
-							if(uid == UID)
+							if(uid == Data.UID)
 							{
 								i = j;
 								found = true;
@@ -418,8 +417,7 @@ namespace vallerex
 						{
 							Application.DoEvents();
 							IMailData Data = DataList[DataList.Length - j - 1];
-							string UID = Data.UID;
-							if(uid == UID)
+							if(uid == Data.UID)
 							{
 								i = j;
 								found = true;
@@ -630,8 +628,7 @@ namespace vallerex
 						{
 							Application.DoEvents();
 							MailData Data = DataList[DataList.Length - j - 1];
-							string UID = Data.UID;
-							if(uid == UID)
+							if(uid == Data.UID)
 							{
 								i = j;
 								found = true;
@@ -708,8 +705,7 @@ namespace vallerex
 						{
 							Application.DoEvents();
 							IMailData Data = DataList[DataList.Length - j - 1];
-							string UID = Data.UID;
-							if(uid == UID)
+							if(uid == Data.UID)
 							{
 								i = j;
 								found = true;
@@ -917,8 +913,7 @@ namespace vallerex
 						{
 							Application.DoEvents();
 							MailData Data = DataList[DataList.Length - j - 1];
-							string UID = Data.UID;
-							if(uid == UID)
+							if(uid == Data.UID)
 							{
 								i = j;
 								found = true;
@@ -998,8 +993,7 @@ namespace vallerex
 						{
 							Application.DoEvents();
 							IMailData Data = DataList[DataList.Length - j - 1];
-							string UID = Data.UID;
-							if(uid == UID)
+							if(uid == Data.UID)
 							{
 								i = j;
 								found = true;
