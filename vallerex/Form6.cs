@@ -846,12 +846,10 @@ namespace vallerex
 			
 			textBox1.Clear();
 			
-			string spath = path + "\\fw\\fw.txt";
-
 			Form1 mainForm = (Form1)this.Owner;
 			string[] st = new string[9];
 			st[0] = "fw"; 
-			st[1] = spath;
+			st[1] = path + "\\fw\\fw.txt";
 			st[2] = attach;
 			st[3] = textBox3.Text;
 			st[4] = textBox4.Text;
@@ -1132,12 +1130,10 @@ namespace vallerex
 			
 			textBox1.Clear();
 			
-			string spath = path + "\\re\\re.txt";
-
 			Form1 mainForm = (Form1)this.Owner;
 			string[] st = new string[9];
 			st[0] = "re"; 
-			st[1] = spath;
+			st[1] = path + "\\re\\re.txt";
 			st[2] = attach;
 			st[3] = textBox3.Text;
 			st[4] = textBox4.Text;
