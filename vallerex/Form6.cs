@@ -49,7 +49,7 @@ namespace vallerex
 		private bool use_stls = false;
 		private bool use_certification = false;
 		private string password;
-		private string[] lines2 = null;
+		private string[] account_lines = null;
 		#endregion
 
 		
@@ -197,20 +197,20 @@ namespace vallerex
 				//ファイルを配列sで読み込む
 				string[] s = System.IO.File.ReadAllLines(path + "\\account_list.txt", System.Text.Encoding.GetEncoding("Shift_JIS"));
 				int n = s.Length;
-				lines2 = new string[n];
+				account_lines = new string[n];
 				for(int i = 0; i < n; i++)
 				{
 					//復号化を行う
-					lines2[i] = s[i] == "" ? "" : DecryptString(s[i], password);
+					account_lines[i] = s[i] == "" ? "" : DecryptString(s[i], password);
 				}
 				
-				for(int i = 0;i < lines2.Length;i++)
+				for(int i = 0;i < account_lines.Length;i++)
 				{
 					//追加する文字列を「&」を付けて判別する。
-					if(0 <= lines2[i].IndexOf("&"))
+					if(0 <= account_lines[i].IndexOf("&"))
 					{
 						//保存用の文字列を削除する。
-						addr = lines2[i].Substring(0, lines2[i].Length - 1);
+						addr = account_lines[i].Substring(0, account_lines[i].Length - 1);
 					}
 				}
 			}
@@ -297,26 +297,25 @@ namespace vallerex
 				{
 					int n = 0;
 					int i = 0;
-					bool a = false;
+					bool found = false;
 					MailData[] DataList = this.PopClient.MailDatas;
 					n = DataList.Length;
 					for(int j = 0; j < DataList.Length; j++)
 					{
-						if(!a)
+						if(!found)
 						{
 							Application.DoEvents();
 							MailData Data = DataList[DataList.Length - j - 1];
-							string UID = (string)Data.UID;
-							if(uid == UID)
+							if(uid == Data.UID)
 							{
 								i = j;
-								a = true;
+								found = true;
 								break;
 							}
 						}
 					}
 					i = n - i - 1;
-					if(!a)
+					if(!found)
 					{
 						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
 						this.PopClient.KeepAlive = false;
@@ -337,38 +336,34 @@ namespace vallerex
 						return;
 					}
 
-					string spath2 = Directory.GetCurrentDirectory();
-					int n0 = 0;
-					foreach(Object o in m.FileCollection)
+					string initial_dir = Directory.GetCurrentDirectory();
+					foreach(DRADETEC.Reader.File f in m.FileCollection)
 					{
-						DRADETEC.Reader.File f = (DRADETEC.Reader.File)o;
 						this.saveFileDialog1.Filter = "HTMLファイル(*.html;*.htm)|*.html;*.htm|すべてのファイル(*.*)|*.*";
 						this.saveFileDialog1.FilterIndex = 2;
 						this.saveFileDialog1.Title = "保存先のフォルダを選択してください";
 						this.saveFileDialog1.OverwritePrompt = true;
 						this.saveFileDialog1.CheckPathExists = true;
-						this.saveFileDialog1.FileName = m.FileCollection[n0].FileName;
-						this.saveFileDialog1.InitialDirectory = spath2;
+						this.saveFileDialog1.FileName = f.FileName;
+						this.saveFileDialog1.InitialDirectory = initial_dir;
 						if(this.saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 						{
-							string filePath = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_path = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_name = System.IO.Path.GetFileName(this.saveFileDialog1.FileName);
-							spath2 = save_path;
-							if(m.FileCollection[n0].FileName != save_name)
+							initial_dir = save_path;
+							if(f.FileName != save_name)
 							{
-								filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-								Directory.CreateDirectory(filePath);
-								f.FileSave(filePath);
-								File.Copy(filePath + "\\" + m.FileCollection[n0].FileName,save_path + "\\" + save_name, true);
-								Directory.Delete(filePath,true);
+								string temp_dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+								Directory.CreateDirectory(temp_dir);
+								f.FileSave(temp_dir);
+								File.Copy(temp_dir + "\\" + f.FileName,save_path + "\\" + save_name, true);
+								Directory.Delete(temp_dir,true);
 							}
 							else
 							{
-								f.FileSave(filePath);
+								f.FileSave(save_path);
 							}
 						}
-						n0++;
 					}
 					
 					
@@ -402,12 +397,12 @@ namespace vallerex
 				{
 					int n = 0;
 					int i = 0;
-					bool a = false;
+					bool found = false;
 					Mailbox[] mb = this.ImapClient.GetMailBox();
 					int mbn = 0;
 					for(int j = 0; j < mb.Length; j++)
 					{
-						string mbname = (string)mb[j].Name;
+						string mbname = mb[j].Name;
 						string cmp_name = "inbox";
 						if(mbname.ToLower() == cmp_name.ToLower())
 						{
@@ -418,21 +413,20 @@ namespace vallerex
 					n = DataList.Length;
 					for(int j = 0; j < DataList.Length; j++)
 					{
-						if(!a)
+						if(!found)
 						{
 							Application.DoEvents();
 							IMailData Data = DataList[DataList.Length - j - 1];
-							string UID = (string)Data.UID;
-							if(uid == UID)
+							if(uid == Data.UID)
 							{
 								i = j;
-								a = true;
+								found = true;
 								break;
 							}
 						}
 					}
 					i = n - i - 1;
-					if(!a)
+					if(!found)
 					{
 						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
 						this.ImapClient.KeepAlive = false;
@@ -445,7 +439,7 @@ namespace vallerex
 					
 					
 					string data_path = Application.LocalUserAppDataPath;
-					string data_path2 = Application.LocalUserAppDataPath;
+					string stream_path = Application.LocalUserAppDataPath;
 					MailReader m;
 					try
 					{
@@ -456,10 +450,10 @@ namespace vallerex
 						byte[] msg;//バイト配列
 						msg = new byte[data.DataStream.Length];
 						data.DataStream.Read(msg, 0, msg.Length);
-						data_path2=data_path2+"\\Imap_stream.dat";
-						File.WriteAllBytes(data_path2, msg);
+						stream_path=stream_path+"\\Imap_stream.dat";
+						File.WriteAllBytes(stream_path, msg);
 						
-						StreamReader sr2 = new StreamReader(data_path2, System.Text.Encoding.GetEncoding("Shift_JIS"));
+						StreamReader sr2 = new StreamReader(stream_path, System.Text.Encoding.GetEncoding("Shift_JIS"));
 						string line2 = sr2.ReadToEnd();
 						sr2.Close();
 						CompareInfo myCompare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
@@ -473,7 +467,6 @@ namespace vallerex
 						{
 							do {
 								string got = line2.Substring(0, result);
-								string replaced = line2.Substring(result, 3);// 含まれる文字の開始位置から3文字
 								string after_get = line2.Substring(result +3);
 								
 								line2 = got + "\r\n" + after_get;
@@ -495,7 +488,7 @@ namespace vallerex
 					if(File.Exists(data_path)) 
 					{
 						File.Delete(data_path);
-						File.Delete(data_path2);
+						File.Delete(stream_path);
 					}
 
 
@@ -510,38 +503,34 @@ namespace vallerex
 						this.ImapClient = null;
 						return;
 					}
-					string spath2 = Directory.GetCurrentDirectory();
-					int n0 = 0;
-					foreach(Object o in m.FileCollection)
+					string initial_dir = Directory.GetCurrentDirectory();
+					foreach(DRADETEC.Reader.File f in m.FileCollection)
 					{
-						DRADETEC.Reader.File f = (DRADETEC.Reader.File)o;
 						this.saveFileDialog1.Filter = "HTMLファイル(*.html;*.htm)|*.html;*.htm|すべてのファイル(*.*)|*.*";
 						this.saveFileDialog1.FilterIndex = 2;
 						this.saveFileDialog1.Title = "保存先のフォルダを選択してください";
 						this.saveFileDialog1.OverwritePrompt = true;
 						this.saveFileDialog1.CheckPathExists = true;
-						this.saveFileDialog1.FileName = m.FileCollection[n0].FileName;
-						this.saveFileDialog1.InitialDirectory = spath2;
+						this.saveFileDialog1.FileName = f.FileName;
+						this.saveFileDialog1.InitialDirectory = initial_dir;
 						if(this.saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 						{
-							string filePath = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_path = System.IO.Path.GetDirectoryName(this.saveFileDialog1.FileName);
 							string save_name = System.IO.Path.GetFileName(this.saveFileDialog1.FileName);
-							spath2 = save_path;
-							if(m.FileCollection[n0].FileName != save_name)
+							initial_dir = save_path;
+							if(f.FileName != save_name)
 							{
-								filePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-								Directory.CreateDirectory(filePath);
-								f.FileSave(filePath);
-								File.Copy(filePath + "\\" + m.FileCollection[n0].FileName,save_path + "\\" + save_name, true);
-								Directory.Delete(filePath,true);
+								string temp_dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+								Directory.CreateDirectory(temp_dir);
+								f.FileSave(temp_dir);
+								File.Copy(temp_dir + "\\" + f.FileName,save_path + "\\" + save_name, true);
+								Directory.Delete(temp_dir,true);
 							}
 							else
 							{
-								f.FileSave(filePath);
+								f.FileSave(save_path);
 							}
 						}
-						n0++;
 					}
 					
 					this.ImapClient.KeepAlive = false;
@@ -597,7 +586,6 @@ namespace vallerex
 		{
 			string path = Application.LocalUserAppDataPath;
 			
-			string attach_path = string.Empty;
 			string attach = "";
 			
 			if(!System.IO.Directory.Exists(path+"\\fw"))
@@ -631,26 +619,25 @@ namespace vallerex
 				{
 					int n = 0;
 					int i = 0;
-					bool a = false;
+					bool found = false;
 					MailData[] DataList = this.PopClient.MailDatas;
 					n = DataList.Length;
 					for(int j = 0; j < DataList.Length; j++)
 					{
-						if(!a)
+						if(!found)
 						{
 							Application.DoEvents();
 							MailData Data = DataList[DataList.Length - j - 1];
-							string UID = (string)Data.UID;
-							if(uid == UID)
+							if(uid == Data.UID)
 							{
 								i = j;
-								a = true;
+								found = true;
 								break;
 							}
 						}
 					}
 					i = n - i - 1;
-					if(!a)
+					if(!found)
 					{
 						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
 						this.PopClient.KeepAlive = false;
@@ -661,9 +648,8 @@ namespace vallerex
 					MailData data = DataList[i];
 					listView3.Items.Add(new MailItem(data));
 					MailReader m = new MailReader(data.DataStream, false);
-					foreach (Object o in m.FileCollection)
+					foreach (DRADETEC.Reader.File f in m.FileCollection)
 					{
-						DRADETEC.Reader.File f = (DRADETEC.Reader.File)o;
 						f.FileSave(path + "\\fw");
 						attach += f.FileName + ";";
 					}
@@ -699,12 +685,12 @@ namespace vallerex
 				{
 					int n = 0;
 					int i = 0;
-					bool a = false;
+					bool found = false;
 					Mailbox[] mb = this.ImapClient.GetMailBox();
 					int mbn = 0;
 					for(int j = 0; j < mb.Length; j++)
 					{
-						string mbname = (string)mb[j].Name;
+						string mbname = mb[j].Name;
 						string cmp_name = "inbox";
 						if(mbname.ToLower() == cmp_name.ToLower())
 						{
@@ -715,21 +701,20 @@ namespace vallerex
 					n = DataList.Length;
 					for(int j = 0; j < DataList.Length; j++)
 					{
-						if(!a)
+						if(!found)
 						{
 							Application.DoEvents();
 							IMailData Data = DataList[DataList.Length - j - 1];
-							string UID = (string)Data.UID;
-							if(uid == UID)
+							if(uid == Data.UID)
 							{
 								i = j;
-								a = true;
+								found = true;
 								break;
 							}
 						}
 					}
 					i = n - i - 1;
-					if(!a)
+					if(!found)
 					{
 						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
 						this.ImapClient.KeepAlive = false;
@@ -743,7 +728,7 @@ namespace vallerex
 					
 					
 					string data_path = path;
-					string data_path2 = Application.LocalUserAppDataPath;
+					string stream_path = Application.LocalUserAppDataPath;
 					MailReader m;
 					try
 					{
@@ -765,9 +750,9 @@ namespace vallerex
 						byte[] msg;//バイト配列
 						msg = new byte[data.Length];
 						data.DataStream.Read(msg, 0, msg.Length);
-						data_path2=data_path2+"\\Imap_stream.dat";
-						File.WriteAllBytes(data_path2, msg);
-						StreamReader sr2 = new StreamReader(data_path2, System.Text.Encoding.GetEncoding("Shift_JIS"));
+						stream_path=stream_path+"\\Imap_stream.dat";
+						File.WriteAllBytes(stream_path, msg);
+						StreamReader sr2 = new StreamReader(stream_path, System.Text.Encoding.GetEncoding("Shift_JIS"));
 						string line2 = sr2.ReadToEnd();//data_pathの文字列（＝メール本体）をline2に入れる
 						sr2.Close();
 						CompareInfo myCompare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
@@ -780,7 +765,6 @@ namespace vallerex
 						{
 							do {
 								string got = line2.Substring(0, result);
-								string replaced = line2.Substring(result, 3);// 含まれる文字の開始位置から3文字
 								string after_get = line2.Substring(result +3);
 
 								line2 = got + "\r\n" + after_get;
@@ -835,15 +819,14 @@ namespace vallerex
 					if(File.Exists(data_path)) 
 					{
 						File.Delete(data_path);
-						File.Delete(data_path2);
+						File.Delete(stream_path);
 					}
 					
 					
 					
 					
-					foreach (Object o in m.FileCollection)
+					foreach (DRADETEC.Reader.File f in m.FileCollection)
 					{
-						DRADETEC.Reader.File f = (DRADETEC.Reader.File)o;
 						f.FileSave(path + "\\fw");
 						attach += f.FileName + ";";
 					}
@@ -863,15 +846,11 @@ namespace vallerex
 			
 			textBox1.Clear();
 			
-			attach_path = attach;
-			
-			string spath = path + "\\fw\\fw.txt";
-
 			Form1 mainForm = (Form1)this.Owner;
 			string[] st = new string[9];
 			st[0] = "fw"; 
-			st[1] = spath;
-			st[2] = attach_path;
+			st[1] = path + "\\fw\\fw.txt";
+			st[2] = attach;
 			st[3] = textBox3.Text;
 			st[4] = textBox4.Text;
 			if(receive_htmlbody != "")
@@ -891,7 +870,6 @@ namespace vallerex
 		{
 			string path = Application.LocalUserAppDataPath;
 			
-			string attach_path = string.Empty;
 			string attach = "";
 			if(!System.IO.Directory.Exists(path+"\\re"))
 			{
@@ -924,26 +902,25 @@ namespace vallerex
 				{
 					int n = 0;
 					int i = 0;
-					bool a = false;
+					bool found = false;
 					MailData[] DataList = this.PopClient.MailDatas;
 					n = DataList.Length;
 					for(int j = 0; j < DataList.Length; j++)
 					{
-						if(!a)
+						if(!found)
 						{
 							Application.DoEvents();
 							MailData Data = DataList[DataList.Length - j - 1];
-							string UID = (string)Data.UID;
-							if(uid == UID)
+							if(uid == Data.UID)
 							{
 								i = j;
-								a = true;
+								found = true;
 								break;
 							}
 						}
 					}
 					i = n - i - 1;
-					if(!a)
+					if(!found)
 					{
 						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
 						this.PopClient.KeepAlive = false;
@@ -954,9 +931,8 @@ namespace vallerex
 					MailData data = DataList[i];
 					listView3.Items.Add(new MailItem(data));
 					MailReader m = new MailReader(data.DataStream, false);
-					foreach (Object o in m.FileCollection)
+					foreach (DRADETEC.Reader.File f in m.FileCollection)
 					{
-						DRADETEC.Reader.File f = (DRADETEC.Reader.File)o;
 						f.FileSave(path + "\\re");
 						attach += f.FileName + ";";
 					}
@@ -995,12 +971,12 @@ namespace vallerex
 				{
 					int n = 0;
 					int i = 0;
-					bool a = false;
+					bool found = false;
 					Mailbox[] mb = this.ImapClient.GetMailBox();
 					int mbn = 0;
 					for(int j = 0; j < mb.Length; j++)
 					{
-						string mbname = (string)mb[j].Name;
+						string mbname = mb[j].Name;
 						string cmp_name = "inbox";
 						if(mbname.ToLower() == cmp_name.ToLower())
 						{
@@ -1011,21 +987,20 @@ namespace vallerex
 					n = DataList.Length;
 					for(int j = 0; j < DataList.Length; j++)
 					{
-						if(!a)
+						if(!found)
 						{
 							Application.DoEvents();
 							IMailData Data = DataList[DataList.Length - j - 1];
-							string UID = (string)Data.UID;
-							if(uid == UID)
+							if(uid == Data.UID)
 							{
 								i = j;
-								a = true;
+								found = true;
 								break;
 							}
 						}
 					}
 					i = n - i - 1;
-					if(!a)
+					if(!found)
 					{
 						MessageBox.Show("メールが見つかりませんでした。既に削除された可能性があります。");
 						this.ImapClient.KeepAlive = false;
@@ -1039,7 +1014,7 @@ namespace vallerex
 					
 
 					string data_path = path;
-					string data_path2 = Application.LocalUserAppDataPath;
+					string stream_path = Application.LocalUserAppDataPath;
 					MailReader m;
 					try
 					{
@@ -1061,9 +1036,9 @@ namespace vallerex
 						byte[] msg;//バイト配列
 						msg = new byte[data.Length];
 						data.DataStream.Read(msg, 0, msg.Length);
-						data_path2=data_path2+"\\Imap_stream.dat";
-						File.WriteAllBytes(data_path2, msg);
-						StreamReader sr2 = new StreamReader(data_path2, System.Text.Encoding.GetEncoding("Shift_JIS"));
+						stream_path=stream_path+"\\Imap_stream.dat";
+						File.WriteAllBytes(stream_path, msg);
+						StreamReader sr2 = new StreamReader(stream_path, System.Text.Encoding.GetEncoding("Shift_JIS"));
 						string line2 = sr2.ReadToEnd();//data_pathの文字列（＝メール本体）をline2に入れる
 						sr2.Close();
 						CompareInfo myCompare = System.Globalization.CultureInfo.CurrentCulture.CompareInfo;
@@ -1076,7 +1051,6 @@ namespace vallerex
 						{
 							do {
 								string got = line2.Substring(0, result);
-								string replaced = line2.Substring(result, 3);// 含まれる文字の開始位置から3文字
 								string after_get = line2.Substring(result +3);
 
 								line2 = got + "\r\n" + after_get;
@@ -1131,15 +1105,14 @@ namespace vallerex
 					if(File.Exists(data_path)) 
 					{
 						File.Delete(data_path);
-						File.Delete(data_path2);
+						File.Delete(stream_path);
 					}
 					
 					
 					
 					
-					foreach (Object o in m.FileCollection)
+					foreach (DRADETEC.Reader.File f in m.FileCollection)
 					{
-						DRADETEC.Reader.File f = (DRADETEC.Reader.File)o;
 						f.FileSave(path + "\\re");
 						attach += f.FileName + ";";
 					}
@@ -1157,15 +1130,11 @@ namespace vallerex
 			
 			textBox1.Clear();
 			
-			attach_path = attach;
-						
-			string spath = path + "\\re\\re.txt";
-
 			Form1 mainForm = (Form1)this.Owner;
 			string[] st = new string[9];
 			st[0] = "re"; 
-			st[1] = spath;
-			st[2] = attach_path;
+			st[1] = path + "\\re\\re.txt";
+			st[2] = attach;
 			st[3] = textBox3.Text;
 			st[4] = textBox4.Text;
 			if(receive_htmlbody != "")
@@ -1183,38 +1152,36 @@ namespace vallerex
 		
 		private string decode_printable(string source)
 		{
-			string text = source;
-			
 			// 改行処理
-			string encodedtext = text;
+			string encodedtext = source;
             encodedtext = encodedtext.Replace("=\r\n" , "");
             encodedtext = encodedtext.Replace("=\r" , "");
             encodedtext = encodedtext.Replace("=\n" , "");
             
             int s = 0;
-            int fff = 0;
+            int pos = 0;
             // 元の % と + はそのまま残す
             encodedtext = encodedtext.Replace("%", "%25").Replace("+", "%2B");
 
             // 検索して、UrlDecodeするか決める。
             while (!(s > encodedtext.Length - 1))
             {
-                fff = encodedtext.IndexOf("=", s);
-                if (0 <= fff)
+                pos = encodedtext.IndexOf("=", s);
+                if (0 <= pos)
                 {
-                    if ((fff + 3) > encodedtext.Length)
+                    if ((pos + 3) > encodedtext.Length)
                     {
                         break;
                     }
                     try
                     {
-                        int num = Convert.ToInt32(encodedtext.Substring(fff + 1, 2), 0x10);
-                        encodedtext = encodedtext.Substring(0, fff) + encodedtext.Substring(fff, 3).Replace("=", "%") + encodedtext.Substring(fff + 3);
+                        int num = Convert.ToInt32(encodedtext.Substring(pos + 1, 2), 0x10);
+                        encodedtext = encodedtext.Substring(0, pos) + encodedtext.Substring(pos, 3).Replace("=", "%") + encodedtext.Substring(pos + 3);
                     }
                     catch
                     {
                     }
-                    s = fff + 1;
+                    s = pos + 1;
                 }
                 else
                 {
