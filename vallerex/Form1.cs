@@ -663,9 +663,9 @@ namespace vallerex{	public class Form1 : Form{
 				}else{	//接続成功
 					this.statusBarPanel3.Text="接続成功";
 					if(PopClient.IsEncrypted){	this.statusBarPanel3.Text += " (通信は暗号化されています)";
-					}int n=0;int r=0;bool FOUND=false;MailData[] Dates = PopClient.MailDatas;n=Dates.Length;
-					for(int j=0;j<Dates.Length;j++){	if(FOUND==false){	Application.DoEvents();
-							MailData data = Dates[Dates.Length - j - 1];
+					}int n=0;int r=0;bool FOUND=false;MailData[] DataList = PopClient.MailDatas;n=DataList.Length;
+					for(int j=0;j<DataList.Length;j++){	if(FOUND==false){	Application.DoEvents();
+							MailData data = DataList[DataList.Length - j - 1];
 							string id=data.UID;
 							if(uid==id){	r=j;FOUND=true;break;}}
 					}r=n-r-1;
@@ -676,7 +676,7 @@ namespace vallerex{	public class Form1 : Form{
 						this.statusBarPanel3.Text="切断";
 						return;
 					}
-					MailData mailData = Dates[ r ];
+					MailData mailData = DataList[ r ];
 					listView3.Items.Add( new MailItem( mailData ) );
 					if( mailData.DataStream == null ){	//ヘッダーだけしか読んでいない場合にはここでメールデータを取得する
 						mailData.BodyDataReceive += new DataReceiveHandler( MailData_DataReceive );
@@ -755,9 +755,9 @@ namespace vallerex{	public class Form1 : Form{
 					for(int i=0;i<mailboxes.Length;i++){	if(mailboxes[i].Name.ToLower()=="inbox"){	s=i;
 						}
 					}
-					IMailData[] Dates = mailboxes[s].MailDatas;n=Dates.Length;
-					for(int j=0;j<Dates.Length;j++){	if(FOUND==false){	Application.DoEvents();
-							IMailData data = Dates[Dates.Length - j - 1];
+					IMailData[] DataList = mailboxes[s].MailDatas;n=DataList.Length;
+					for(int j=0;j<DataList.Length;j++){	if(FOUND==false){	Application.DoEvents();
+							IMailData data = DataList[DataList.Length - j - 1];
 							string id=data.UID;
 							if(uid==id){	r=j;FOUND=true;break;}}
 					}r=n-r-1;
@@ -768,7 +768,7 @@ namespace vallerex{	public class Form1 : Form{
 						this.statusBarPanel3.Text="切断";
 						return;
 					}
-					IMailData mailData = Dates[ r ];
+					IMailData mailData = DataList[ r ];
 					listView3.Items.Add( new IMailItem( mailData ) );
 					if( mailData.DataStream == null ){	//ヘッダーだけしか読んでいない場合にはここでメールデータを取得する
 						mailData.BodyDataReceive += new DataReceiveHandler( MailData_DataReceive );
@@ -985,8 +985,8 @@ namespace vallerex{	public class Form1 : Form{
 							if(PopClient.IsEncrypted){	this.statusBarPanel3.Text += " (通信は暗号化されています)";
 							}
 							bool received=false;
-							MailData[] Dates = PopClient.MailDatas;
-							for(int i=0;i<Dates.Length;i++){	if(terminate){	PopClient.Close();
+							MailData[] DataList = PopClient.MailDatas;
+							for(int i=0;i<DataList.Length;i++){	if(terminate){	PopClient.Close();
 									PopClient=null;
 									this.textBox1.Clear();
 									this.statusBarPanel3.Text="切断";
@@ -994,9 +994,9 @@ namespace vallerex{	public class Form1 : Form{
 									terminate=false;
 									return;
 								}
-								statusBarPanel1.Text="受信数  "+(i+1)+" / "+Dates.Length;
+								statusBarPanel1.Text="受信数  "+(i+1)+" / "+DataList.Length;
 								Application.DoEvents();
-								MailData data = Dates[Dates.Length - i - 1];
+								MailData data = DataList[DataList.Length - i - 1];
 								string uid=data.UID;
 								bool FOUND=false;
 								for(int j=0;j<listView1.Items.Count;j++){	Application.DoEvents();
@@ -1059,8 +1059,8 @@ namespace vallerex{	public class Form1 : Form{
 							for(int i=0;i<mailboxes.Length;i++){	if(mailboxes[i].Name.ToLower()=="inbox"){	s=i;
 								}
 							}
-							IMailData[] Dates = mailboxes[s].MailDatas;
-							for(int i=0;i<Dates.Length;i++){	if(terminate){	ImapClient.KeepAlive=false;
+							IMailData[] DataList = mailboxes[s].MailDatas;
+							for(int i=0;i<DataList.Length;i++){	if(terminate){	ImapClient.KeepAlive=false;
 									ImapClient.Close();
 									ImapClient=null;
 									this.textBox1.Clear();
@@ -1069,9 +1069,9 @@ namespace vallerex{	public class Form1 : Form{
 									terminate=false;
 									return;
 								}
-								statusBarPanel1.Text="受信数  "+(i+1)+" / "+Dates.Length;
+								statusBarPanel1.Text="受信数  "+(i+1)+" / "+DataList.Length;
 								Application.DoEvents();
-								IMailData data = Dates[Dates.Length - i - 1];
+								IMailData data = DataList[DataList.Length - i - 1];
 								string uid=data.UID;
 								bool FOUND=false;
 								for(int j=0;j<listView1.Items.Count;j++){	Application.DoEvents();
@@ -1150,10 +1150,10 @@ namespace vallerex{	public class Form1 : Form{
 					this.statusBarPanel3.Text="接続成功";
 					if(PopClient.IsEncrypted){	this.statusBarPanel3.Text += " (通信は暗号化されています)";
 					}
-					MailData[] Dates = PopClient.MailDatas;
+					MailData[] DataList = PopClient.MailDatas;
 					bool FOUND=false;
-					for(int i=0;i<Dates.Length;i++){	if(!FOUND){	Application.DoEvents();
-							MailData data = Dates[Dates.Length - i - 1];
+					for(int i=0;i<DataList.Length;i++){	if(!FOUND){	Application.DoEvents();
+							MailData data = DataList[DataList.Length - i - 1];
 							string id=data.UID;
 							if(uid==id){	data.Delete();
 								listView1.Items.Remove(listView1.Items[index]);
@@ -1189,10 +1189,10 @@ namespace vallerex{	public class Form1 : Form{
 					for(int i=0;i<mailboxes.Length;i++){	if(mailboxes[i].Name.ToLower()=="inbox"){	s=i;
 						}
 					}
-					IMailData[] Dates = mailboxes[s].MailDatas;
+					IMailData[] DataList = mailboxes[s].MailDatas;
 					bool FOUND=false;
-					for(int i=0;i<Dates.Length;i++){	if(!FOUND){	Application.DoEvents();
-							IMailData data = Dates[Dates.Length - i - 1];
+					for(int i=0;i<DataList.Length;i++){	if(!FOUND){	Application.DoEvents();
+							IMailData data = DataList[DataList.Length - i - 1];
 							string id=data.UID;
 							if(uid==id){	data.Delete();
 								listView1.Items.Remove(listView1.Items[index]);
@@ -1254,14 +1254,14 @@ namespace vallerex{	public class Form1 : Form{
 							Application.DoEvents();
 						}
 						splash.ProgressMsg="履歴のメンテナンス中…時間は履歴の数に比例します。";
-						MailData[] Dates = PopClient.MailDatas;
+						MailData[] DataList = PopClient.MailDatas;
 						for(int i=0;i<listView1.Items.Count;i++){	splash.ProgressMsg1=i+"/"+listView1.Items.Count;
 							string uid=listView1.Items[i].SubItems[4].Text;
 							if(lastUid==uid){	last=true;
 							}
 							bool FOUND=false;
-							for(int j=0;j<Dates.Length;j++){	if(!FOUND){	Application.DoEvents();
-									MailData data = Dates[Dates.Length - j - 1];
+							for(int j=0;j<DataList.Length;j++){	if(!FOUND){	Application.DoEvents();
+									MailData data = DataList[DataList.Length - j - 1];
 									string id=data.UID;
 									if(uid==id){	FOUND=true;
 									}
@@ -1310,14 +1310,14 @@ namespace vallerex{	public class Form1 : Form{
 						for(int j=0;j<mailboxes.Length;j++){	if(mailboxes[j].Name.ToLower()=="inbox"){	s=j;
 							}
 						}
-						IMailData[] Dates = mailboxes[s].MailDatas;
+						IMailData[] DataList = mailboxes[s].MailDatas;
 						for(int i=0;i<listView1.Items.Count;i++){	splash.ProgressMsg1=i+"/"+listView1.Items.Count;
 							string uid=listView1.Items[i].SubItems[4].Text;
 							if(lastUid==uid){	last=true;
 							}
 							bool FOUND=false;
-							for(int j=0;j<Dates.Length;j++){	if(!FOUND){	Application.DoEvents();
-									IMailData data = Dates[Dates.Length - j - 1];
+							for(int j=0;j<DataList.Length;j++){	if(!FOUND){	Application.DoEvents();
+									IMailData data = DataList[DataList.Length - j - 1];
 									string id=data.UID;
 									if(uid==id){	FOUND=true;
 									}
@@ -1360,9 +1360,9 @@ namespace vallerex{	public class Form1 : Form{
 						this.statusBarPanel3.Text="接続成功";
 						if(PopClient.IsEncrypted){	this.statusBarPanel3.Text += " (通信は暗号化されています)";
 						}
-						int n=0;int r=0;bool FOUND=false;MailData[] Dates = PopClient.MailDatas;n=Dates.Length;
-						for(int j=0;j<Dates.Length;j++){	if(FOUND==false){	Application.DoEvents();
-								MailData data = Dates[Dates.Length - j - 1];
+						int n=0;int r=0;bool FOUND=false;MailData[] DataList = PopClient.MailDatas;n=DataList.Length;
+						for(int j=0;j<DataList.Length;j++){	if(FOUND==false){	Application.DoEvents();
+								MailData data = DataList[DataList.Length - j - 1];
 								string id=data.UID;
 								if(uid==id){	r=j;FOUND=true;break;}}
 						}r=n-r-1;
@@ -1373,7 +1373,7 @@ namespace vallerex{	public class Form1 : Form{
 							this.statusBarPanel3.Text="切断";
 							return;
 						}
-						MailData mailData = Dates[ r ];
+						MailData mailData = DataList[ r ];
 						listView3.Items.Add( new MailItem( mailData ) );
 						if( mailData.DataStream == null ){	mailData.BodyDataReceive += new DataReceiveHandler( MailData_DataReceive );
 							bool result = mailData.ReadBody();
@@ -1440,9 +1440,9 @@ namespace vallerex{	public class Form1 : Form{
 						for(int j=0;j<mailboxes.Length;j++){	if(mailboxes[j].Name.ToLower()=="inbox"){	s=j;
 							}
 						}
-						IMailData[] Dates = mailboxes[s].MailDatas;n=Dates.Length;
-						for(int j=0;j<Dates.Length;j++){	if(FOUND==false){	Application.DoEvents();
-								IMailData data = Dates[Dates.Length - j - 1];
+						IMailData[] DataList = mailboxes[s].MailDatas;n=DataList.Length;
+						for(int j=0;j<DataList.Length;j++){	if(FOUND==false){	Application.DoEvents();
+								IMailData data = DataList[DataList.Length - j - 1];
 								string id=data.UID;
 								if(uid==id){	r=j;FOUND=true;}}
 						}r=n-r-1;
@@ -1453,7 +1453,7 @@ namespace vallerex{	public class Form1 : Form{
 							this.statusBarPanel3.Text="切断";
 							return;
 						}
-						IMailData mailData = Dates[ r ];
+						IMailData mailData = DataList[ r ];
 						listView3.Items.Add( new IMailItem( mailData ) );
 						if( mailData.DataStream == null ){	mailData.BodyDataReceive += new DataReceiveHandler( MailData_DataReceive );
 							bool result = mailData.ReadBody();
