@@ -20,7 +20,7 @@ namespace DRADETEC.Pop.Command
 		/// </summary>
 		public ListCommand() : base(false, true)
 		{
-			nn = (string)null;
+			nn = null;
 		}
 
 		/// <summary>

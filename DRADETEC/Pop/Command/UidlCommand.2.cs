@@ -20,7 +20,7 @@ namespace DRADETEC.Pop.Command
 		/// </summary>
 		public UidlCommand() : base(false, true)
 		{
-			nf = (string)null;
+			nf = null;
 		}
 
 		/// <summary>
